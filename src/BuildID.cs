@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class BuildID : MonoBehaviour {
+
+	/// <summary>
+	/// Keeps this object alive across scene loads.
+	/// </summary>
+	void Start () {
+		DontDestroyOnLoad(gameObject);
+	}
+}

@@ -1,0 +1,9 @@
+public enum JumpDir
+{
+	/// <summary>
+	/// Jump directions: straight up, left or right.
+	/// </summary>
+	up,
+	left,
+	right
+};

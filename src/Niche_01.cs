@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing to Machines; serves as a distinct component type.
+/// </summary>
+public class Niche_01 : Machines {
+}

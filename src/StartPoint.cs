@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Punkt startowy legend. :)
+/// </summary>
+public class StartPoint : Machines
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class StartScreen : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		Application.LoadLevel(1);
+	}
+}

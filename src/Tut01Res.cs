@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Tut01Res : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+		// The x offset applies only when the shop is disabled. The y and z positions are kept.
+		if(!Game_Manager.IsShopEnabled()){
+			gameObject.transform.localPosition = new Vector3(0.7312927f, gameObject.transform.localPosition.y, gameObject.transform.localPosition.z);
+		}
+	}
+}

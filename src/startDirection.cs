@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public enum startDirection
+{
+	/// <summary>
+	/// Direction a creature faces when it is released.
+	/// </summary>
+	left,
+	right
+};

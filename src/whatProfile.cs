@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Three player profile slots.
+/// </summary>
+public enum whatProfile
+{
+	one,
+	two,
+	three
+}
