@@ -1,4 +1,5 @@
 using UnityEngine;
+using SmoothMoves;
 using System.Collections;
 
 /// <summary>

@@ -56,7 +56,7 @@ public class StoperBeam : Machines
 		// rather than overlapped.
 		switch(myParentType)
 		{
-			case Stopper_01.Type.Horizontal:
+			case Stopper_01.Type.up:
 				             setTemporaryVector(0,myCollider.size.y,myCollider.size.z);
 				             myCollider.size = temporaryVector;
 			break;
@@ -108,7 +108,7 @@ public class StoperBeam : Machines
 			ZombieObject z1 = zomPos.GetComponent<ZombieObject>();
 			switch(myParentType)
 			{
-				case Stopper_01.Type.Horizontal:
+				case Stopper_01.Type.up:
  									// Trapping waits until the zombie reaches the beam line moving
  									// toward it, with ceiling walkers counted in reverse; crawlers
  									// on a vertical beam are caught at once.
@@ -120,7 +120,7 @@ public class StoperBeam : Machines
 										TrapZombie();
  									}
 				break;
-				case Stopper_01.Type.Vertical:
+				case Stopper_01.Type.right: case Stopper_01.Type.left:
  				if(	(zomPos.transform.position.y <= transform.position.y && z1.IS(ZombieObject.st.FALLING)) || 
 				    	(zomPos.transform.position.y >= transform.position.y && !z1.IS(ZombieObject.st.FALLING))  || 
 						 z1.zombieName == "ZombieCrawler" )

@@ -82,7 +82,7 @@ public class StrategicMode : MonoBehaviour {
 
         // Tells every machine in the scene which world version the level uses. A value outside
         // ver1 to ver4 leaves the machines unchanged.
-        if (Level_Manager.Instance().whatWorld == WhatWorld.ver1)
+        if (Level_Manager.Instance().whatWorld == Level_Manager.WhatWorld.ver1)
         {
             foreach(Machines tempMyMachine in tempMachines)
             {
@@ -90,7 +90,7 @@ public class StrategicMode : MonoBehaviour {
             }
         }
 
-        if (Level_Manager.Instance().whatWorld == WhatWorld.ver2)
+        if (Level_Manager.Instance().whatWorld == Level_Manager.WhatWorld.ver2)
         {
             foreach (Machines tempMyMachine in tempMachines)
             {
@@ -98,7 +98,7 @@ public class StrategicMode : MonoBehaviour {
             }
         }
 
-        if (Level_Manager.Instance().whatWorld == WhatWorld.ver3)
+        if (Level_Manager.Instance().whatWorld == Level_Manager.WhatWorld.ver3)
         {
             foreach (Machines tempMyMachine in tempMachines)
             {
@@ -106,7 +106,7 @@ public class StrategicMode : MonoBehaviour {
             }
         }
 
-        if (Level_Manager.Instance().whatWorld == WhatWorld.ver4)
+        if (Level_Manager.Instance().whatWorld == Level_Manager.WhatWorld.ver4)
         {
             foreach (Machines tempMyMachine in tempMachines)
             {

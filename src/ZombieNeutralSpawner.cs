@@ -53,9 +53,9 @@ public class ZombieNeutralSpawner : Machines
             return;
         }
         // Opening starts while the button is in state Zero and the niche is not yet open.
-        if ((int)button.buttonType == (int)Machines.type.OnceGround || button.buttonType == Button_Ground_01.ButtonType.OnceGround)
+        if ((int)button.buttonType == (int)Button_Ground_01.ButtonType.OnceGround || button.buttonType == Button_Ground_01.ButtonType.OnceGround)
         {
-            if (!isOpen && (int)button.buttonState == (int)Machines.state.Zero)
+            if (!isOpen && (int)button.buttonState == (int)Button_Ground_01.ButtonState.on)
             {
                 anim.Play("Close_to_Open");
             }

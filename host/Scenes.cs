@@ -1,0 +1,123 @@
+// The scenes of the build, made of the game's real components as each scene would hold them. Art and
+// layout are blank: an inspector reference that a scene leaves unset gets the scene's own object of that
+// type where there is one, else a blank placeholder, as a scene whose art is missing would give it.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static partial class Scenes
+{
+	public static int store = 2;
+
+	public static readonly string[] BuildList = new[] { "StartScreen", "Splash", "Intro", "02_Start", "Loading" }
+		.Concat(Enumerable.Range(1, 4).SelectMany(w => Enumerable.Range(1, 15).Select(l => string.Format("Level_{0:00}{1:00}", w, l))))
+		.Concat(new[] { "CutScene_01", "CutScene_02", "CutScene_03", "CutScene_04", "Outro" }).ToArray();
+
+	public static void Build(string scene)
+	{
+		switch (scene)
+		{
+			case "StartScreen": Make("StartScreen", typeof(StartScreen)); break;
+			case "Splash": Splash(); break;
+			case "Intro": Intro(); break;
+			case "02_Start": Menu(); break;
+			case "Loading": Make("Loading", typeof(loading)); break;
+			case "Outro": Cut(CutScene.outro); break;
+			default:
+				if (scene.StartsWith("CutScene_")) Cut((CutScene)int.Parse(scene.Substring(9)) - 1);
+				else Level(scene);
+				break;
+		}
+		Wire();
+	}
+
+	/// <summary>The splash: fades, the intro movie, then the intro scene.</summary>
+	static void Splash()
+	{
+		Make("Main Camera", typeof(Camera), typeof(AudioListener)).tag = "MainCamera";
+		Make("Splash", typeof(AudioSource), typeof(CameraFade), typeof(SplashScreenDead));
+	}
+
+	/// <summary>The intro cut scene: its bone animation ends with the EndIntro trigger, which lets the menu in.</summary>
+	static void Intro()
+	{
+		GameObject cut = Make("CutScenes", typeof(CutScenes));
+		Child(cut, "IntroAnimation", typeof(SmoothMoves.BoneAnimation)).GetComponent<SmoothMoves.BoneAnimation>()
+			.AddClip("Intro", 3f, WrapMode.Once, (3f, "EndIntro"));
+	}
+
+	/// <summary>A cut scene before a world, or the outro.</summary>
+	static void Cut(CutScene which)
+	{
+		Make("Main Camera", typeof(Camera), typeof(AudioListener)).tag = "MainCamera";
+		Make("PlayVideo", typeof(AudioSource), typeof(PlayVideo)).GetComponent<PlayVideo>().cutScene = which;
+	}
+
+	/// <summary>A scene object with the given components.</summary>
+	public static GameObject Make(string name, params Type[] components)
+	{
+		GameObject go = new GameObject(name);
+		foreach (Type t in components) go.AddComponent(t);
+		return go;
+	}
+
+	public static GameObject Child(GameObject parent, string name, params Type[] components)
+	{
+		GameObject go = Make(name, components);
+		go.transform.parent = parent.transform;
+		return go;
+	}
+
+	static IEnumerable<FieldInfo> References(Type type)
+	{
+		for (Type t = type; t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)))
+					yield return f;
+	}
+
+	/// <summary>Fills every unset reference of the scene's objects, placeholders included, until none is left.</summary>
+	public static void Wire()
+	{
+		var done = new HashSet<Component>();
+		for (bool again = true; again;)
+		{
+			again = false;
+			foreach (Component c in Object.FindObjectsOfType(typeof(Component)).Concat(Resources.FindObjectsOfTypeAll(typeof(Component))).Cast<Component>().ToList())
+			{
+				if (!done.Add(c)) continue;
+				again = true;
+				foreach (FieldInfo f in References(c.GetType()))
+				{
+					Type ft = f.FieldType;
+					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
+					{
+						if (f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
+					}
+					else if (typeof(Object).IsAssignableFrom(ft) && (f.GetValue(c) as Object) == null)
+						f.SetValue(c, Placeholder(ft, f.Name));
+				}
+			}
+		}
+	}
+
+	static Object Placeholder(Type type, string name)
+	{
+		if (typeof(Component).IsAssignableFrom(type))
+		{
+			// The game's own classes are the scene's one object of that kind; widgets and engine parts are one per reference.
+			Object own = type.Assembly == typeof(Scenes).Assembly || type.Assembly == typeof(Level_Manager).Assembly ? Resources.FindObjectsOfTypeAll(type).FirstOrDefault() : null;
+			if (own != null) return own;
+			if (type.IsAbstract) type = type == typeof(Collider) ? typeof(BoxCollider) : type == typeof(Renderer) ? typeof(MeshRenderer) : type;
+			return Make(name, type == typeof(Transform) ? new Type[0] : new[] { type }).GetComponent(type);
+		}
+		if (type == typeof(GameObject)) return new GameObject(name);
+		Object asset = (Object)Activator.CreateInstance(type, true);
+		asset.name = name;
+		return asset;
+	}
+}

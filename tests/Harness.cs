@@ -1,0 +1,38 @@
+// Test helpers: each test starts a fresh player on its own PlayerPrefs file, through the host's own setup.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	protected GameTest()
+	{
+		PlayerPrefs.path = Path.GetTempFileName();
+		PlayerPrefs.Reload();
+		Program.Setup("English", 2);
+	}
+
+	protected static void Load(string scene) { Engine.LoadNow(scene); }
+	protected static void Run(float seconds) { Program.Run(seconds); }
+	protected static void Tap(string target, string message = null) { Program.Tap(target, message); Engine.Frame(Program.FrameTime); }
+	protected static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
+
+	/// <summary>A new run of the program: the objects end, PlayerPrefs is read again from its file.</summary>
+	protected static void Restart()
+	{
+		PlayerPrefs.Save();
+		Program.Setup(Application.systemLanguage.ToString(), Scenes.store);
+		PlayerPrefs.Reload();
+	}
+
+	public void Dispose()
+	{
+		Assert.Empty(Engine.exceptions.Select(e => e.ToString()));
+		Engine.Reset();
+		File.Delete(PlayerPrefs.path);
+	}
+}
