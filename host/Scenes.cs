@@ -65,6 +65,15 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>A prefab: kept under an inactive holder so it never runs; its clones are active.</summary>
+	public static GameObject Prefab(string name, params Type[] components)
+	{
+		GameObject holder = GameObject.Find("Prefabs") ?? prefabs;
+		if (!holder) { prefabs = holder = new GameObject("Prefabs"); holder.SetActive(false); }
+		return Child(holder, name, components);
+	}
+	static GameObject prefabs;
+
 	public static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
 		GameObject go = Make(name, components);

@@ -9,5 +9,6 @@ public static partial class Scenes
 		MM_StoreManager storeManager = Make("StoreManager", typeof(MM_StoreManager)).GetComponent<MM_StoreManager>();
 		storeManager.isAmazonStore = store == 1;
 		storeManager.isGoogleStore = store == 2;
+		MenuShop();
 	}
 }

@@ -29,8 +29,8 @@ public class Game_Manager : MonoBehaviour
 	private static string levelToLoad = "Level_0101";
 	private static int backToMenu;
 
-	private const int menuLevel = 3;			// the main menu scene, as CutScenes loads it
-	private const string outroLevel = "Outro";	// the scene whose PlayVideo plays CutScene.outro
+	private const string menuLevel = "02_Start";	// the main menu scene, as PlayVideo names it
+	private const string outroLevel = "Outro";		// the scene whose PlayVideo plays CutScene.outro
 	private static readonly int[] rescuePackCost = { 3, 5, 7, 9, 11 };
 	private static readonly string[] levelFields = { "Complete", "BrainsMax", "GoldTime", "Unlocked", "Score" };
 
