@@ -68,9 +68,8 @@ public static partial class Scenes
 	/// <summary>A prefab: kept under an inactive holder so it never runs; its clones are active.</summary>
 	public static GameObject Prefab(string name, params Type[] components)
 	{
-		GameObject holder = GameObject.Find("Prefabs") ?? prefabs;
-		if (!holder) { prefabs = holder = new GameObject("Prefabs"); holder.SetActive(false); }
-		return Child(holder, name, components);
+		if (!prefabs) { prefabs = new GameObject("Prefabs"); prefabs.SetActive(false); }
+		return Child(prefabs, name, components);
 	}
 	static GameObject prefabs;
 
@@ -89,7 +88,12 @@ public static partial class Scenes
 					yield return f;
 	}
 
-	/// <summary>Fills every unset reference of the scene's objects, placeholders included, until none is left.</summary>
+	static readonly HashSet<(Component, string)> leftEmpty = new HashSet<(Component, string)>();
+	/// <summary>References the scene leaves empty on purpose (a part it does not have, state set at run time): Wire skips them.</summary>
+	public static void LeaveEmpty(Component c, params string[] fields) { foreach (string f in fields) leftEmpty.Add((c, f)); }
+
+	/// <summary>Fills every unset reference of the scene's objects, placeholders included, until none is left.
+	/// Lists are empty lists, as Unity's serializer gives them; fields hidden from the inspector keep no reference.</summary>
 	public static void Wire()
 	{
 		var done = new HashSet<Component>();
@@ -103,15 +107,22 @@ public static partial class Scenes
 				foreach (FieldInfo f in References(c.GetType()))
 				{
 					Type ft = f.FieldType;
-					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
+					if (leftEmpty.Contains((c, f.Name))) continue;
+					if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>))
+					{
+						if (f.GetValue(c) == null) f.SetValue(c, Activator.CreateInstance(ft));
+					}
+					else if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType()))
 					{
 						if (f.GetValue(c) == null) f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0));
 					}
-					else if (typeof(Object).IsAssignableFrom(ft) && (f.GetValue(c) as Object) == null)
+					// A reference to its own kind (a font's replacement) stays unset: each placeholder would need another.
+					else if (typeof(Object).IsAssignableFrom(ft) && (f.GetValue(c) as Object) == null && ft != c.GetType() && !f.IsDefined(typeof(HideInInspector), false))
 						f.SetValue(c, Placeholder(ft, f.Name));
 				}
 			}
 		}
+		leftEmpty.Clear();
 	}
 
 	static Object Placeholder(Type type, string name)

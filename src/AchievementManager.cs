@@ -897,9 +897,7 @@ public class AchievementManager : MonoBehaviour
                 AGSAchievementsClient.UpdateAchievementProgress("Deadlings_Achi_44_sw1", ((switcher / 50f) * 100f));
                 break;
             case 45:
-                // The id string repeats the one used in case 43, so this progress is reported
-                // against that achievement, scaled on switcher / 100.
-                AGSAchievementsClient.UpdateAchievementProgress("Deadlings_Achi_43_fr2", ((switcher / 100f) * 100f));
+                AGSAchievementsClient.UpdateAchievementProgress("Deadlings_Achi_45_sw2", ((switcher / 100f) * 100f));
                 break;
             case 46:
                 // The star goals are 60, 120 and 180, taken from Game_Manager's total stars.

@@ -119,6 +119,7 @@ public class MM_Manager : MonoBehaviour
         tp = uiPanelCredits.GetComponent<TweenPosition>();
 
         redemeCode = Settings.GetComponent<RedemeCode>();
+        StartMenu();
     }
 
     private void OnDisable()
@@ -329,19 +330,24 @@ public class MM_Manager : MonoBehaviour
         {
             Debug.Log("delete pro 1");
             Game_Manager.DeleteProfile(1);
+            profile01Stars.text = "0";
         }
 
         if (whatD == 2)
         {
             Debug.Log("delete pro 2");
             Game_Manager.DeleteProfile(2);
+            profile02Stars.text = "0";
         }
 
         if (whatD == 3)
         {
             Debug.Log("delete pro 3");
             Game_Manager.DeleteProfile(3);
+            profile03Stars.text = "0";
         }
+
+        InfoPanel();
     }
 
     public void No()
@@ -550,6 +556,7 @@ public class MM_Manager : MonoBehaviour
         HideLight();
         buttonPlay.gameObject.SetActive(false);
         ProfilesMenu.transform.position = Vector3.zero;
+        ProfilesMenu.SetActive(true);
         CreditsButton.SetActive(false);
         SettingsButton.SetActive(false);
         ProfilesButton.SetActive(false);
@@ -1316,6 +1323,7 @@ public class MM_Manager : MonoBehaviour
             Destroy(gm);
         }
 
+        PlayerPrefs.DeleteAll();
         Application.LoadLevel(1);
     }
 

@@ -2,6 +2,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,18 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.path = Path.GetTempFileName();
 		PlayerPrefs.Reload();
 		Program.Setup("English", 2);
+		ResetStatics();
+	}
+
+	/// <summary>The game's static fields start again, as in a new process.</summary>
+	static void ResetStatics()
+	{
+		foreach (Type t in typeof(Game_Manager).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters))
+		{
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
+			t.TypeInitializer?.Invoke(null, null);
+		}
 	}
 
 	protected static void Load(string scene) { Engine.LoadNow(scene); }
@@ -27,6 +40,7 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.Save();
 		Program.Setup(Application.systemLanguage.ToString(), Scenes.store);
 		PlayerPrefs.Reload();
+		ResetStatics();
 	}
 
 	public void Dispose()

@@ -10,5 +10,7 @@ public class StartUpTests : GameTest
 		Run(12);
 		Assert.Equal("02_Start", Application.loadedLevelName);
 		Assert.Equal(2, PlayerPrefs.GetInt("currActiveStore"));
+		Assert.True(GameObject.Find("MenuMusic").audio.isPlaying);
+		Assert.Equal("VER. 1.0.1", GameObject.Find("VersionLabel").GetComponent<UILabel>().text);
 	}
 }

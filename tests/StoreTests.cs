@@ -1,0 +1,210 @@
+// Store, rewards and services (JOBS.md 5-9): shop purchases, restart packs, the redeem code, social
+// rewards and rating, achievements and game services, in the menu scene.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StoreTests : GameTest, IDisposable
+{
+	readonly List<string> log = new List<string>();
+
+	public StoreTests()
+	{
+		Debug.logger = log.Add;
+		PlayGameServices.unlockedAchievements.Clear();
+		PlayGameServices.submittedScores.Clear();
+		AGSAchievementsClient.reportedProgress.Clear();
+		AGSLeaderboardsClient.submittedScores.Clear();
+	}
+
+	public new void Dispose()
+	{
+		Debug.logger = Console.WriteLine;
+		base.Dispose();
+	}
+
+	/// <summary>The menu, profile 1 tapped, with the skulls that profile has saved.</summary>
+	static void Menu(int skulls = 0)
+	{
+		PlayerPrefs.SetInt("skullsone", skulls);
+		Load("02_Start");
+		Run(0.5f);
+		Tap("MM_Manager", "SpawnGameManagerProfile1");
+	}
+
+	static void StoreAnswersPaid(string product)
+	{
+		GooglePurchase purchase = new GooglePurchase { productId = "com.ixsaza.deadlings.gp." + product };
+		GoogleIABManager.RaisePurchaseSucceeded(purchase);
+		if (!product.StartsWith("unlock")) GoogleIABManager.RaiseConsumePurchaseSucceeded(purchase);
+	}
+
+	[Fact]
+	public void ShopPagesTurnAndAPaidPurchaseGrantsItsProduct()
+	{
+		Menu();
+		Tap("MM_Manager", "ShowShop");
+		Tap("TabPowerUps");
+		Tap("ShopPageRight");
+		Assert.Equal(0f, GameObject.Find("PowerUpPage02").transform.localPosition.x);
+		Assert.Equal(1200f, GameObject.Find("PowerUpPage01").transform.localPosition.x);
+
+		Tap("BuySkulls100");
+		GoogleIABManager.RaisePurchaseSucceeded(new GooglePurchase { productId = "com.ixsaza.deadlings.gp.free.bagofskulls" });
+		Assert.Equal(0, Game_Manager.GetAllSkulls());	// a consumable is given once consumed
+		GoogleIABManager.RaiseConsumePurchaseSucceeded(new GooglePurchase { productId = "com.ixsaza.deadlings.gp.free.bagofskulls" });
+		foreach (string p in new[] { "free.team", "free.reanimation1", "free.destroy2", "free.humblebundle", "unlockfullgame" })
+			StoreAnswersPaid(p);
+		Run(1.5f);
+		Assert.Equal("100", Find<MM_Manager>().playerSkulls.text);
+		Assert.Equal(20 + 30, Game_Manager.GetFreeZombieResources());
+		Assert.Equal(10 + 30, Game_Manager.GetFreeSecondChanceResources());
+		Assert.Equal(30 + 30, Game_Manager.GetFreeEliminatorResources());
+		Assert.True(Game_Manager.IsUnlimitedRestarts());
+	}
+
+	[Theory]
+	[InlineData(1, "FAILED: com.ixsaza.deadlings.amzn.full.bunchofskulls")]
+	[InlineData(2, "User canceled: com.ixsaza.deadlings.gp.free.bunchofskulls")]
+	public void UnpaidStoreGrantsNothing(int store, string answer)
+	{
+		Program.Setup("English", store);
+		var answers = new List<string>();
+		Action<string> note = answers.Add;
+		AmazonIAPManager.purchaseFailedEvent += note;
+		GoogleIABManager.purchaseFailedEvent += note;
+		Menu();
+		Tap("MM_Manager", "ShowRestartMenu");
+		Run(1);
+		foreach (string buy in new[] { "BuySkulls25", "BuyDeadlingsPack03", "BuyPowerUpSecondPack02", "BuyPowerUpElimiPack01", "BuyPowerUpBundlePack03", "BuyUnlimitedRestartRealMoney" })
+			Tap(buy);
+		AmazonIAPManager.purchaseFailedEvent -= note;
+		Assert.Contains(answer, answers);
+		Assert.Equal(6, answers.Count);
+		Assert.Equal(0, Game_Manager.GetAllSkulls() + Game_Manager.GetFreeZombieResources() + Game_Manager.GetFreeSecondChanceResources() + Game_Manager.GetFreeEliminatorResources());
+		Assert.False(Game_Manager.IsUnlimitedRestarts());
+	}
+
+	[Theory]
+	[InlineData(7, 2, 5)]
+	[InlineData(4, 4, 0)]
+	public void RestartPackInTheMenuCostsSkullsAndIsRefusedWithTooFew(int skulls, int skullsLeft, int restarts)
+	{
+		PlayerPrefs.SetInt("restartsUsedone", 5);
+		Menu(skulls);
+		Tap("MM_Manager", "ShowRestartMenu");
+		Run(1);
+		Tap("BuyRestartPack");
+		Run(1.5f);
+		Assert.Equal(skullsLeft, Game_Manager.GetAllSkulls());
+		Assert.Equal(restarts, Game_Manager.HowManyRestarts());
+		Assert.Equal(restarts.ToString(), Find<MM_Manager>().restarts.text);
+	}
+
+	/// <summary>Polish on Google Play: the first tap opens the input, the second checks what was typed.</summary>
+	static void Redeem(string code)
+	{
+		Tap("RedemeButton");
+		Find<UIInput>().text = code;
+		Tap("RedemeButton");
+	}
+
+	[Fact]
+	public void RightRedeemCodeGivesHundredSkullsOnceAndHidesTheButtonForGood()
+	{
+		Program.Setup("Polish", 2);
+		Menu();
+		Redeem("<CODE_1>");
+		Assert.Equal(100, Game_Manager.GetAllSkulls());
+		Assert.Null(GameObject.Find("RedemeButton"));
+		Restart();
+		Menu(100);
+		Assert.Null(GameObject.Find("RedemeButton"));
+	}
+
+	[Fact]
+	public void WrongOrShortRedeemCodeGivesNothing()
+	{
+		Program.Setup("Polish", 2);
+		Menu();
+		Redeem("<CODE_9>");
+		Redeem("<CODE");
+		Assert.Equal(0, Game_Manager.GetAllSkulls());
+		Assert.NotNull(GameObject.Find("RedemeButton"));
+	}
+
+	[Fact]
+	public void SocialButtonsOpenTheirPageAndGiveTheirSkullsOnce()
+	{
+		Menu();
+		foreach (string button in new[] { "FacebookLikeUs", "FacebookPostAboutUs", "TwitterFollowUs", "TwitterTwittAboutUs" })
+		{
+			Tap(button);
+			Tap(button);
+		}
+		Run(1.1f);
+		Assert.Equal(3 + 5 + 3 + 5, Game_Manager.GetAllSkulls());
+		Assert.Equal(2, log.Count(l => l == "[OpenURL] https://pl-pl.facebook.com/ixsaza"));
+		Assert.Equal(2, log.Count(l => l == "[OpenURL] https://twitter.com/IxsaZa"));
+		Assert.NotNull(GameObject.Find("TwitterTwittAboutUsBandana"));
+	}
+
+	[Fact]
+	public void RatePromptShowsWhenLevelNineOpensAndYesOpensTheStorePageForGood()
+	{
+		Menu();
+		PlayerPrefs.SetInt("lastLevelNumone", 9);
+		Load("02_Start");
+		Run(0.5f);
+		Tap("RateYes");
+		Assert.Contains("[OpenURL] market://details?id=com.example.deadlings.gp.free", log);
+		Assert.Null(GameObject.Find("RateApp"));
+		Load("02_Start");
+		Run(0.5f);
+		Assert.Null(GameObject.Find("RateApp"));
+	}
+
+	[Theory]
+	[InlineData(1)]
+	[InlineData(2)]
+	public void AchievementCountersAreKeptAndReportedToTheStoresService(int store)
+	{
+		Program.Setup("English", store);
+		Menu();
+		for (int i = 0; i < 100; i++) AchievementManager.Switcher();
+		Restart();
+		Menu();
+		AchievementManager achievements = Find<AchievementManager>();
+		Assert.Equal(100, achievements.switcher);
+		Game_Manager.Instance().currentWrldNum = 1;
+		achievements.CheckIsAchievementsComplete();
+		if (store == 1)
+		{
+			Assert.Equal(100f, AGSAchievementsClient.reportedProgress["Deadlings_Achi_45_sw2"]);
+			Assert.Equal(0f, AGSAchievementsClient.reportedProgress["Deadlings_Achi_43_fr2"]);
+			Assert.Equal(0, AGSLeaderboardsClient.submittedScores["deadlings_lb_1_dotd"]);
+		}
+		else
+		{
+			Assert.Equal(new[] { "CgkIjLe5m-YDEAIQLA", "CgkIjLe5m-YDEAIQLQ" }, PlayGameServices.unlockedAchievements);
+			Assert.Equal(0, PlayGameServices.submittedScores["CgkIjLe5m-YDEAIQMQ"]);
+		}
+	}
+
+	[Fact]
+	public void GameServicesAskForSignInWhichIsNeverGranted()
+	{
+		Menu();
+		Tap("GameServicesButton");
+		Assert.True(Find<MM_Manager>().isInGameServices);
+		Tap("GameServicesPopUp", "googleSignIn");
+		Tap("GameServicesPopUp", "GameAchievements");
+		Tap("ChallengeLeaderboard");
+		Assert.Contains("PlayGameServices.authenticate: not signed in", log);
+		Assert.DoesNotContain("PlayGameServices.showAchievements: not signed in", log);
+		Assert.Contains("PlayGameServices.showLeaderboard YOUR_LEADERBOARD_ID: not signed in", log);
+		Assert.Null(GameObject.Find("GameServicesPanel"));
+	}
+}
