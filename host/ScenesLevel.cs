@@ -246,22 +246,54 @@ public static partial class Scenes
 		win.starPos03 = Child(complete, "StarPos03").transform;
 		Child(complete, "StarsPanel", typeof(HUD_LevelCompletePanel));
 		hud.pauseMenu = Child(hudGo, "PauseMenu", typeof(HUD_PauseMenu));
+		hud.pauseMenu.AddComponent<PauseCustom>().gameObj = new System.Collections.Generic.List<GameObject> { timeAndBrains };
+		Button(hud.pauseMenu, "ButtonResume", hudGo, "BackToGame", typeof(BoxCollider));
+		Button(hud.pauseMenu, "ButtonRestart", hudGo, "RestartLevel", typeof(BoxCollider));
+		Button(hud.pauseMenu, "ButtonLevelSelect", hudGo, "LevelSelect", typeof(BoxCollider));
+		Child(hud.pauseMenu, "ButtonMusic", typeof(UISlicedSprite), typeof(ButtonMusicSFX), typeof(BoxCollider)).GetComponent<ButtonMusicSFX>().isMusicButton = true;
+		Child(hud.pauseMenu, "ButtonSound", typeof(UISlicedSprite), typeof(ButtonMusicSFX), typeof(BoxCollider));
 		GameObject tutorials = Child(hud.pauseMenu, "Tutorials", typeof(Tutorials));
 		tutorials.GetComponent<Tutorials>().pages = new System.Collections.Generic.List<Transform> { Child(tutorials, "Page01").transform };
 		tutorials.SetActive(false);
 		hud.rescuePackMenu = Child(hudGo, "RescuePackMenu", typeof(RescuePack));
 		Slots(hud.rescuePackMenu.GetComponent<RescuePack>(), hud.rescuePackMenu);
+		RescuePack rescue = hud.rescuePackMenu.GetComponent<RescuePack>();
+		rescue.leftButton = Button(hud.rescuePackMenu, "ButtonBuyRescuePack", hudGo, "BuyRescuePack", typeof(Animation), typeof(BoxCollider)).animation;
+		rescue.rightButton = Button(hud.rescuePackMenu, "ButtonNoRescuePack", hudGo, "NoBuyRescuePack", typeof(Animation), typeof(BoxCollider)).animation;
 		hud.restartMenu = Child(hudGo, "RestartMenu", typeof(HUD_Restarts));
 		LeaveEmpty(hud.restartMenu.GetComponent<HUD_Restarts>(), "mm_Manager");
+		Button(hud.restartMenu, "ButtonBuyRestarts", hudGo, "BuyRestarts", typeof(BoxCollider));
+		Button(hud.restartMenu, "ButtonExitRestartMenu", hud.restartMenu, "ExitRestartMenu", typeof(BoxCollider));
 		hud.levelFailScreen = Child(hudGo, "LevelFailScreen", typeof(HUD_LevelFail));
-		Child(hudGo, "FirstDeadPanel", typeof(HUD_FirstDead));
+		Button(hud.levelFailScreen, "ButtonSkipLevel", hudGo, "NextLevel", typeof(BoxCollider));
+		Button(hud.levelFailScreen, "ButtonFailRestart", hudGo, "RestartLevel", typeof(BoxCollider));
+		// The first-dead panel waits hidden until the first zombie dies; its button closes it.
+		GameObject firstDead = Child(hudGo, "FirstDeadPanel", typeof(HUD_FirstDead));
+		Child(firstDead, "ButtonFirstDead", typeof(ClickOnFirstDead), typeof(BoxCollider));
+		firstDead.SetActive(false);
 		GameObject shop = hudGo.GetComponent<HudWindowManager>().shopInGame = Child(hudGo, "ShopInGame", typeof(HUD_ShopInGame));
 		Slots(shop.GetComponent<HUD_ShopInGame>(), shop);
+		Button(shop, "ButtonCloseShop", hudGo, "ShopInGameHide", typeof(BoxCollider));
 		shop.SetActive(false);
+		// Remove mode and second chance: their icons, the exit from remove mode and the revive's confirm and cancel.
 		RemoveMenu remove = hudGo.GetComponent<RemoveMenu>();
 		remove.removeIco = Child(hudGo, "RemoveIcon", typeof(UISprite), typeof(UIButtonMessage));
+		remove.removeIco.GetComponent<UIButtonMessage>().target = hudGo;
 		remove.removeMode = Child(hudGo, "RemoveMode", typeof(RemoveMode)).GetComponent<RemoveMode>();
-		hud.animShowShopPanel = Child(hudGo, "ShopPanel", typeof(Animation)).animation;
+		remove.exitRemoveButton = Button(hudGo, "ButtonExitRemove", hudGo, "ExitRemoveMode", typeof(BoxCollider));
+		remove.exitRemoveButton.SetActive(false);
+		SecondChanse second = hudGo.GetComponent<SecondChanse>();
+		second.secondIco = Button(hudGo, "SecondChanceIcon", hudGo, "ShowInfoSecondChanse", typeof(UISprite), typeof(BoxCollider));
+		second.secondIcoSprite = second.secondIco.GetComponent<UISprite>();
+		second.secondIcoMes = second.secondIco.GetComponent<UIButtonMessage>();
+		second.secondChanceMenu = Child(hudGo, "SecondChanceMenu");
+		Button(second.secondChanceMenu, "ButtonConfirmSecondChance", hudGo, "ExitSecondChance", typeof(BoxCollider));
+		Button(second.secondChanceMenu, "ButtonCancelSecondChance", hudGo, "CancelSC", typeof(BoxCollider));
+		second.secondChanceMenu.SetActive(false);
+		// The in-level shop: one more zombie of each type.
+		hud.animShowShopPanel = Child(hudGo, "ShopPanel", typeof(Animation), typeof(ShopButtons)).animation;
+		foreach (string more in new[] { "MoreRunner", "MoreCrawler", "MoreGas", "MoreSleep" })
+			Button(hud.animShowShopPanel.gameObject, "Button" + more, hudGo, more, typeof(BoxCollider));
 		hud.animShowShopPanelRight = Child(hudGo, "ShopPanelRight", typeof(Animation)).animation;
 		hud.animShowShopPanelMiddle = Child(hudGo, "ShopPanelMiddle", typeof(Animation)).animation;
 		root.transform.position = new Vector3(5000, 0, 0);

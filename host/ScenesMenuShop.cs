@@ -25,6 +25,7 @@ public static partial class Scenes
 		GameObject shopSkulls = Make("ShopSkulls", typeof(MM_ShopSkulls));
 		GameObject shopGo = Make("Shop", typeof(Animation), typeof(MM_Shop));
 		MM_Shop shop = shopGo.GetComponent<MM_Shop>();
+		if (manager && !manager.Shop) manager.Shop = shopGo;
 		List<Transform> Pages(params string[][] pages)
 		{
 			var list = new List<Transform>();
@@ -66,15 +67,10 @@ public static partial class Scenes
 			restarts.colButton2 = Button(restarts.gameObject, "BuyUnlimitedRestartRealMoney", shopSkulls, "BuyUnlimitedRestartRealMoney").AddComponent<BoxCollider>();
 			restarts.colButton3 = Button(restarts.gameObject, "ExitRestartMenu", managerGo, "HideRestartMenu").AddComponent<BoxCollider>();
 		}
-		if (manager)
-		{
-			if (!manager.Shop) manager.Shop = shopGo;
-			if (!manager._fade) manager._fade = Make("Fade", typeof(UISprite), typeof(BoxCollider)).GetComponent<UISprite>();
-		}
 
-		// The redeem code on the settings panel: its button shows only where RedemeCode.Start allows it.
-		GameObject settings = manager && manager.Settings ? manager.Settings : GameObject.Find("Settings") ?? Make("Settings");
-		if (manager && !manager.Settings) manager.Settings = settings;
+		// The redeem code on the menu's settings panel: its button shows only where RedemeCode.Start allows it.
+		GameObject settings = manager && manager.Settings ? manager.Settings : Make("Settings");
+		if (manager) manager.Settings = settings;
 		RedemeCode redeem = settings.AddComponent<RedemeCode>();
 		redeem.redemeButton = Button(settings, "RedemeButton", settings, "redemeCode").AddComponent<UIButton>();
 		redeem.redemeButton.gameObject.SetActive(false);

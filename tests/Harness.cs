@@ -1,5 +1,6 @@
 // Test helpers: each test starts a fresh player on its own PlayerPrefs file, through the host's own setup.
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -33,6 +34,50 @@ public abstract class GameTest : IDisposable
 	protected static void Run(float seconds) { Program.Run(seconds); }
 	protected static void Tap(string target, string message = null) { Program.Tap(target, message); Engine.Frame(Program.FrameTime); }
 	protected static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
+
+	/// <summary>Level_0101 as the program reaches it: the menu starts on profile 1, its grid button loads the level.</summary>
+	protected static void FirstLevel()
+	{
+		Load("02_Start");
+		Run(1);
+		Tap("Level_0101");
+		Run(0.1f);
+		Assert.Equal("Level_0101", Application.loadedLevelName);
+	}
+
+	protected static void Touch(Vector3 screen, Vector3? to = null)
+	{
+		string S(float f) { return f.ToString(CultureInfo.InvariantCulture); }
+		Vector3 end = to ?? screen;
+		Program.Command(new[] { "touch", S(screen.x), S(screen.y), S(end.x), S(end.y) });
+	}
+
+	/// <summary>After the intro, a touch on the spawner opens the zombie panel; the type's button and an arrow send it.</summary>
+	protected static ZombieObject Send(string button, string arrow = "ArrowRight")
+	{
+		Run(2);
+		Touch(Camera.main.WorldToScreenPoint(Scenes.LevelLayout.Spawner));
+		Assert.True(InGameHUD.Instance().isZombiePanelOpen);
+		Tap(button);
+		Run(0.5f);
+		Tap(arrow);
+		Run(1.2f);
+		return Level_Manager.Instance().ListOfActiveZombies.Last();
+	}
+
+	/// <summary>A finger held on the screen, by default in its middle, away from the HUD's buttons.</summary>
+	protected static void Hold(float seconds, float x = 640, float y = 400)
+	{
+		Input.mousePosition = new Vector3(x, y, 0);
+		Input.SetMouseButton(0, true);
+		for (float t = 0; t < seconds; t += Program.FrameTime)
+		{
+			Input.SetTouches(new Touch { position = new Vector2(x, y), phase = t == 0 ? TouchPhase.Began : TouchPhase.Stationary });
+			Engine.Frame(Program.FrameTime);
+		}
+		Input.SetMouseButton(0, false);
+		Engine.Frame(Program.FrameTime);
+	}
 
 	/// <summary>A new run of the program: the objects end, PlayerPrefs is read again from its file.</summary>
 	protected static void Restart()

@@ -1,55 +1,9 @@
 // Level jobs (JOBS.md 12, 13, 16): level start and planning mode, sending zombies, brains, stars and level complete.
-using System.Globalization;
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class LevelTests : GameTest
 {
-	/// <summary>Level_0101 as the program reaches it: the menu starts on profile 1, its grid button loads the level.</summary>
-	static void FirstLevel()
-	{
-		Load("02_Start");
-		Run(1);
-		Tap("Level_0101");
-		Run(0.1f);
-		Assert.Equal("Level_0101", Application.loadedLevelName);
-	}
-
-	static void Touch(Vector3 screen, Vector3? to = null)
-	{
-		string S(float f) { return f.ToString(CultureInfo.InvariantCulture); }
-		Vector3 end = to ?? screen;
-		Program.Command(new[] { "touch", S(screen.x), S(screen.y), S(end.x), S(end.y) });
-	}
-
-	/// <summary>After the intro, a touch on the spawner opens the zombie panel; the type's button and an arrow send it.</summary>
-	static ZombieObject Send(string button, string arrow = "ArrowRight")
-	{
-		Run(2);
-		Touch(Camera.main.WorldToScreenPoint(Scenes.LevelLayout.Spawner));
-		Assert.True(InGameHUD.Instance().isZombiePanelOpen);
-		Tap(button);
-		Run(0.5f);
-		Tap(arrow);
-		Run(1.2f);
-		return Level_Manager.Instance().ListOfActiveZombies.Last();
-	}
-
-	/// <summary>A finger held on the screen, away from the HUD's buttons.</summary>
-	static void Hold(float seconds)
-	{
-		Input.mousePosition = new Vector3(640, 400, 0);
-		Input.SetMouseButton(0, true);
-		for (float t = 0; t < seconds; t += Program.FrameTime)
-		{
-			Input.SetTouches(new Touch { position = new Vector2(640, 400), phase = t == 0 ? TouchPhase.Began : TouchPhase.Stationary });
-			Engine.Frame(Program.FrameTime);
-		}
-		Input.SetMouseButton(0, false);
-		Engine.Frame(Program.FrameTime);
-	}
-
 	[Fact]
 	public void ARunnerAtTheFinishCompletesTheLevelWithStarsScoreAndTheNextLevelUnlocked()
 	{

@@ -1,5 +1,5 @@
 // Store, rewards and services (JOBS.md 5-9): shop purchases, restart packs, the redeem code, social
-// rewards and rating, achievements and game services, in the menu scene.
+// rewards and rating, achievements and game services.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -103,11 +103,31 @@ public class StoreTests : GameTest, IDisposable
 		Assert.Equal(restarts.ToString(), Find<MM_Manager>().restarts.text);
 	}
 
+	[Fact]
+	public void RestartPackInALevelCostsSkullsAndReturnsToThePause()
+	{
+		PlayerPrefs.SetInt("restartsUsedone", 5);
+		PlayerPrefs.SetInt("skullsone", 7);
+		Load("02_Start");
+		Run(1);
+		Tap("Level_0101");
+		Run(2);
+		Tap("PauseButton");
+		Tap("InGameHUD", "RestartLevel");
+		Run(1);
+		Assert.True(InGameHUD.Instance().isRestartMenu);
+		Tap("InGameHUD", "BuyRestarts");
+		Run(1.5f);
+		Assert.Equal(2, Game_Manager.GetAllSkulls());
+		Assert.Equal("5", InGameHUD.Instance().restarts.text);
+		Assert.Equal("Level_0101", Application.loadedLevelName);
+	}
+
 	/// <summary>Polish on Google Play: the first tap opens the input, the second checks what was typed.</summary>
 	static void Redeem(string code)
 	{
 		Tap("RedemeButton");
-		Find<UIInput>().text = code;
+		Program.Command(new[] { "type", code });
 		Tap("RedemeButton");
 	}
 
@@ -158,6 +178,7 @@ public class StoreTests : GameTest, IDisposable
 		PlayerPrefs.SetInt("lastLevelNumone", 9);
 		Load("02_Start");
 		Run(0.5f);
+		Assert.NotNull(GameObject.Find("RateApp"));
 		Tap("RateYes");
 		Assert.Contains("[OpenURL] market://details?id=com.example.deadlings.gp.free", log);
 		Assert.Null(GameObject.Find("RateApp"));
@@ -166,31 +187,47 @@ public class StoreTests : GameTest, IDisposable
 		Assert.Null(GameObject.Find("RateApp"));
 	}
 
+	/// <summary>Level_0101 from the menu's grid: a runner sent from the spawner takes the brain to the finish.</summary>
+	static void FinishFirstLevel()
+	{
+		Load("02_Start");
+		Run(1);
+		Tap("Level_0101");
+		Run(2.1f);
+		Vector3 spawner = Camera.main.WorldToScreenPoint(Scenes.LevelLayout.Spawner);
+		Program.Command(new[] { "touch", ((int)spawner.x).ToString(), ((int)spawner.y).ToString() });
+		Tap("ButtonRunner");
+		Run(0.5f);
+		Tap("ArrowRight");
+		Run(12);
+	}
+
 	[Theory]
 	[InlineData(1)]
 	[InlineData(2)]
-	public void AchievementCountersAreKeptAndReportedToTheStoresService(int store)
+	public void AchievementCountersAreKeptAndReportedToTheStoresServiceWhenALevelEnds(int store)
 	{
 		Program.Setup("English", store);
-		Menu();
-		for (int i = 0; i < 100; i++) AchievementManager.Switcher();
-		Restart();
-		Menu();
-		AchievementManager achievements = Find<AchievementManager>();
-		Assert.Equal(100, achievements.switcher);
-		Game_Manager.Instance().currentWrldNum = 1;
-		achievements.CheckIsAchievementsComplete();
+		PlayerPrefs.SetInt("brainCollector", 49);
+		FinishFirstLevel();
+		Tap("ButtonNextLevel");
+		Run(1.5f);
+		int score = PlayerPrefs.GetInt("Level_0101Scoreone");
+		Assert.True(score > 0);
 		if (store == 1)
 		{
-			Assert.Equal(100f, AGSAchievementsClient.reportedProgress["Deadlings_Achi_45_sw2"]);
-			Assert.Equal(0f, AGSAchievementsClient.reportedProgress["Deadlings_Achi_43_fr2"]);
-			Assert.Equal(0, AGSLeaderboardsClient.submittedScores["deadlings_lb_1_dotd"]);
+			Assert.Equal(100f, AGSAchievementsClient.reportedProgress["Deadlings_Achi_37_co1"]);
+			Assert.Equal(0f, AGSAchievementsClient.reportedProgress["Deadlings_Achi_45_sw2"]);
+			Assert.Equal(score, AGSLeaderboardsClient.submittedScores["deadlings_lb_1_dotd"]);
 		}
 		else
 		{
-			Assert.Equal(new[] { "CgkIjLe5m-YDEAIQLA", "CgkIjLe5m-YDEAIQLQ" }, PlayGameServices.unlockedAchievements);
-			Assert.Equal(0, PlayGameServices.submittedScores["CgkIjLe5m-YDEAIQMQ"]);
+			Assert.Equal(new[] { "CgkIjLe5m-YDEAIQJQ" }, PlayGameServices.unlockedAchievements);
+			Assert.Equal(score, PlayGameServices.submittedScores["CgkIjLe5m-YDEAIQMQ"]);
 		}
+		Restart();
+		Load("02_Start");
+		Assert.Equal(50, Find<AchievementManager>().brainCollector);
 	}
 
 	[Fact]
