@@ -93,10 +93,11 @@ public static partial class Scenes
 	public static void LeaveEmpty(Component c, params string[] fields) { foreach (string f in fields) leftEmpty.Add((c, f)); }
 
 	/// <summary>Fills every unset reference of the scene's objects, placeholders included, until none is left.
-	/// Lists are empty lists, as Unity's serializer gives them; fields hidden from the inspector keep no reference.</summary>
-	public static void Wire()
+	/// Lists are empty lists, as Unity's serializer gives them; fields hidden from the inspector keep no reference.
+	/// Components already wired (those of a running scene that parts are added to) are passed over.</summary>
+	public static void Wire(IEnumerable<Component> wired = null)
 	{
-		var done = new HashSet<Component>();
+		var done = new HashSet<Component>(wired ?? new Component[0]);
 		for (bool again = true; again;)
 		{
 			again = false;

@@ -107,7 +107,7 @@ public static partial class Scenes
 		region.GetComponent<CameraRegion>().isVertical = false;
 		Child(region, "Depth", typeof(CameraRegionDepth)).transform.position = new Vector3(LevelLayout.Finish.x, 0, 0);
 
-		Hud();
+		Hud(name);
 	}
 
 	/// <summary>The managers that live on across scenes, made by the first scene that needs them.</summary>
@@ -123,6 +123,9 @@ public static partial class Scenes
 		}
 		if (Resources.FindObjectsOfTypeAll(typeof(AchievementManager)).Length == 0)
 			Make("AchievementManager", typeof(AchievementManager));
+		// The notice for the first dead zombie, which waits across levels until it is shown.
+		if (Resources.FindObjectsOfTypeAll(typeof(FirstDeadZombie)).Length == 0)
+			Make("FirstDeadZombie", typeof(UISprite), typeof(FirstDeadZombie));
 	}
 
 	/// <summary>The sound manager, made once with a clip in each of its sound lists (the worlds' themes).</summary>
@@ -193,10 +196,10 @@ public static partial class Scenes
 	/// <summary>The HUD under the UI root (StrategicMode, far from the level, seen by its own camera): the in-game
 	/// buttons, the zombie counts, time and brains, the zombie panel and the pause, shop, rescue, restart, fail and
 	/// level complete panels. Buttons are named after what they do and send what their NGUI button sends.</summary>
-	static void Hud()
+	static void Hud(string name)
 	{
 		GameObject root = Make("UI Root", typeof(StrategicMode));
-		Child(root, "Camera", typeof(Camera)).transform.localPosition = new Vector3(0, 0, -10);
+		Child(root, "GUI_Camera", typeof(Camera)).transform.localPosition = new Vector3(0, 0, -10);
 		root.GetComponentInChildren<Camera>().orthographicSize = 1;
 		StrategicMode strategic = root.GetComponent<StrategicMode>();
 		strategic.zombiePanelAnimPrefab = ZombiePanel();
@@ -205,14 +208,6 @@ public static partial class Scenes
 		GameObject hudGo = Child(root, "InGameHUD", typeof(InGameHUD), typeof(HudWindowManager), typeof(RemoveMenu), typeof(SecondChanse));
 		InGameHUD hud = hudGo.GetComponent<InGameHUD>();
 		LeaveEmpty(hud, "tutorialPanel", "FAKEtut", "customTutRes", "customTutRemove");
-		GameObject Button(GameObject parent, string name, GameObject target, string function, params Type[] types)
-		{
-			GameObject b = Child(parent, name, types);
-			UIButtonMessage m = b.AddComponent<UIButtonMessage>();
-			m.target = target;
-			m.functionName = function;
-			return b;
-		}
 		GameObject Labelled(GameObject parent, string name) { return Child(parent, name, typeof(UILabel)); }
 
 		hud.levelStartAnim = Child(hudGo, "LevelStartAnim", typeof(BoneAnimation));
@@ -252,9 +247,9 @@ public static partial class Scenes
 		Button(hud.pauseMenu, "ButtonLevelSelect", hudGo, "LevelSelect", typeof(BoxCollider));
 		Child(hud.pauseMenu, "ButtonMusic", typeof(UISlicedSprite), typeof(ButtonMusicSFX), typeof(BoxCollider)).GetComponent<ButtonMusicSFX>().isMusicButton = true;
 		Child(hud.pauseMenu, "ButtonSound", typeof(UISlicedSprite), typeof(ButtonMusicSFX), typeof(BoxCollider));
-		GameObject tutorials = Child(hud.pauseMenu, "Tutorials", typeof(Tutorials));
-		tutorials.GetComponent<Tutorials>().pages = new System.Collections.Generic.List<Transform> { Child(tutorials, "Page01").transform };
-		tutorials.SetActive(false);
+		HudWindowManager windows = hudGo.GetComponent<HudWindowManager>();
+		windows.tutorials = Pages(hud.pauseMenu, "Tutorials", false);
+		windows.tutorials.gameObject.SetActive(false);
 		hud.rescuePackMenu = Child(hudGo, "RescuePackMenu", typeof(RescuePack));
 		Slots(hud.rescuePackMenu.GetComponent<RescuePack>(), hud.rescuePackMenu);
 		RescuePack rescue = hud.rescuePackMenu.GetComponent<RescuePack>();
@@ -271,7 +266,7 @@ public static partial class Scenes
 		GameObject firstDead = Child(hudGo, "FirstDeadPanel", typeof(HUD_FirstDead));
 		Child(firstDead, "ButtonFirstDead", typeof(ClickOnFirstDead), typeof(BoxCollider));
 		firstDead.SetActive(false);
-		GameObject shop = hudGo.GetComponent<HudWindowManager>().shopInGame = Child(hudGo, "ShopInGame", typeof(HUD_ShopInGame));
+		GameObject shop = windows.shopInGame = Child(hudGo, "ShopInGame", typeof(HUD_ShopInGame));
 		Slots(shop.GetComponent<HUD_ShopInGame>(), shop);
 		Button(shop, "ButtonCloseShop", hudGo, "ShopInGameHide", typeof(BoxCollider));
 		shop.SetActive(false);
@@ -296,7 +291,81 @@ public static partial class Scenes
 			Button(hud.animShowShopPanel.gameObject, "Button" + more, hudGo, more, typeof(BoxCollider));
 		hud.animShowShopPanelRight = Child(hudGo, "ShopPanelRight", typeof(Animation)).animation;
 		hud.animShowShopPanelMiddle = Child(hudGo, "ShopPanelMiddle", typeof(Animation)).animation;
+		// The tutorials of the first levels: the first level's guided steps, the pages that open Level_0102, and the
+		// revive and remove tutorials that Level_0108 and Level_0110 start with instead of free play.
+		if (name == "Level_0101") FirstLevelTutorial(hudGo);
+		if (name == "Level_0102") hud.tutorialPanel = Pages(hudGo, "TutorialPanel", true);
+		if (name == "Level_0108") hud.customTutRes = CustomTutorial<TutorialCustomResurrection>(second.secondIco, typeof(Tut01Res));
+		if (name == "Level_0110")
+		{
+			TutorialCustomRemove tut = hud.customTutRemove = CustomTutorial<TutorialCustomRemove>(remove.removeIco, typeof(Tut02Remove));
+			tut.saw = TutorialSaw("SawToRemove", 450).gameObject;
+			tut.sawDisabled = TutorialSaw("SawKept", 650);
+		}
+		hud.isNormalStart = !hud.customTutRes && !hud.customTutRemove;
 		root.transform.position = new Vector3(5000, 0, 0);
+	}
+
+	static GameObject Button(GameObject parent, string name, GameObject target, string function, params Type[] types)
+	{
+		GameObject b = Child(parent, name, types);
+		UIButtonMessage m = b.AddComponent<UIButtonMessage>();
+		m.target = target;
+		m.functionName = function;
+		return b;
+	}
+
+	/// <summary>Tutorial pages with their back, next and skip buttons: shown as a level starts (normal), or over the pause menu.</summary>
+	static Tutorials Pages(GameObject parent, string name, bool normal)
+	{
+		GameObject go = Child(parent, name, typeof(Tutorials));
+		Tutorials t = go.GetComponent<Tutorials>();
+		t.isNormalTutorial = normal;
+		t.pages = new System.Collections.Generic.List<Transform> { Child(go, "Page01").transform, Child(go, "Page02").transform };
+		t.buttonLeft = Button(go, "ButtonPageBack", go, "BackPage", typeof(Animation)).animation;
+		t.buttonRight = Button(go, "ButtonPageNext", go, "NextPage", typeof(Animation)).animation;
+		t.skipButton = Button(go, "ButtonSkipTutorial", go, "SkipTutorial", typeof(Animation), typeof(BoxCollider)).animation;
+		return t;
+	}
+
+	/// <summary>A tutorial whose first finger points at the icon; a tap on the icon also moves the tutorial on.</summary>
+	static T CustomTutorial<T>(GameObject icon, Type marker) where T : Component
+	{
+		GameObject go = Child(icon.transform.parent.gameObject, typeof(T).Name, typeof(T));
+		T tut = go.GetComponent<T>();
+		typeof(T).GetField("finger01").SetValue(tut, Child(go, "Finger01", marker));
+		UIButtonMessage m = icon.AddComponent<UIButtonMessage>();
+		m.target = go;
+		m.functionName = "DisableFinger01";
+		return tut;
+	}
+
+	/// <summary>A saw of the remove tutorial, on the floor beside the path, with the trigger that a held finger hits.</summary>
+	static Saw_01 TutorialSaw(string name, float x)
+	{
+		GameObject saw = Make(name, typeof(MeshRenderer), typeof(Saw_01));
+		saw.transform.position = new Vector3(x, LevelLayout.FloorTop + 10, 0);
+		GameObject trigger = Child(saw, "RemoveTrigger", typeof(BoxCollider));
+		trigger.tag = "RemoveTrigger";
+		trigger.transform.localPosition = new Vector3(0, 0, -50);
+		trigger.GetComponent<BoxCollider>().size = new Vector3(20, 20, 20);
+		return saw.GetComponent<Saw_01>();
+	}
+
+	/// <summary>The first level's guided steps: pop-ups and arrows (bone animations) shown in turn over the finish, the
+	/// brain and the spawner, the Next button that moves them on, and the button that closes the new zombie's info.</summary>
+	static void FirstLevelTutorial(GameObject hudGo)
+	{
+		GameObject go = Child(hudGo, "TutLevel01", typeof(TutLevel01));
+		TutLevel01 tut = go.GetComponent<TutLevel01>();
+		foreach (FieldInfo f in typeof(TutLevel01).GetFields())
+			if (f.FieldType == typeof(GameObject) && !f.Name.StartsWith("button"))
+				f.SetValue(tut, Child(go, f.Name, typeof(BoneAnimation)));
+		tut.buttonNext = Button(go, "ButtonNext", go, "next");
+		tut.buttonInfoNewZombie = Button(go, "ButtonInfoNewZombie", go, "HideZombiePopUp");
+		tut.finishDevice = GameObject.Find("FinishPoint").transform;
+		tut.brainPosition = GameObject.Find("Brain").transform;
+		tut.startDevicePosition = GameObject.Find("ZombieSpawner").transform;
 	}
 
 	/// <summary>Puts the slot transforms of a zombie-icon layout (_01_..., _02_... fields) in one group per pattern.</summary>

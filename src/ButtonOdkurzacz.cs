@@ -45,11 +45,13 @@ public class ButtonOdkurzacz : Machines {
 	public bool canCountDown = false;
 	bool isFreeInputOnEnter = false;
 	
-	void Awake () {
+	public override void Awake () {
+		base.Awake();
 		bob = GetComponentInChildren<ButtonOdkurzaczBeam>();
 	}
 	
-	void Start () {
+	public override void Start () {
+		base.Start();
 		dir = -transform.up;
 		ray = new Ray(emiterStar.transform.position, dir);
 		// The ray only runs downward from emiterStar up to 1000 units; if it hits nothing,

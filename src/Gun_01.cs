@@ -77,8 +77,6 @@ public class Gun_01 : Machines
 			(newBullet.gameObject).SetActive(true);
 		}
 
-		Level_Manager.Instance().ListOfMachines.Add(newBullet);
-
 		newBullet.bulletSpeed  = this.bulletSpeed;
 		// Bullets travel along the gun's local down axis, set before the extra rotation below.
 		newBullet.directonVector = -this.transform.up;

@@ -112,8 +112,8 @@ public class SecondChanse : MonoBehaviour {
 	
 	public void EnterSecondChance(){
 	
-		// Entering uses the same CanRemoveMachine check as remove mode.
-		if(Game_Manager.CanRemoveMachine() || isFree){
+		// Entering needs a free charge, else what remove mode needs.
+		if(Game_Manager.GetFreeSecondChanceResources() > 0 || Game_Manager.CanRemoveMachine() || isFree){
 		    Level_Manager.Instance().timerInGame.pauseTimer = true;
 			ResurrectionMode.Instance().enterResurrectionMode();
 			secondChanceMenu.SetActive (true);

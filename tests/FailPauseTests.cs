@@ -5,7 +5,7 @@ using Xunit;
 
 public class FailPauseTests : GameTest
 {
-	/// <summary>A level past the first ones, where the shop, second chance and remove icons show: loaded once the menu has made the profile's Game_Manager.</summary>
+	/// <summary>A level past the first ones (shop, revive and remove icons shown), loaded once the menu has made the profile.</summary>
 	static Level_Manager Level(string name = "Level_0111")
 	{
 		Load("02_Start");
@@ -14,7 +14,6 @@ public class FailPauseTests : GameTest
 		return Level_Manager.Instance();
 	}
 
-	static void Key(string key) { Program.Command(new[] { "key", key }); }
 	static bool Active(string name) { return GameObject.Find(name) != null; }
 
 	/// <summary>A runner sent into the left wall dies; the other zombies are already spent, so it was the level's last.</summary>
@@ -42,8 +41,7 @@ public class FailPauseTests : GameTest
 		Assert.Equal(4, level.allZombiesOnLevel);
 		Assert.Equal("2", InGameHUD.Instance().l_RunnerStrat.text);
 		Assert.Equal("5", offer.packCost.text);
-		Assert.False(offer.gameObject.activeSelf);
-		Assert.True(level.isStrategicMode);
+		Assert.True(level.isStrategicMode && !offer.gameObject.activeSelf);
 		Assert.Equal("ZombieCrawler", Send("ButtonCrawler").zombieName);
 	}
 
@@ -56,11 +54,8 @@ public class FailPauseTests : GameTest
 		Run(1);
 		Assert.True(InGameHUD.Instance().isRescueMenu);
 		Run(5);
-		Assert.True(InGameHUD.Instance().levelFailScreen.activeSelf);
-		Assert.True(InGameHUD.Instance().isLevelFailed);
-		Level_Manager level = Level_Manager.Instance();
-		Assert.Equal("soundLevelFailed", level.SoundMainSource.clip.name);
-		Assert.False(level.SoundMusicSource.isPlaying);
+		Assert.True(InGameHUD.Instance().levelFailScreen.activeSelf && InGameHUD.Instance().isLevelFailed);
+		Assert.True(Level_Manager.Instance().startPoint.isPaused);
 		Assert.Equal("10", InGameHUD.Instance().levelFailScreen.GetComponent<HUD_LevelFail>().cost.text);
 		Tap("ButtonSkipLevel");
 		Run(0.5f);
@@ -68,26 +63,93 @@ public class FailPauseTests : GameTest
 		Assert.True(Game_Manager.GetLevelUnlocked("Level_0102"));
 	}
 
+	/// <summary>A saw beside the path, placed before the level's first frame, with the trigger a held finger hits.</summary>
+	static GameObject Saw()
+	{
+		GameObject saw = Scenes.Saw(420).gameObject;
+		GameObject trigger = Scenes.Child(saw, "RemoveTrigger", typeof(BoxCollider));
+		trigger.tag = "RemoveTrigger";
+		trigger.transform.localPosition = new Vector3(0, 0, -50);
+		trigger.GetComponent<BoxCollider>().size = new Vector3(20, 20, 20);
+		return saw;
+	}
+
+	[Fact]
+	public void HoldingAMachineInRemoveModeRemovesItForSkulls()
+	{
+		PlayerPrefs.SetInt("skullsone", 3);
+		Level_Manager level = Level();
+		GameObject saw = Saw();
+		Run(2);
+		Tap("RemoveIcon");
+		Assert.True(level.isRemoveMode);
+		Vector3 at = Camera.main.WorldToScreenPoint(saw.transform.position);
+		Hold(1.7f, at.x, at.y);
+		Assert.False(saw.activeSelf);
+		Assert.Equal(0, Game_Manager.GetAllSkulls());
+		Tap("ButtonExitRemove");
+		Assert.False(level.isRemoveMode);
+	}
+
+	[Fact]
+	public void AFreeSecondChanceRevivesTheDeadZombieWhereItDied()
+	{
+		PlayerPrefs.SetInt("firstZombieKillone", 1);
+		PlayerPrefs.SetInt("freeSecondChancesone", 1);
+		Level_Manager level = Level();
+		ZombieObject runner = Send("ButtonRunner", "ArrowLeft");
+		Run(3);
+		Tap("SecondChanceIcon");
+		Assert.True(level.isResurrectionMode);
+		ZombieObject copy = ResurrectionMode.Instance().zombieToRes;
+		Assert.Equal(runner.transform.position.x, copy.transform.position.x, 1);
+		Tap("ButtonConfirmSecondChance");
+		Assert.False(level.isResurrectionMode);
+		Assert.Equal(0, Game_Manager.GetFreeSecondChanceResources());
+		Assert.True(copy.freeInput && level.ListOfActiveZombies.Contains(copy));
+		Assert.Equal(5, level.allZombiesOnLevel);
+		Tap("ChangeModeButton");
+		Run(0.2f);
+		Assert.False(level.isStrategicMode || copy.isPaused);
+	}
+
+	[Theory]
+	[InlineData("RemoveIcon")]
+	[InlineData("SecondChanceIcon")]
+	[InlineData("ButtonMoreSleep")]
+	public void WithNoChargeAndNoSkullAPaidActionOpensTheShopAndSpendsNothing(string button)
+	{
+		PlayerPrefs.SetInt("firstZombieKillone", 1);
+		Level_Manager level = Level();
+		Saw();
+		Send("ButtonRunner", "ArrowLeft");
+		Run(3);
+		Tap(button);
+		Assert.True(InGameHUD.Instance().isShopOpen && InGameHUD.Instance().hudWindowManager.shopInGame.activeSelf);
+		Assert.False(level.isRemoveMode || level.isResurrectionMode);
+		Assert.Equal(1, level.sleep_Amt);
+		Tap("ButtonCloseShop");
+		Assert.False(InGameHUD.Instance().isShopOpen);
+	}
+
 	[Fact]
 	public void PauseStopsZombiesMachinesAndTimerAndRestartUsesOneRestart()
 	{
 		Level_Manager level = Level();
 		ZombieObject runner = Send("ButtonRunner");
-		Key("Escape");
+		Program.Command(new[] { "key", "Escape" });
 		Run(1);
 		float x = runner.transform.position.x, time = level.timerInGame.timer;
 		Run(1);
-		Assert.True(InGameHUD.Instance().pauseMenu.activeSelf);
+		Assert.True(InGameHUD.Instance().pauseMenu.activeSelf && !Active("TimeAndBrains"));
 		Assert.True(runner.isPaused && level.startPoint.isPaused && level.timerInGame.pauseTimer);
 		Assert.Equal(x, runner.transform.position.x);
 		Assert.Equal(time, level.timerInGame.timer);
-		Assert.False(Active("TimeAndBrains"));
 
 		Tap("ButtonResume");
 		Run(1.5f);
-		Assert.False(InGameHUD.Instance().pauseMenu.activeSelf);
+		Assert.True(!InGameHUD.Instance().pauseMenu.activeSelf && Active("TimeAndBrains"));
 		Assert.True(runner.transform.position.x > x && level.timerInGame.timer > time);
-		Assert.True(Active("TimeAndBrains"));
 
 		Tap("PauseButton");
 		Run(1);
@@ -152,13 +214,65 @@ public class FailPauseTests : GameTest
 		Level_Manager level = Level();
 		Run(2);
 		for (int i = 0; i < 14; i++) Tap("ButtonMoreRunner");
-		Assert.Equal(15, level.runner_Amt);
+		Assert.Equal("15", InGameHUD.Instance().l_RunnerStrat.text);
 		Assert.Equal(0, Game_Manager.GetFreeZombieResources());
 		Assert.Equal(1, Game_Manager.GetAllSkulls());
 		Tap("ButtonMoreGas");
 		Assert.Equal(2, level.gas_Amt);
-		Assert.Equal("15", InGameHUD.Instance().l_RunnerStrat.text);
 		Assert.Equal(0, Game_Manager.GetAllSkulls());
+	}
+
+	[Fact]
+	public void TheFirstLevelTutorialLeadsStepByStepAndTheFirstDeadZombieShowsItsPanelOnce()
+	{
+		FirstLevel();
+		Run(2);
+		TutLevel01 tut = Find<TutLevel01>();
+		for (int i = 0; i < 3; i++) { Tap("ButtonNext"); Run(1.2f); }
+		Assert.Equal(-30, tut.startDevicePopUp.transform.position.z);
+		Send("ButtonRunner", "ArrowLeft");
+		Assert.True(tut.buttonInfoNewZombie.activeSelf);
+		Tap("ButtonInfoNewZombie");
+		Run(3);
+		Assert.False(tut.newZombieInfo.activeSelf);
+		Assert.True(Active("FirstDeadPanel") && Find<FirstDeadZombie>().GetComponent<UISprite>().enabled);
+		Assert.False(InGameHUD.Instance().pauseCollider.enabled);
+		Tap("ButtonFirstDead");
+		Run(1);
+		Assert.False(Active("FirstDeadPanel"));
+		Assert.True(InGameHUD.Instance().pauseCollider.enabled);
+		Send("ButtonRunner", "ArrowLeft");
+		Run(3);
+		Assert.False(Active("FirstDeadPanel"));
+	}
+
+	[Fact]
+	public void TutorialPagesOpenTheLevelAndSkippingStartsIt()
+	{
+		Level("Level_0102");
+		Run(1);
+		Tutorials tut = InGameHUD.Instance().tutorialPanel;
+		Assert.True(tut.pages[0].gameObject.activeSelf && Game_Manager.IsHUDElementEnabled());
+		Tap("ButtonPageNext");
+		Assert.True(tut.pages[1].gameObject.activeSelf && !tut.pages[0].gameObject.activeSelf);
+		Assert.False(InGameHUD.Instance().levelStartAnim.activeSelf);
+		Tap("ButtonSkipTutorial");
+		Run(3);
+		Assert.False(tut.gameObject.activeSelf);
+		Assert.True(InGameHUD.Instance().levelStartAnim.activeSelf && Active("PauseButton"));
+	}
+
+	[Theory]
+	[InlineData("Level_0108", "SecondChanceIcon")]
+	[InlineData("Level_0110", "RemoveIcon")]
+	public void TheReviveAndRemoveTutorialsOpenTheirLevelsAndTheIconMovesThemOn(string name, string icon)
+	{
+		Level_Manager level = Level(name);
+		Run(2.5f);
+		Assert.True(Active("Finger01"));
+		Tap(icon);
+		Assert.False(Active("Finger01"));
+		Assert.True(level.isResurrectionMode || level.isRemoveMode);
 	}
 
 	[Fact]

@@ -17,7 +17,7 @@ public class LevelTests : GameTest
 		Assert.InRange(timeStar, 0.5f, 0.99f);
 
 		Run(8);
-		Assert.True(InGameHUD.Instance().isLevelComplete);
+		Assert.True(InGameHUD.Instance().levelCompleteScreen.activeSelf);
 		Assert.True(InGameHUD.Instance().starRight.fillAmount < timeStar);
 		Assert.Equal("1 / 1", GameObject.Find("labelBrainPoint").GetComponent<UILabel>().text);
 		Assert.Equal("0:06", GameObject.Find("labelTime").GetComponent<UILabel>().text);

@@ -175,9 +175,10 @@ namespace UnityEngine
 						if (Overlap(box[i], box[j], 0)) nowTriggers.Add((a, b));
 						continue;
 					}
-					if (!Overlap(box[i], box[j], Touch)) continue;
-					// The body that moves is pushed out; the normal points from the other collider to the pushed one.
+					// Solid contacts need a body that physics moves; kinematic and static ones pass through each other.
 					bool aMoves = rbs[i] != null && !rbs[i].isKinematic;
+					if (!aMoves && (rbs[j] == null || rbs[j].isKinematic) || !Overlap(box[i], box[j], Touch)) continue;
+					// The body that moves is pushed out; the normal points from the other collider to the pushed one.
 					int m = aMoves ? i : j;
 					Vector3 n = PushOut(box[m], box[aMoves ? j : i], rbs[m]);
 					box[m] = all[m].bounds;
