@@ -186,6 +186,22 @@ public class FailPauseTests : GameTest
 	}
 
 	[Fact]
+	public void SpentRestartsComeBackOneEveryFiveMinutesAndAreKept()
+	{
+		PlayerPrefs.SetInt("restartsUsedone", 5);
+		Load("02_Start");
+		Run(1.5f);
+		Assert.Equal(0, Game_Manager.HowManyRestarts());
+		Assert.Equal("4:59", Game_Manager.GetNumberToRestart());
+		Run(300);
+		Assert.Equal(1, Game_Manager.HowManyRestarts());
+		Restart();
+		Load("02_Start");
+		Run(1);
+		Assert.Equal(1, Game_Manager.HowManyRestarts());
+	}
+
+	[Fact]
 	public void TheMusicAndSoundSwitchesInThePauseMenuMuteTheLevelAndAreKept()
 	{
 		Level_Manager level = Level();

@@ -42,6 +42,16 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> AllGameObjects() { return gameObjects.Where(g => !g.destroyed).ToList(); }
 
+		/// <summary>The live components of type T on active objects.</summary>
+		internal static List<T> Live<T>() where T : Component
+		{
+			var list = new List<T>();
+			foreach (GameObject g in gameObjects)
+				if (!g.destroyed && g.activeInHierarchy)
+					foreach (Component c in g.components) if (c is T t && !c.destroyed) list.Add(t);
+			return list;
+		}
+
 		internal static List<Object> AllObjects(Type type, bool includeInactive)
 		{
 			if (typeof(GameObject) == type) return AllGameObjects().Where(g => includeInactive || g.activeInHierarchy).Cast<Object>().ToList();
@@ -226,17 +236,35 @@ namespace UnityEngine
 
 		// ---- the frame ----
 
-		static List<Component> Running() { return gameObjects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.ToList()).Where(c => !c.destroyed && c.awoken && c.IsRunning).ToList(); }
+		static readonly string[] loopMessages = { "FixedUpdate", "Update", "LateUpdate" };
+		static readonly Dictionary<string, List<Component>> receivers = new Dictionary<string, List<Component>>();
+
+		/// <summary>Once a frame: the awoken components of active objects that have each loop message's method.</summary>
+		static void CollectReceivers()
+		{
+			foreach (string m in loopMessages) receivers[m] = new List<Component>();
+			foreach (GameObject g in gameObjects)
+			{
+				if (g.destroyed || !g.activeInHierarchy) continue;
+				foreach (Component c in g.components)
+					if (!c.destroyed && c.awoken)
+						foreach (string m in loopMessages) if (Find(c.GetType(), m) != null) receivers[m].Add(c);
+			}
+		}
 
 		static void Pass(string message)
 		{
-			foreach (Component c in Running())
+			foreach (Component c in receivers[message])
 				if (c.started && !c.destroyed && c.IsRunning) Send(c, message, null);
 		}
 
 		static void StartPending()
 		{
-			foreach (Component c in Running())
+			var pending = new List<Component>();
+			foreach (GameObject g in gameObjects)
+				if (!g.destroyed && g.activeInHierarchy)
+					foreach (Component c in g.components) if (!c.started && c.awoken && !c.destroyed) pending.Add(c);
+			foreach (Component c in pending)
 				if (!c.started && !c.destroyed && c.IsRunning) { c.started = true; Send(c, "Start", null); }
 		}
 
@@ -246,6 +274,7 @@ namespace UnityEngine
 		{
 			Time.BeginFrame(unscaledDelta);
 			StartPending();
+			CollectReceivers();
 			fixedAccumulator += Time.deltaTime;
 			float frameDelta = Time.deltaTime;
 			while (Time.fixedDeltaTime > 0 && fixedAccumulator >= Time.fixedDeltaTime)

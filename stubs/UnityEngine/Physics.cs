@@ -43,7 +43,6 @@ namespace UnityEngine
 			get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r) return r; } return null; }
 		}
 		public virtual Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-		internal bool Live { get { return !destroyed && m_Enabled && go.activeInHierarchy; } }
 	}
 
 	public class BoxCollider : Collider
@@ -144,12 +143,13 @@ namespace UnityEngine
 			foreach (var k in contacts.Keys.Where(p => p.Item1 == col || p.Item2 == col).ToList()) contacts.Remove(k);
 		}
 
-		static List<Collider> LiveColliders() { return Engine.AllObjects(typeof(Collider), false).Cast<Collider>().Where(c => c.Live).ToList(); }
+		static List<Collider> LiveColliders() { return Engine.Live<Collider>().Where(c => c.enabled).ToList(); }
 
 		/// <summary>One fixed step: move the bodies, push solid contacts apart, raise the contact messages.</summary>
 		internal static void Step(float dt)
 		{
-			List<Rigidbody> bodies = Engine.AllObjects(typeof(Rigidbody), false).Cast<Rigidbody>().ToList();
+			List<Rigidbody> bodies = Engine.Live<Rigidbody>();
+			if (bodies.Count == 0 && triggers.Count == 0 && contacts.Count == 0) return;
 			foreach (Rigidbody rb in bodies)
 			{
 				if (rb.isKinematic || rb.sleeping) continue;
@@ -159,28 +159,31 @@ namespace UnityEngine
 			}
 			List<Collider> all = LiveColliders();
 			Rigidbody[] rbs = all.Select(c => c.attachedRigidbody).ToArray();
-			Bounds[] box = all.Select(c => c.bounds).ToArray();
+			Bounds?[] box = new Bounds?[all.Count];
+			Bounds B(int k) { return (box[k] ?? (box[k] = all[k].bounds)).Value; }
 			var nowTriggers = new HashSet<(Collider, Collider)>();
 			var nowContacts = new Dictionary<(Collider, Collider), Vector3>();
-			for (int i = 0; i < all.Count; i++)
+			// Only pairs with a body in them meet; each pair once, in the order of the list.
+			for (int k = 0; k < all.Count; k++)
 			{
-				Collider a = all[i];
-				for (int j = i + 1; j < all.Count; j++)
+				if (ReferenceEquals(rbs[k], null)) continue;
+				for (int o = 0; o < all.Count; o++)
 				{
-					Collider b = all[j];
-					if (rbs[i] == null && rbs[j] == null || rbs[i] != null && rbs[i] == rbs[j]) continue;
+					if (o == k || !ReferenceEquals(rbs[o], null) && (o < k || rbs[o] == rbs[k])) continue;
+					int i = Math.Min(k, o), j = Math.Max(k, o);
+					Collider a = all[i], b = all[j];
 					if (ignoredLayers.Contains((a.gameObject.layer, b.gameObject.layer))) continue;
 					if (a.isTrigger || b.isTrigger)
 					{
-						if (Overlap(box[i], box[j], 0)) nowTriggers.Add((a, b));
+						if (Overlap(B(i), B(j), 0)) nowTriggers.Add((a, b));
 						continue;
 					}
 					// Solid contacts need a body that physics moves; kinematic and static ones pass through each other.
 					bool aMoves = rbs[i] != null && !rbs[i].isKinematic;
-					if (!aMoves && (rbs[j] == null || rbs[j].isKinematic) || !Overlap(box[i], box[j], Touch)) continue;
+					if (!aMoves && (rbs[j] == null || rbs[j].isKinematic) || !Overlap(B(i), B(j), Touch)) continue;
 					// The body that moves is pushed out; the normal points from the other collider to the pushed one.
 					int m = aMoves ? i : j;
-					Vector3 n = PushOut(box[m], box[aMoves ? j : i], rbs[m]);
+					Vector3 n = PushOut(B(m), B(aMoves ? j : i), rbs[m]);
 					box[m] = all[m].bounds;
 					nowContacts[(a, b)] = aMoves ? n : -n;
 				}
