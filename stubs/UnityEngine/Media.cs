@@ -17,7 +17,7 @@ namespace UnityEngine
 		/// <summary>The first enabled camera tagged MainCamera.</summary>
 		public static Camera main
 		{
-			get { return Engine.AllObjects(typeof(Camera), false).Cast<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); }
+			get { return Engine.Live<Camera>().FirstOrDefault(c => c.enabled && c.CompareTag("MainCamera")); }
 		}
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
 
