@@ -33,6 +33,7 @@ public static partial class Scenes
 				break;
 		}
 		Wire();
+		LevelMachines(scene);
 	}
 
 	/// <summary>The splash: fades, the intro movie, then the intro scene.</summary>

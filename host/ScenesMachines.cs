@@ -17,14 +17,44 @@ public static partial class Scenes
 	static T Place<T>(Func<T> build)
 	{
 		List<Component> wired = Resources.FindObjectsOfTypeAll(typeof(Component)).Cast<Component>().ToList();
+		bool wasLoading = Engine.loading;
 		Engine.loading = true;
 		T machine;
 		try { machine = build(); }
-		finally { Engine.loading = false; }
+		finally { Engine.loading = wasLoading; }
 		Wire(wired);
 		foreach (GameObject go in parts) go.SetActive(true);
 		parts.Clear();
 		return machine;
+	}
+
+	/// <summary>The machines that levels hold beside the layout's path, one kind a level, where the tests' levels leave room.</summary>
+	static void LevelMachines(string level)
+	{
+		float floor = LevelLayout.FloorTop;
+		switch (level)
+		{
+			case "Level_0103": Saw(300); break;
+			case "Level_0104": Laser(floor + 5, 3, 1); break;
+			case "Level_0105": Spikes(300, false); break;
+			case "Level_0106": SpikeBall(300); break;
+			case "Level_0107": Gun(floor + 5, 1, 150); break;
+			case "Level_0109":
+				Button_Ground_01 button = GroundButton(270, Button_Ground_01.ButtonType.OnceGround);
+				Door(330, button, StarState.Close);
+				Niche(350, button, 1);
+				break;
+			case "Level_0112": Teleport(280, 560, 0.5f); break;
+			case "Level_0113": Platform(150, 400, 30); break;
+			case "Level_0114": Stopper(300); break;
+			case "Level_0115": Vacuum(260); break;
+			case "Level_0201": JumpPad(300, 100); break;
+			case "Level_0202": Bubble(300, 60); break;
+			case "Level_0203": HookAndBridge(420); break;
+			case "Level_0204": Mutation(300, Mutator.MutatorType.crawler); break;
+			case "Level_0205": Restriction(300, RestrictionZone.RestrictionType.runner); break;
+			case "Level_0206": Door(300, GroundButton(270, Button_Ground_01.ButtonType.Once), StarState.Open, true); break;
+		}
 	}
 
 	/// <summary>A machine object at a point: its class with a renderer and a sound source, and the given parts.</summary>

@@ -26,6 +26,12 @@ public static partial class Scenes
 		GameObject shopGo = Make("Shop", typeof(Animation), typeof(MM_Shop));
 		MM_Shop shop = shopGo.GetComponent<MM_Shop>();
 		if (manager && !manager.Shop) manager.Shop = shopGo;
+		// The map's two shop buttons, shown where the store sells: the shop, and the skull count that opens it too.
+		if (manager)
+		{
+			manager.buttonShop2 = Button(manager.LevelSelectMenu, "ShopButton", managerGo, "ShowShop");
+			manager.buttonShop3 = Button(manager.LevelSelectMenu, "SkullsButton", managerGo, "ShowShopFromSkulls");
+		}
 		List<Transform> Pages(params string[][] pages)
 		{
 			var list = new List<Transform>();
