@@ -25,7 +25,7 @@ public static partial class Scenes
 			case "Splash": Splash(); break;
 			case "Intro": Intro(); break;
 			case "02_Start": Menu(); break;
-			case "Loading": Make("Loading", typeof(loading)); break;
+			case "Loading": Loading(); break;
 			case "Outro": Cut(CutScene.outro); break;
 			default:
 				if (scene.StartsWith("CutScene_")) Cut((CutScene)int.Parse(scene.Substring(9)) - 1);
@@ -49,6 +49,13 @@ public static partial class Scenes
 		GameObject cut = Make("CutScenes", typeof(CutScenes));
 		Child(cut, "IntroAnimation", typeof(SmoothMoves.BoneAnimation)).GetComponent<SmoothMoves.BoneAnimation>()
 			.AddClip("Intro", 3f, WrapMode.Once, (3f, "EndIntro"));
+	}
+
+	/// <summary>The loading scene: one of its tips shows while it loads the chosen level.</summary>
+	static void Loading()
+	{
+		GameObject go = Make("Loading", typeof(loading), typeof(LoadingScreen));
+		go.GetComponent<LoadingScreen>().fajneTeksty = new[] { "Tip01", "Tip02", "Tip03" }.Select(n => Child(go, n, typeof(UILabel)).GetComponent<UILabel>()).ToArray();
 	}
 
 	/// <summary>A cut scene before a world, or the outro.</summary>
