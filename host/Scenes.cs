@@ -73,6 +73,16 @@ public static partial class Scenes
 		return go;
 	}
 
+	/// <summary>A button (at the root when no parent is given): a tap sends the function to the target, as its NGUI button does.</summary>
+	public static GameObject Button(GameObject parent, string name, GameObject target, string function, params Type[] types)
+	{
+		GameObject b = parent ? Child(parent, name, types) : Make(name, types);
+		UIButtonMessage m = b.AddComponent<UIButtonMessage>();
+		m.target = target;
+		m.functionName = function;
+		return b;
+	}
+
 	/// <summary>A prefab: kept under an inactive holder so it never runs; its clones are active.</summary>
 	public static GameObject Prefab(string name, params Type[] components)
 	{

@@ -306,15 +306,6 @@ public static partial class Scenes
 		root.transform.position = new Vector3(5000, 0, 0);
 	}
 
-	static GameObject Button(GameObject parent, string name, GameObject target, string function, params Type[] types)
-	{
-		GameObject b = Child(parent, name, types);
-		UIButtonMessage m = b.AddComponent<UIButtonMessage>();
-		m.target = target;
-		m.functionName = function;
-		return b;
-	}
-
 	/// <summary>Tutorial pages with their back, next and skip buttons: shown as a level starts (normal), or over the pause menu.</summary>
 	static Tutorials Pages(GameObject parent, string name, bool normal)
 	{

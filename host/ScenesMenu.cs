@@ -23,14 +23,6 @@ public static partial class Scenes
 
 		GameObject mmGo = Make("MM_Manager", typeof(MM_Manager));
 		MM_Manager mm = mmGo.GetComponent<MM_Manager>();
-		GameObject Button(GameObject parent, string name, GameObject target, string function, params Type[] types)
-		{
-			GameObject b = parent ? Child(parent, name, types) : Make(name, types);
-			UIButtonMessage m = b.AddComponent<UIButtonMessage>();
-			m.target = target;
-			m.functionName = function;
-			return b;
-		}
 		UILabel Label(GameObject parent, string name) { return Child(parent, name, typeof(UILabel)).GetComponent<UILabel>(); }
 
 		// The profile's manager: MM_Manager spawns it for the chosen profile; it lives across scenes.

@@ -13,13 +13,6 @@ public static partial class Scenes
 	{
 		MM_Manager manager = Object.FindObjectOfType<MM_Manager>();
 		GameObject managerGo = manager ? manager.gameObject : null;
-		GameObject Button(GameObject parent, string name, GameObject target, string function)
-		{
-			UIButtonMessage b = Child(parent, name, typeof(UIButtonMessage)).GetComponent<UIButtonMessage>();
-			b.target = target;
-			b.functionName = function;
-			return b.gameObject;
-		}
 
 		// The shop: four tabs, each with its pages of products (pages slide in at x 0, out at x 1200), and the page arrows.
 		GameObject shopSkulls = Make("ShopSkulls", typeof(MM_ShopSkulls));
