@@ -59,7 +59,10 @@ namespace UnityEngine
 		/// <summary>The active objects of that type, in an array of that very type, so that `as T[]` works.</summary>
 		public static Object[] FindObjectsOfType(Type type)
 		{
-			List<Object> found = Engine.AllObjects(type, false);
+			return TypedArray(type, Engine.AllObjects(type, false));
+		}
+		internal static Object[] TypedArray(Type type, List<Object> found)
+		{
 			Array a = Array.CreateInstance(type, found.Count);
 			for (int i = 0; i < found.Count; i++) a.SetValue(found[i], i);
 			return (Object[])a;

@@ -206,9 +206,7 @@ namespace UnityEngine
 		{
 			List<Object> found = Engine.AllObjects(type, true);
 			foreach (var w in assets) if (w.TryGetTarget(out Object o) && o && type.IsInstanceOfType(o)) found.Add(o);
-			Array a = Array.CreateInstance(type, found.Count);
-			for (int i = 0; i < found.Count; i++) a.SetValue(found[i], i);
-			return (Object[])a;
+			return Object.TypedArray(type, found);
 		}
 	}
 
