@@ -73,10 +73,12 @@ public static partial class Scenes
 		return go;
 	}
 
-	/// <summary>A button (at the root when no parent is given): a tap sends the function to the target, as its NGUI button does.</summary>
+	/// <summary>A button (at the root when no parent is given) with the collider that an NGUI button has: a tap sends
+	/// the function to the target, as its NGUI button does.</summary>
 	public static GameObject Button(GameObject parent, string name, GameObject target, string function, params Type[] types)
 	{
 		GameObject b = parent ? Child(parent, name, types) : Make(name, types);
+		if (!b.collider) b.AddComponent<BoxCollider>();
 		UIButtonMessage m = b.AddComponent<UIButtonMessage>();
 		m.target = target;
 		m.functionName = function;
@@ -91,10 +93,12 @@ public static partial class Scenes
 	}
 	static GameObject prefabs;
 
+	/// <summary>An object at its parent's origin, with the given components.</summary>
 	public static GameObject Child(GameObject parent, string name, params Type[] components)
 	{
 		GameObject go = Make(name, components);
 		go.transform.parent = parent.transform;
+		go.transform.localPosition = Vector3.zero;
 		return go;
 	}
 

@@ -199,7 +199,7 @@ public static partial class Scenes
 	static void Hud(string name)
 	{
 		GameObject root = Make("UI Root", typeof(StrategicMode));
-		Child(root, "GUI_Camera", typeof(Camera)).transform.localPosition = new Vector3(0, 0, -10);
+		Child(root, "GUI_Camera", typeof(Camera)).transform.localPosition = new Vector3(0, 0, -100);
 		root.GetComponentInChildren<Camera>().orthographicSize = 1;
 		StrategicMode strategic = root.GetComponent<StrategicMode>();
 		strategic.zombiePanelAnimPrefab = ZombiePanel();
@@ -234,6 +234,10 @@ public static partial class Scenes
 		win.buttonNextLevel = Button(complete, "ButtonNextLevel", complete, "ButtonNextLevel", typeof(UIButton)).GetComponent<UIButton>();
 		win.buttonRestartLevel = Button(complete, "ButtonRestartLevel", complete, "ButtonRestart", typeof(UIButton)).GetComponent<UIButton>();
 		win.buttonSelectLevel = Button(complete, "ButtonSelectLevel", complete, "ButtonLevelSelect", typeof(UIButton)).GetComponent<UIButton>();
+		// Each panel switches its buttons' colliders off while it animates in or out.
+		win.colButton1 = win.buttonNextLevel.collider;
+		win.colButton2 = win.buttonRestartLevel.collider;
+		win.colButton3 = win.buttonSelectLevel.collider;
 		win.newPersonalRecord = Child(complete, "NewPersonalRecord", typeof(Animation));
 		win.reward = Child(complete, "Reward", typeof(Animation));
 		win.starPos01 = Child(complete, "StarPos01").transform;
@@ -242,9 +246,10 @@ public static partial class Scenes
 		Child(complete, "StarsPanel", typeof(HUD_LevelCompletePanel));
 		hud.pauseMenu = Child(hudGo, "PauseMenu", typeof(HUD_PauseMenu));
 		hud.pauseMenu.AddComponent<PauseCustom>().gameObj = new System.Collections.Generic.List<GameObject> { timeAndBrains };
-		Button(hud.pauseMenu, "ButtonResume", hudGo, "BackToGame", typeof(BoxCollider));
-		Button(hud.pauseMenu, "ButtonRestart", hudGo, "RestartLevel", typeof(BoxCollider));
-		Button(hud.pauseMenu, "ButtonLevelSelect", hudGo, "LevelSelect", typeof(BoxCollider));
+		HUD_PauseMenu pause = hud.pauseMenu.GetComponent<HUD_PauseMenu>();
+		pause.colButton1 = Button(hud.pauseMenu, "ButtonResume", hudGo, "BackToGame").collider;
+		pause.colButton2 = Button(hud.pauseMenu, "ButtonRestart", hudGo, "RestartLevel").collider;
+		pause.colButton3 = Button(hud.pauseMenu, "ButtonLevelSelect", hudGo, "LevelSelect").collider;
 		Child(hud.pauseMenu, "ButtonMusic", typeof(UISlicedSprite), typeof(ButtonMusicSFX), typeof(BoxCollider)).GetComponent<ButtonMusicSFX>().isMusicButton = true;
 		Child(hud.pauseMenu, "ButtonSound", typeof(UISlicedSprite), typeof(ButtonMusicSFX), typeof(BoxCollider));
 		HudWindowManager windows = hudGo.GetComponent<HudWindowManager>();
@@ -253,33 +258,40 @@ public static partial class Scenes
 		hud.rescuePackMenu = Child(hudGo, "RescuePackMenu", typeof(RescuePack));
 		Slots(hud.rescuePackMenu.GetComponent<RescuePack>(), hud.rescuePackMenu);
 		RescuePack rescue = hud.rescuePackMenu.GetComponent<RescuePack>();
-		rescue.leftButton = Button(hud.rescuePackMenu, "ButtonBuyRescuePack", hudGo, "BuyRescuePack", typeof(Animation), typeof(BoxCollider)).animation;
-		rescue.rightButton = Button(hud.rescuePackMenu, "ButtonNoRescuePack", hudGo, "NoBuyRescuePack", typeof(Animation), typeof(BoxCollider)).animation;
+		rescue.leftButton = Button(hud.rescuePackMenu, "ButtonBuyRescuePack", hudGo, "BuyRescuePack", typeof(Animation)).animation;
+		rescue.rightButton = Button(hud.rescuePackMenu, "ButtonNoRescuePack", hudGo, "NoBuyRescuePack", typeof(Animation)).animation;
+		rescue.colButton1 = rescue.leftButton.collider;
+		rescue.colButton2 = rescue.rightButton.collider;
 		hud.restartMenu = Child(hudGo, "RestartMenu", typeof(HUD_Restarts));
 		LeaveEmpty(hud.restartMenu.GetComponent<HUD_Restarts>(), "mm_Manager");
-		Button(hud.restartMenu, "ButtonBuyRestarts", hudGo, "BuyRestarts", typeof(BoxCollider));
-		Button(hud.restartMenu, "ButtonExitRestartMenu", hud.restartMenu, "ExitRestartMenu", typeof(BoxCollider));
+		HUD_Restarts restarts = hud.restartMenu.GetComponent<HUD_Restarts>();
+		restarts.colButton1 = Button(hud.restartMenu, "ButtonBuyRestarts", hudGo, "BuyRestarts").collider;
+		restarts.colButton3 = Button(hud.restartMenu, "ButtonExitRestartMenu", hud.restartMenu, "ExitRestartMenu").collider;
 		hud.levelFailScreen = Child(hudGo, "LevelFailScreen", typeof(HUD_LevelFail));
-		Button(hud.levelFailScreen, "ButtonSkipLevel", hudGo, "NextLevel", typeof(BoxCollider));
-		Button(hud.levelFailScreen, "ButtonFailRestart", hudGo, "RestartLevel", typeof(BoxCollider));
+		HUD_LevelFail fail = hud.levelFailScreen.GetComponent<HUD_LevelFail>();
+		fail.colButton1 = Button(hud.levelFailScreen, "ButtonSkipLevel", hudGo, "NextLevel").collider;
+		fail.colButton3 = Button(hud.levelFailScreen, "ButtonFailRestart", hudGo, "RestartLevel").collider;
 		// The first-dead panel waits hidden until the first zombie dies; its button closes it.
 		GameObject firstDead = Child(hudGo, "FirstDeadPanel", typeof(HUD_FirstDead));
-		Child(firstDead, "ButtonFirstDead", typeof(ClickOnFirstDead), typeof(BoxCollider));
+		firstDead.GetComponent<HUD_FirstDead>().colButton1 = Child(firstDead, "ButtonFirstDead", typeof(ClickOnFirstDead), typeof(BoxCollider)).collider;
 		firstDead.SetActive(false);
 		GameObject shop = windows.shopInGame = Child(hudGo, "ShopInGame", typeof(HUD_ShopInGame));
 		Slots(shop.GetComponent<HUD_ShopInGame>(), shop);
 		Button(shop, "ButtonCloseShop", hudGo, "ShopInGameHide", typeof(BoxCollider));
 		shop.SetActive(false);
 		// Remove mode and second chance: their icons, the exit from remove mode and the revive's confirm and cancel.
+		// The icons shown in play, like the in-level shop's buttons, stand at the screen's left and right edges.
 		RemoveMenu remove = hudGo.GetComponent<RemoveMenu>();
-		remove.removeIco = Child(hudGo, "RemoveIcon", typeof(UISprite), typeof(UIButtonMessage));
+		remove.removeIco = Child(hudGo, "RemoveIcon", typeof(UISprite), typeof(UIButtonMessage), typeof(BoxCollider));
+		remove.removeIco.transform.localPosition = new Vector3(-1.2f, -0.1f, 0);
 		remove.removeIco.GetComponent<UIButtonMessage>().target = hudGo;
 		remove.removeMode = Child(hudGo, "RemoveMode", typeof(RemoveMode)).GetComponent<RemoveMode>();
 		remove.exitRemoveButton = Button(hudGo, "ButtonExitRemove", hudGo, "ExitRemoveMode", typeof(BoxCollider));
 		remove.exitRemoveButton.SetActive(false);
 		SecondChanse second = hudGo.GetComponent<SecondChanse>();
-		second.secondIco = Button(hudGo, "SecondChanceIcon", hudGo, "ShowInfoSecondChanse", typeof(UISprite), typeof(BoxCollider));
-		second.secondIcoSprite = second.secondIco.GetComponent<UISprite>();
+		second.secondIco = Button(hudGo, "SecondChanceIcon", hudGo, "ShowInfoSecondChanse");
+		second.secondIco.transform.localPosition = new Vector3(-1.2f, -0.7f, 0);
+		second.secondIcoSprite = Child(second.secondIco, "SecondChanceSprite", typeof(UISprite)).GetComponent<UISprite>();
 		second.secondIcoMes = second.secondIco.GetComponent<UIButtonMessage>();
 		second.secondChanceMenu = Child(hudGo, "SecondChanceMenu");
 		Button(second.secondChanceMenu, "ButtonConfirmSecondChance", hudGo, "ExitSecondChance", typeof(BoxCollider));
@@ -287,6 +299,7 @@ public static partial class Scenes
 		second.secondChanceMenu.SetActive(false);
 		// The in-level shop: one more zombie of each type.
 		hud.animShowShopPanel = Child(hudGo, "ShopPanel", typeof(Animation), typeof(ShopButtons)).animation;
+		hud.animShowShopPanel.transform.localPosition = new Vector3(1.2f, -0.7f, 0);
 		foreach (string more in new[] { "MoreRunner", "MoreCrawler", "MoreGas", "MoreSleep" })
 			Button(hud.animShowShopPanel.gameObject, "Button" + more, hudGo, more, typeof(BoxCollider));
 		hud.animShowShopPanelRight = Child(hudGo, "ShopPanelRight", typeof(Animation)).animation;
@@ -354,6 +367,7 @@ public static partial class Scenes
 				f.SetValue(tut, Child(go, f.Name, typeof(BoneAnimation)));
 		tut.buttonNext = Button(go, "ButtonNext", go, "next");
 		tut.buttonInfoNewZombie = Button(go, "ButtonInfoNewZombie", go, "HideZombiePopUp");
+		tut.buttonNext.transform.localPosition = tut.buttonInfoNewZombie.transform.localPosition = new Vector3(1.2f, -0.7f, 0);
 		tut.finishDevice = GameObject.Find("FinishPoint").transform;
 		tut.brainPosition = GameObject.Find("Brain").transform;
 		tut.startDevicePosition = GameObject.Find("ZombieSpawner").transform;
@@ -380,6 +394,7 @@ public static partial class Scenes
 		GameObject Choose(string name, WhatButton what, params Type[] types)
 		{
 			GameObject b = Child(panel, name, types);
+			b.AddComponent<BoxCollider>();
 			b.AddComponent<ChooseZombieButtons>().whatButton = what;
 			return b;
 		}

@@ -12,7 +12,11 @@ public static partial class Scenes
 	/// named after what it is and sends what its NGUI button sends.</summary>
 	static void Menu()
 	{
-		Make("Main Camera", typeof(Camera), typeof(AudioListener)).tag = "MainCamera";
+		// The camera sees the menu in screen pixels around the origin: panels parked 1000 away are out of its view.
+		GameObject cam = Make("Main Camera", typeof(Camera), typeof(AudioListener));
+		cam.tag = "MainCamera";
+		cam.transform.position = new Vector3(0, 0, -10);
+		cam.camera.orthographicSize = Screen.height / 2;
 		MM_StoreManager storeManager = Make("StoreManager", typeof(MM_StoreManager)).GetComponent<MM_StoreManager>();
 		storeManager.isAmazonStore = store == 1;
 		storeManager.isGoogleStore = store == 2;
@@ -56,7 +60,9 @@ public static partial class Scenes
 		layout.infoPanelSprite = info.GetComponent<UISprite>();
 		mm.playerSkulls = Label(info, "playerSkulls");
 		mm.playerStars = Label(info, "playerStars");
-		mm.restarts = Label(info, "restarts");
+		// The restart count is the button that opens the restart-pack menu.
+		mm.restarts = Button(info, "restarts", mmGo, "ShowRestartMenu", typeof(UILabel)).GetComponent<UILabel>();
+		mm.restartMenuCol = mm.restarts.collider;
 		mm.restartInfinity = Child(info, "restartInfinity");
 		layout.skulls = mm.playerSkulls.transform;
 		layout.stars = mm.playerStars.transform;
@@ -70,11 +76,11 @@ public static partial class Scenes
 		mm.SettingsMenu = Make("SettingsMenu");
 		mm.SettingsMenu.transform.position = Vector3.right * 1000f;
 		mm.Settings = Child(mm.SettingsMenu, "Settings");
-		ButtonMusicSFXMenu musicButton = mm.buttonMusicMenu01 = Child(mm.SettingsMenu, "ButtonMusic", typeof(UISprite), typeof(ButtonMusicSFXMenu)).GetComponent<ButtonMusicSFXMenu>();
+		ButtonMusicSFXMenu musicButton = mm.buttonMusicMenu01 = Child(mm.SettingsMenu, "ButtonMusic", typeof(UISprite), typeof(ButtonMusicSFXMenu), typeof(BoxCollider)).GetComponent<ButtonMusicSFXMenu>();
 		musicButton.isMusicButton = true;
 		musicButton.sprite = musicButton.GetComponent<UISprite>();
 		musicButton.audioMenu = music.audio;
-		ButtonMusicSFXMenu soundButton = mm.buttonMusicMenu02 = Child(mm.SettingsMenu, "ButtonSFX", typeof(UISprite), typeof(ButtonMusicSFXMenu)).GetComponent<ButtonMusicSFXMenu>();
+		ButtonMusicSFXMenu soundButton = mm.buttonMusicMenu02 = Child(mm.SettingsMenu, "ButtonSFX", typeof(UISprite), typeof(ButtonMusicSFXMenu), typeof(BoxCollider)).GetComponent<ButtonMusicSFXMenu>();
 		soundButton.sprite = soundButton.GetComponent<UISprite>();
 		soundButton.audioMenu = music.audio;
 		Button(mm.SettingsMenu, "SettingsBack", mmGo, "BackFromSettings");

@@ -18,6 +18,11 @@ public static partial class Scenes
 		GameObject shopSkulls = Make("ShopSkulls", typeof(MM_ShopSkulls));
 		GameObject shopGo = Make("Shop", typeof(Animation), typeof(MM_Shop));
 		MM_Shop shop = shopGo.GetComponent<MM_Shop>();
+		// The shop waits 1000 up, where MM_Manager parks it, and slides down into view when the map opens it.
+		shopGo.transform.position = Vector3.up * 1000f;
+		shopGo.animation.playAutomatically = false;
+		shopGo.animation.clip = new AnimationClip { name = "ShopShow" };
+		shopGo.animation.clip.SetCurve("", typeof(Transform), "localPosition.y", AnimationCurve.Linear(0, 1000, 0.5f, 0));
 		if (manager && !manager.Shop) manager.Shop = shopGo;
 		// The map's two shop buttons, shown where the store sells: the shop, and the skull count that opens it too.
 		if (manager)
@@ -62,9 +67,9 @@ public static partial class Scenes
 		{
 			restarts = Make("RestartMenu", typeof(HUD_Restarts)).GetComponent<HUD_Restarts>();
 			restarts.isMenu = true;
-			restarts.colButton1 = Button(restarts.gameObject, "BuyRestartPack", managerGo, "BuyRestarts").AddComponent<BoxCollider>();
-			restarts.colButton2 = Button(restarts.gameObject, "BuyUnlimitedRestartRealMoney", shopSkulls, "BuyUnlimitedRestartRealMoney").AddComponent<BoxCollider>();
-			restarts.colButton3 = Button(restarts.gameObject, "ExitRestartMenu", managerGo, "HideRestartMenu").AddComponent<BoxCollider>();
+			restarts.colButton1 = Button(restarts.gameObject, "BuyRestartPack", managerGo, "BuyRestarts").collider;
+			restarts.colButton2 = Button(restarts.gameObject, "BuyUnlimitedRestartRealMoney", shopSkulls, "BuyUnlimitedRestartRealMoney").collider;
+			restarts.colButton3 = Button(restarts.gameObject, "ExitRestartMenu", managerGo, "HideRestartMenu").collider;
 		}
 
 		// The redeem code on the menu's settings panel: its button shows only where RedemeCode.Start allows it.

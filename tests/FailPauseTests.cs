@@ -167,6 +167,29 @@ public class FailPauseTests : GameTest
 	}
 
 	[Fact]
+	public void AFingerReachesNeitherAZombieTypeWithNoneLeftNorThePauseButtonsWhileTheyShow()
+	{
+		Level();
+		Send("ButtonSleepwalker");
+		Tap("ChangeModeButton");
+		Run(0.5f);
+		Touch(Camera.main.WorldToScreenPoint(Scenes.LevelLayout.Spawner));
+		Assert.True(InGameHUD.Instance().isZombiePanelOpen);
+		Assert.False(Program.Tap("ButtonSleepwalker"));
+		Assert.Equal(0, Level_Manager.Instance().sleep_Amt);
+		Run(0.5f);
+		Tap("ButtonExit");
+		Run(1);
+		Tap("PauseButton");
+		Run(0.5f);
+		Assert.False(Program.Tap("ButtonResume"));
+		Run(0.5f);
+		Tap("ButtonResume");
+		Run(1);
+		Assert.False(InGameHUD.Instance().pauseMenu.activeSelf);
+	}
+
+	[Fact]
 	public void WithNoRestartLeftRestartOpensTheRestartPackMenuAndReloadsNothing()
 	{
 		PlayerPrefs.SetInt("restartsUsedone", 5);
@@ -252,7 +275,7 @@ public class FailPauseTests : GameTest
 		Run(3);
 		Assert.False(tut.newZombieInfo.activeSelf);
 		Assert.True(Active("FirstDeadPanel") && Find<FirstDeadZombie>().GetComponent<UISprite>().enabled);
-		Assert.False(InGameHUD.Instance().pauseCollider.enabled);
+		Assert.False(Program.Tap("PauseButton"));
 		Tap("ButtonFirstDead");
 		Run(1);
 		Assert.False(Active("FirstDeadPanel"));

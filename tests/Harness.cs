@@ -32,13 +32,16 @@ public abstract class GameTest : IDisposable
 
 	protected static void Load(string scene) { Engine.LoadNow(scene); }
 	protected static void Run(float seconds) { Program.Run(seconds); }
-	protected static void Tap(string target, string message = null) { Program.Tap(target, message); Engine.Frame(Program.FrameTime); }
+	/// <summary>The host's tap, which must reach a button that a finger can reach, then its frame.</summary>
+	protected static void Tap(string target) { Assert.True(Program.Tap(target), "tap " + target); Engine.Frame(Program.FrameTime); }
 	protected static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
 
-	/// <summary>Level_0101 as the program reaches it: the menu starts on profile 1, its grid button loads the level.</summary>
+	/// <summary>Level_0101 as the program reaches it: the menu starts on profile 1, Play opens the map, its grid button loads the level.</summary>
 	protected static void FirstLevel()
 	{
 		Load("02_Start");
+		Run(1);
+		Tap("ButtonPlay");
 		Run(1);
 		Tap("Level_0101");
 		Run(0.1f);
@@ -47,7 +50,6 @@ public abstract class GameTest : IDisposable
 
 	protected static void Touch(Vector3 screen, Vector3? to = null)
 	{
-		string S(float f) { return f.ToString(CultureInfo.InvariantCulture); }
 		Vector3 end = to ?? screen;
 		Program.Command(new[] { "touch", S(screen.x), S(screen.y), S(end.x), S(end.y) });
 	}
@@ -68,16 +70,10 @@ public abstract class GameTest : IDisposable
 	/// <summary>A finger held on the screen, by default in its middle, away from the HUD's buttons.</summary>
 	protected static void Hold(float seconds, float x = 640, float y = 400)
 	{
-		Input.mousePosition = new Vector3(x, y, 0);
-		Input.SetMouseButton(0, true);
-		for (float t = 0; t < seconds; t += Program.FrameTime)
-		{
-			Input.SetTouches(new Touch { position = new Vector2(x, y), phase = t == 0 ? TouchPhase.Began : TouchPhase.Stationary });
-			Engine.Frame(Program.FrameTime);
-		}
-		Input.SetMouseButton(0, false);
-		Engine.Frame(Program.FrameTime);
+		Program.Command(new[] { "hold", S(x), S(y), S(seconds) });
 	}
+
+	static string S(float f) { return f.ToString(CultureInfo.InvariantCulture); }
 
 	/// <summary>A new run of the program: the objects end, PlayerPrefs is read again from its file.</summary>
 	protected static void Restart()

@@ -12,6 +12,14 @@ public class MenuTests : GameTest
 		return MM_Manager.Instance();
 	}
 
+	/// <summary>The Profiles button shows once Settings has been opened and closed.</summary>
+	static void Profiles()
+	{
+		Tap("SettingsButton");
+		Tap("SettingsBack");
+		Tap("ProfilesButton");
+	}
+
 	static void Key(string key) { Program.Command(new[] { "key", key }); }
 	static GameObject Go(string name) { return GameObject.Find(name); }
 
@@ -24,7 +32,7 @@ public class MenuTests : GameTest
 		MM_Manager mm = Menu();
 		Assert.Equal("0", mm.playerSkulls.text);
 
-		Tap("MM_Manager", "ShowProfilesMenu");
+		Profiles();
 		Tap("Profile02");
 		Assert.Equal("7", mm.playerSkulls.text);
 		Assert.Equal("2", mm.playerStars.text);
@@ -35,7 +43,8 @@ public class MenuTests : GameTest
 		Assert.Equal("2", mm.profile02Stars.text);
 		Assert.Equal("0", mm.profile01Stars.text);
 		Assert.Equal("0", mm.playerSkulls.text);
-		Tap("MM_Manager", "SpawnGameManagerProfile2");
+		Profiles();
+		Tap("Profile02");
 		Assert.Equal("7", mm.playerSkulls.text);
 	}
 
@@ -49,9 +58,10 @@ public class MenuTests : GameTest
 		Assert.Equal("1", mm.profile01Stars.text);
 		Assert.Equal("7", mm.playerSkulls.text);
 
-		Tap("MM_Manager", "DeleteProfile1");
+		Profiles();
+		Tap("DeleteProfile01");
 		Assert.True(mm.deleteMenu.activeSelf);
-		Tap("MM_Manager", "Yes");
+		Tap("DeleteYes");
 		Assert.Equal(0, Game_Manager.GetAllSkulls());
 		Assert.Equal("0", mm.profile01Stars.text);
 		Assert.Equal("0", mm.playerSkulls.text);
@@ -63,11 +73,12 @@ public class MenuTests : GameTest
 	{
 		PlayerPrefs.SetInt("skullstwo", 7);
 		MM_Manager mm = Menu();
-		Tap("MM_Manager", "DeleteProfile2");
-		Tap("MM_Manager", "No");
+		Profiles();
+		Tap("DeleteProfile02");
+		Tap("DeleteNo");
 		Assert.False(mm.deleteMenu.activeSelf);
 		Assert.True(mm.selectProfile.activeSelf);
-		Tap("MM_Manager", "SpawnGameManagerProfile2");
+		Tap("Profile02");
 		Assert.Equal("7", mm.playerSkulls.text);
 	}
 
@@ -109,10 +120,11 @@ public class MenuTests : GameTest
 	[Fact]
 	public void BackFromALevelTheMenuOpensOnTheMapWithItsMusic()
 	{
-		Menu();
-		Tap("Level_0101");
-		Run(0.1f);
-		Game_Manager.BackToMenu(Application.loadedLevelName);
+		FirstLevel();
+		Run(2);
+		Tap("PauseButton");
+		Run(1);
+		Tap("ButtonLevelSelect");
 		Run(1);
 		MM_Manager mm = MM_Manager.Instance();
 		Assert.Equal(Vector3.zero, mm.LevelSelectMenu.transform.localPosition);
@@ -126,6 +138,9 @@ public class MenuTests : GameTest
 	public void ALockedLevelStaysShut()
 	{
 		Menu();
+		Assert.False(Program.Tap("Level_0101"));
+		Tap("ButtonPlay");
+		Run(1);
 		Tap("Level_0102");
 		Run(0.1f);
 		Assert.Equal("02_Start", Application.loadedLevelName);
@@ -137,6 +152,7 @@ public class MenuTests : GameTest
 		Menu();
 		AudioSource music = Go("MenuMusic").audio;
 		Assert.True(music.isPlaying);
+		Tap("SettingsButton");
 		Tap("ButtonMusic");
 		Tap("ButtonSFX");
 		Assert.True(music.mute);
@@ -149,6 +165,7 @@ public class MenuTests : GameTest
 		Menu();
 		Assert.True(Go("MenuMusic").audio.mute);
 		Assert.Equal("PauseMenu_Btn_SoundOff", Go("ButtonSFX").GetComponent<UISprite>().spriteName);
+		Tap("SettingsButton");
 		Tap("ButtonMusic");
 		Assert.False(Go("MenuMusic").audio.mute);
 	}
@@ -195,6 +212,7 @@ public class MenuTests : GameTest
 		PlayerPrefs.SetInt("skullsone", 9);
 		PlayerPrefs.SetInt("isMusicOn", 1);
 		Menu();
+		Tap("SettingsButton");
 		Tap("DeleteAllData");
 		Assert.Equal("Splash", Application.loadedLevelName);
 		Assert.Null(Game_Manager.Instance());
@@ -238,6 +256,8 @@ public class MenuTests : GameTest
 	{
 		MM_Manager mm = Menu();
 		Assert.False(mm.nightMare.gameObject.activeSelf);
+		Tap("ButtonPlay");
+		Run(1);
 		Tap("DarkModeButton");
 		Assert.False(Game_Manager.IsInDarkMode());
 	}

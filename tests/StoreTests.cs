@@ -25,13 +25,21 @@ public class StoreTests : GameTest, IDisposable
 		base.Dispose();
 	}
 
-	/// <summary>The menu, profile 1 tapped, with the skulls that profile has saved.</summary>
+	/// <summary>The menu, which starts on profile 1, with the skulls that profile has saved.</summary>
 	static void Menu(int skulls = 0)
 	{
 		PlayerPrefs.SetInt("skullsone", skulls);
 		Load("02_Start");
-		Run(0.5f);
-		Tap("MM_Manager", "SpawnGameManagerProfile1");
+		Run(1);
+	}
+
+	/// <summary>The shop, opened by its button on the map.</summary>
+	static void Shop()
+	{
+		Tap("ButtonPlay");
+		Run(1);
+		Tap("ShopButton");
+		Run(0.6f);
 	}
 
 	static void StoreAnswersPaid(string product)
@@ -45,12 +53,14 @@ public class StoreTests : GameTest, IDisposable
 	public void ShopPagesTurnAndAPaidPurchaseGrantsItsProduct()
 	{
 		Menu();
-		Tap("MM_Manager", "ShowShop");
+		Shop();
 		Tap("TabPowerUps");
 		Tap("ShopPageRight");
 		Assert.Equal(0f, GameObject.Find("PowerUpPage02").transform.localPosition.x);
 		Assert.Equal(1200f, GameObject.Find("PowerUpPage01").transform.localPosition.x);
 
+		Tap("TabSkulls");
+		Tap("ShopPageRight");
 		Tap("BuySkulls100");
 		GoogleIABManager.RaisePurchaseSucceeded(new GooglePurchase { productId = "com.ixsaza.deadlings.gp.free.bagofskulls" });
 		Assert.Equal(0, Game_Manager.GetAllSkulls());	// a consumable is given once consumed
@@ -76,10 +86,12 @@ public class StoreTests : GameTest, IDisposable
 		AmazonIAPManager.purchaseFailedEvent += note;
 		GoogleIABManager.purchaseFailedEvent += note;
 		Menu();
-		Tap("MM_Manager", "ShowRestartMenu");
+		Shop();
+		foreach (string tap in new[] { "BuySkulls25", "TabDeadlings", "BuyDeadlingsPack03", "TabPowerUps", "BuyPowerUpSecondPack02", "ShopPageRight",
+			"BuyPowerUpElimiPack01", "TabBundles", "BuyPowerUpBundlePack03", "restarts" })
+			Tap(tap);
 		Run(1);
-		foreach (string buy in new[] { "BuySkulls25", "BuyDeadlingsPack03", "BuyPowerUpSecondPack02", "BuyPowerUpElimiPack01", "BuyPowerUpBundlePack03", "BuyUnlimitedRestartRealMoney" })
-			Tap(buy);
+		Tap("BuyUnlimitedRestartRealMoney");
 		AmazonIAPManager.purchaseFailedEvent -= note;
 		Assert.Contains(answer, answers);
 		Assert.Equal(6, answers.Count);
@@ -94,7 +106,7 @@ public class StoreTests : GameTest, IDisposable
 	{
 		PlayerPrefs.SetInt("restartsUsedone", 5);
 		Menu(skulls);
-		Tap("MM_Manager", "ShowRestartMenu");
+		Tap("restarts");
 		Run(1);
 		Tap("BuyRestartPack");
 		Run(1.5f);
@@ -108,15 +120,14 @@ public class StoreTests : GameTest, IDisposable
 	{
 		PlayerPrefs.SetInt("restartsUsedone", 5);
 		PlayerPrefs.SetInt("skullsone", 7);
-		Load("02_Start");
-		Run(1);
-		Tap("Level_0101");
+		FirstLevel();
 		Run(2);
 		Tap("PauseButton");
-		Tap("InGameHUD", "RestartLevel");
+		Run(1);
+		Tap("ButtonRestart");
 		Run(1);
 		Assert.True(InGameHUD.Instance().isRestartMenu);
-		Tap("InGameHUD", "BuyRestarts");
+		Tap("ButtonBuyRestarts");
 		Run(1.5f);
 		Assert.Equal(2, Game_Manager.GetAllSkulls());
 		Assert.Equal("5", InGameHUD.Instance().restarts.text);
@@ -136,6 +147,7 @@ public class StoreTests : GameTest, IDisposable
 	{
 		Program.Setup("Polish", 2);
 		Menu();
+		Tap("SettingsButton");
 		Redeem("<CODE_1>");
 		Assert.Equal(100, Game_Manager.GetAllSkulls());
 		Assert.Null(GameObject.Find("RedemeButton"));
@@ -149,6 +161,7 @@ public class StoreTests : GameTest, IDisposable
 	{
 		Program.Setup("Polish", 2);
 		Menu();
+		Tap("SettingsButton");
 		Redeem("<CODE_9>");
 		Redeem("<CODE");
 		Assert.Equal(0, Game_Manager.GetAllSkulls());
@@ -190,10 +203,8 @@ public class StoreTests : GameTest, IDisposable
 	/// <summary>Level_0101 from the menu's grid: a runner sent from the spawner takes the brain to the finish.</summary>
 	static void FinishFirstLevel()
 	{
-		Load("02_Start");
-		Run(1);
-		Tap("Level_0101");
-		Run(2.1f);
+		FirstLevel();
+		Run(2);
 		Vector3 spawner = Camera.main.WorldToScreenPoint(Scenes.LevelLayout.Spawner);
 		Program.Command(new[] { "touch", ((int)spawner.x).ToString(), ((int)spawner.y).ToString() });
 		Tap("ButtonRunner");
@@ -236,8 +247,8 @@ public class StoreTests : GameTest, IDisposable
 		Menu();
 		Tap("GameServicesButton");
 		Assert.True(Find<MM_Manager>().isInGameServices);
-		Tap("GameServicesPopUp", "googleSignIn");
-		Tap("GameServicesPopUp", "GameAchievements");
+		Tap("GoogleSignIn");
+		Tap("GameAchievements");
 		Tap("ChallengeLeaderboard");
 		Assert.Contains("PlayGameServices.authenticate: not signed in", log);
 		Assert.DoesNotContain("PlayGameServices.showAchievements: not signed in", log);

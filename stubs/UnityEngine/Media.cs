@@ -79,10 +79,54 @@ namespace UnityEngine
 	public enum QueueMode { CompleteOthers, PlayNow }
 	public enum PlayMode { StopSameLayer, StopAll }
 
+	public struct Keyframe
+	{
+		public float time, value;
+		public Keyframe(float time, float value) { this.time = time; this.value = value; }
+	}
+
+	/// <summary>A curve through its keys, straight between them and held before the first and after the last.</summary>
+	public class AnimationCurve
+	{
+		public Keyframe[] keys;
+		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+		public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd)
+		{
+			return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
+		}
+		public float Evaluate(float time)
+		{
+			int i = 0;
+			while (i < keys.Length - 1 && keys[i + 1].time <= time) i++;
+			if (i == keys.Length - 1 || time <= keys[i].time) return keys[i].value;
+			return Mathf.Lerp(keys[i].value, keys[i + 1].value, (time - keys[i].time) / (keys[i + 1].time - keys[i].time));
+		}
+	}
+
+	/// <summary>A clip: its length and wrap mode, and the curves that move transforms (localPosition.x, .y, .z).</summary>
 	public class AnimationClip : Object
 	{
 		public float length;
 		public WrapMode wrapMode;
+		readonly List<(string path, string property, AnimationCurve curve)> curves = new List<(string, string, AnimationCurve)>();
+
+		public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve)
+		{
+			curves.Add((relativePath, propertyName, curve));
+			length = Math.Max(length, curve.keys.Last().time);
+		}
+
+		/// <summary>Puts the animated transforms where the curves have them at that time.</summary>
+		internal void Sample(Transform root, float time)
+		{
+			foreach (var c in curves)
+			{
+				Transform t = c.path == "" ? root : root.Find(c.path);
+				Vector3 p = t.localPosition;
+				p["xyz".IndexOf(c.property[c.property.Length - 1])] = c.curve.Evaluate(time);
+				t.localPosition = p;
+			}
+		}
 	}
 
 	public class AnimationState
@@ -124,7 +168,12 @@ namespace UnityEngine
 				|| (s.speed >= 0 ? s.time < s.length : s.time > 0));
 		}
 
-		public bool Play() { return clip != null && Play(clip.name); }
+		public bool Play()
+		{
+			if (clip == null) return false;
+			if (!states.ContainsKey(clip.name)) AddClip(clip, clip.name);
+			return Play(clip.name);
+		}
 		public bool Play(string name)
 		{
 			foreach (AnimationState o in states.Values) o.enabled = false;
@@ -152,7 +201,8 @@ namespace UnityEngine
 			{
 				s.time += Time.deltaTime * s.speed;
 				if (s.wrapMode == WrapMode.Loop && s.length > 0) s.time = Mathf.Repeat(s.time, s.length);
-				else if (!Running(s) && s.wrapMode != WrapMode.ClampForever) { s.enabled = false; s.time = 0; }
+				s.clip.Sample(transform, Mathf.Clamp(s.time, 0, s.length));
+				if (!Running(s) && s.wrapMode != WrapMode.ClampForever) { s.enabled = false; s.time = 0; }
 			}
 			if (queue.Count > 0 && !isPlaying) { string next = queue[0]; queue.RemoveAt(0); Play(next); }
 		}
