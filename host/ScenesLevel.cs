@@ -218,8 +218,14 @@ public static partial class Scenes
 		hud.animRightAnchor = Child(hudGo, "RightAnchor", typeof(Animation)).animation;
 		Button(hud.animRightAnchor.gameObject, "PauseButton", hudGo, "Pause", typeof(UISprite), typeof(BoxCollider));
 		hud.animRightAnchor.transform.localPosition = new Vector3(1.5f, 0.9f, 0);
+		// The level's zombie types at the top, each icon reopening the zombie panel on its type.
 		hud.zombieOnLevelStrategic = Child(hudGo, "ZombieOnLevelStrategic", typeof(Animation), typeof(AnimZomSlot));
+		hud.zombieOnLevelStrategic.transform.localPosition = new Vector3(0, 0.7f, 0);
 		Slots(hud, hud.zombieOnLevelStrategic);
+		hud.icoStratRunner = Button(hud.zombieOnLevelStrategic, "ZombieIconRunner", hudGo, "SetCustomRun", typeof(UISprite)).transform;
+		hud.icoStratCrawler = Button(hud.zombieOnLevelStrategic, "ZombieIconCrawler", hudGo, "SetCustomCraw", typeof(UISprite)).transform;
+		hud.icoStratGas = Button(hud.zombieOnLevelStrategic, "ZombieIconGas", hudGo, "SetCustomGas", typeof(UISprite)).transform;
+		hud.icoStratSleep = Button(hud.zombieOnLevelStrategic, "ZombieIconSleep", hudGo, "SetCustomSleep", typeof(UISprite)).transform;
 
 		GameObject timeAndBrains = Child(hudGo, "TimeAndBrains", typeof(HUD_TimeAndBrains));
 		HUD_TimeAndBrains tb = timeAndBrains.GetComponent<HUD_TimeAndBrains>();
@@ -232,7 +238,7 @@ public static partial class Scenes
 		GameObject complete = hud.levelCompleteScreen = Child(hudGo, "LevelCompleteScreen", typeof(SpawnLevelComplete));
 		SpawnLevelComplete win = complete.GetComponent<SpawnLevelComplete>();
 		win.buttonNextLevel = Button(complete, "ButtonNextLevel", complete, "ButtonNextLevel", typeof(UIButton)).GetComponent<UIButton>();
-		win.buttonRestartLevel = Button(complete, "ButtonRestartLevel", complete, "ButtonRestart", typeof(UIButton)).GetComponent<UIButton>();
+		win.buttonRestartLevel = Button(complete, "ButtonRestartLevel", complete, "ButtonRestart", typeof(UIButton), typeof(UISprite)).GetComponent<UIButton>();
 		win.buttonSelectLevel = Button(complete, "ButtonSelectLevel", complete, "ButtonLevelSelect", typeof(UIButton)).GetComponent<UIButton>();
 		// Each panel switches its buttons' colliders off while it animates in or out.
 		win.colButton1 = win.buttonNextLevel.collider;
@@ -248,7 +254,7 @@ public static partial class Scenes
 		hud.pauseMenu.AddComponent<PauseCustom>().gameObj = new System.Collections.Generic.List<GameObject> { timeAndBrains };
 		HUD_PauseMenu pause = hud.pauseMenu.GetComponent<HUD_PauseMenu>();
 		pause.colButton1 = Button(hud.pauseMenu, "ButtonResume", hudGo, "BackToGame").collider;
-		pause.colButton2 = Button(hud.pauseMenu, "ButtonRestart", hudGo, "RestartLevel").collider;
+		pause.colButton2 = Button(hud.pauseMenu, "ButtonRestart", hudGo, "RestartLevel", typeof(UISprite)).collider;
 		pause.colButton3 = Button(hud.pauseMenu, "ButtonLevelSelect", hudGo, "LevelSelect").collider;
 		Child(hud.pauseMenu, "ButtonMusic", typeof(UISlicedSprite), typeof(ButtonMusicSFX), typeof(BoxCollider)).GetComponent<ButtonMusicSFX>().isMusicButton = true;
 		Child(hud.pauseMenu, "ButtonSound", typeof(UISlicedSprite), typeof(ButtonMusicSFX), typeof(BoxCollider));
@@ -270,7 +276,12 @@ public static partial class Scenes
 		hud.levelFailScreen = Child(hudGo, "LevelFailScreen", typeof(HUD_LevelFail));
 		HUD_LevelFail fail = hud.levelFailScreen.GetComponent<HUD_LevelFail>();
 		fail.colButton1 = Button(hud.levelFailScreen, "ButtonSkipLevel", hudGo, "NextLevel").collider;
-		fail.colButton3 = Button(hud.levelFailScreen, "ButtonFailRestart", hudGo, "RestartLevel").collider;
+		fail.colButton3 = Button(hud.levelFailScreen, "ButtonFailRestart", hudGo, "RestartLevel", typeof(UISprite)).collider;
+		// The restart buttons of the fail, complete and pause panels, whose sprites the full version swaps.
+		FreeAndFullVer full = hudGo.AddComponent<FreeAndFullVer>();
+		full.resFailed = fail.colButton3.GetComponent<UISprite>();
+		full.resFinish = win.buttonRestartLevel.GetComponent<UISprite>();
+		full.resPause = pause.colButton2.GetComponent<UISprite>();
 		// The first-dead panel waits hidden until the first zombie dies; its button closes it.
 		GameObject firstDead = Child(hudGo, "FirstDeadPanel", typeof(HUD_FirstDead));
 		firstDead.GetComponent<HUD_FirstDead>().colButton1 = Child(firstDead, "ButtonFirstDead", typeof(ClickOnFirstDead), typeof(BoxCollider)).collider;

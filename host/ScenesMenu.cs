@@ -138,6 +138,10 @@ public static partial class Scenes
 		mm.Word04 = Make("Word04", typeof(Animation));
 		mm.Word05 = Make("Word05", typeof(Animation));
 		Button(mm.LevelSelectMenu, "DarkModeButton", select, "SwitchToDarkMode");
+		// The first world's levels lie on the map itself; a button for each later world shows its panel. (ShowWord01 takes
+		// the world's number, which a button's message, its own object, cannot give: the way back from a level calls it.)
+		for (int w = 2; w <= 5; w++)
+			Button(mm.LevelSelectMenu, "World0" + w, mmGo, "ShowWord0" + w).transform.localPosition = new Vector3(200 * w - 700, -300, 0);
 		mm.uiPanelClippedView = Child(mm.LevelSelectMenu, "LevelGrid", typeof(UIPanel));
 		for (int n = 1; n <= 60; n++)
 		{
