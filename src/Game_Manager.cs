@@ -209,14 +209,11 @@ public class Game_Manager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Pays with a free eliminator, else with skulls at the remove-machine cost.
+	/// Pays with skulls at the remove-machine cost; SelectObject spends a free eliminator itself.
 	/// </summary>
 	public static void RemoveMachine()
 	{
-		if (GetFreeEliminatorResources() > 0)
-			SetFreeEliminatorResources(-1);
-		else
-			AddSkulls(-GetRemoveMachineCost());
+		AddSkulls(-GetRemoveMachineCost());
 	}
 
 	public static int GetOneZombieCost()

@@ -54,11 +54,15 @@ public class MM_LevelSelect : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Called by an unlocked level's button.
+	/// Called by an unlocked level's button. A world's first level, until it is complete, opens
+	/// with the world's cut scene, whose PlayVideo then loads that level.
 	/// </summary>
 	public void PlayLevel(string levelName)
 	{
 		Game_Manager.SetLevelToLoad(levelName);
-		Application.LoadLevel(loadingLevel);
+		if(levelName.EndsWith("01") && !Game_Manager.GetLevelComplete(levelName))
+			Application.LoadLevel("CutScene_" + levelName.Substring(6, 2));
+		else
+			Application.LoadLevel(loadingLevel);
 	}
 }

@@ -348,6 +348,7 @@ public class MM_Manager : MonoBehaviour
         }
 
         InfoPanel();
+        No();
     }
 
     public void No()

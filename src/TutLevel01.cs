@@ -163,7 +163,8 @@ public class TutLevel01 : MonoBehaviour {
 
 	/// <summary>
 	/// Zoom runs per frame while a flag is set; the HUD flags are consumed here and reset in the
-	/// same frame so each event triggers its step once.
+	/// same frame so each event triggers its step once. Level complete stays set for the HUD's
+	/// panels, so it ends the tutorial instead.
 	/// </summary>
 	private void Update()
 	{
@@ -221,7 +222,7 @@ public class TutLevel01 : MonoBehaviour {
 		if(InGameHUD.Instance().isLevelComplete)
 		{
 			StartCoroutine(HideTapToJump());
-			InGameHUD.Instance().isLevelComplete = false;
+			enabled = false;
 		}
 	}
 

@@ -113,6 +113,27 @@ public class FailPauseTests : GameTest
 		Assert.False(level.isStrategicMode || copy.isPaused);
 	}
 
+	[Fact]
+	public void APaidReviveCostsSkullsAndKeepsTheFreeEliminator()
+	{
+		PlayerPrefs.SetInt("firstZombieKillone", 1);
+		PlayerPrefs.SetInt("freeSecondChancesone", 1);
+		PlayerPrefs.SetInt("freeEliminatorsone", 1);
+		PlayerPrefs.SetInt("skullsone", 3);
+		Level();
+		Send("ButtonRunner", "ArrowLeft");
+		Run(3);
+		for (int i = 0; i < 2; i++)
+		{
+			Tap("SecondChanceIcon");
+			Tap("ButtonConfirmSecondChance");
+			Tap("ChangeModeButton");
+			Run(3);
+		}
+		Assert.Equal(0, Game_Manager.GetFreeSecondChanceResources() + Game_Manager.GetAllSkulls());
+		Assert.Equal(1, Game_Manager.GetFreeEliminatorResources());
+	}
+
 	[Theory]
 	[InlineData("RemoveIcon")]
 	[InlineData("SecondChanceIcon")]
@@ -183,6 +204,25 @@ public class FailPauseTests : GameTest
 		Run(1);
 		Assert.True(InGameHUD.Instance().pauseMenu.activeSelf);
 		Assert.Equal(0, Game_Manager.HowManyRestarts());
+	}
+
+	[Fact]
+	public void OnTheFirstLevelWithNoRestartLeftRestartOnTheCompletePanelOpensTheRestartPackMenu()
+	{
+		PlayerPrefs.SetInt("restartsUsedone", 5);
+		FirstLevel();
+		Send("ButtonRunner");
+		Run(8);
+		Assert.True(InGameHUD.Instance().levelCompleteScreen.activeSelf);
+		Tap("ButtonRestartLevel");
+		Run(2);
+		Assert.True(InGameHUD.Instance().restartMenu.activeSelf && InGameHUD.Instance().isRestartMenu);
+		Program.Command(new[] { "key", "Escape" });
+		Run(1);
+		Assert.False(InGameHUD.Instance().restartMenu.activeSelf);
+		Program.Command(new[] { "key", "Escape" });
+		Run(0.5f);
+		Assert.Equal("02_Start", Application.loadedLevelName);
 	}
 
 	[Fact]

@@ -35,13 +35,15 @@ public abstract class GameTest : IDisposable
 	protected static void Tap(string target, string message = null) { Program.Tap(target, message); Engine.Frame(Program.FrameTime); }
 	protected static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
 
-	/// <summary>Level_0101 as the program reaches it: the menu starts on profile 1, its grid button loads the level.</summary>
+	/// <summary>Level_0101 as the program reaches it: the menu starts on profile 1, its grid button plays world 1's
+	/// cut scene, which loads the level.</summary>
 	protected static void FirstLevel()
 	{
 		Load("02_Start");
 		Run(1);
 		Tap("Level_0101");
-		Run(0.1f);
+		Assert.Equal("CutScene_01", Application.loadedLevelName);
+		Run(4.1f);
 		Assert.Equal("Level_0101", Application.loadedLevelName);
 	}
 

@@ -49,9 +49,10 @@ public class MenuTests : GameTest
 		Assert.Equal("1", mm.profile01Stars.text);
 		Assert.Equal("7", mm.playerSkulls.text);
 
-		Tap("MM_Manager", "DeleteProfile1");
+		foreach (string button in new[] { "SettingsButton", "SettingsBack", "ProfilesButton", "DeleteProfile01" }) { Tap(button); Run(1); }
 		Assert.True(mm.deleteMenu.activeSelf);
-		Tap("MM_Manager", "Yes");
+		Tap("DeleteYes");
+		Assert.True(!mm.deleteMenu.activeSelf && mm.selectProfile.activeSelf);
 		Assert.Equal(0, Game_Manager.GetAllSkulls());
 		Assert.Equal("0", mm.profile01Stars.text);
 		Assert.Equal("0", mm.playerSkulls.text);
@@ -107,11 +108,22 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void AWorldsFirstLevelNotYetCompletePlaysTheWorldsCutSceneThenTheLevel()
+	{
+		PlayerPrefs.SetInt("Level_0201Unlockedone", 1);
+		Menu();
+		Tap("ButtonPlay");
+		Run(1);
+		Tap("Level_0201");
+		Assert.Equal("CutScene_02", Application.loadedLevelName);
+		Run(4.1f);
+		Assert.Equal("Level_0201", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void BackFromALevelTheMenuOpensOnTheMapWithItsMusic()
 	{
-		Menu();
-		Tap("Level_0101");
-		Run(0.1f);
+		FirstLevel();
 		Game_Manager.BackToMenu(Application.loadedLevelName);
 		Run(1);
 		MM_Manager mm = MM_Manager.Instance();

@@ -66,9 +66,9 @@ public class StoreTests : GameTest, IDisposable
 	}
 
 	[Theory]
-	[InlineData(1, "FAILED: com.ixsaza.deadlings.amzn.full.bunchofskulls")]
-	[InlineData(2, "User canceled: com.ixsaza.deadlings.gp.free.bunchofskulls")]
-	public void UnpaidStoreGrantsNothing(int store, string answer)
+	[InlineData(1, "FAILED: com.ixsaza.deadlings.amzn.full.bunchofskulls", "AmazonIAP.initiatePurchaseRequest com.ixsaza.deadlings.amzn.full.bunchofskulls: refused, unpaid")]
+	[InlineData(2, "User canceled: com.ixsaza.deadlings.gp.free.bunchofskulls", "purchaseFailedEvent: User canceled: com.ixsaza.deadlings.gp.free.bunchofskulls")]
+	public void UnpaidStoreGrantsNothing(int store, string answer, string printed)
 	{
 		Program.Setup("English", store);
 		var answers = new List<string>();
@@ -82,6 +82,7 @@ public class StoreTests : GameTest, IDisposable
 			Tap(buy);
 		AmazonIAPManager.purchaseFailedEvent -= note;
 		Assert.Contains(answer, answers);
+		Assert.Contains(printed, log);
 		Assert.Equal(6, answers.Count);
 		Assert.Equal(0, Game_Manager.GetAllSkulls() + Game_Manager.GetFreeZombieResources() + Game_Manager.GetFreeSecondChanceResources() + Game_Manager.GetFreeEliminatorResources());
 		Assert.False(Game_Manager.IsUnlimitedRestarts());
@@ -108,9 +109,7 @@ public class StoreTests : GameTest, IDisposable
 	{
 		PlayerPrefs.SetInt("restartsUsedone", 5);
 		PlayerPrefs.SetInt("skullsone", 7);
-		Load("02_Start");
-		Run(1);
-		Tap("Level_0101");
+		FirstLevel();
 		Run(2);
 		Tap("PauseButton");
 		Tap("InGameHUD", "RestartLevel");
@@ -190,10 +189,8 @@ public class StoreTests : GameTest, IDisposable
 	/// <summary>Level_0101 from the menu's grid: a runner sent from the spawner takes the brain to the finish.</summary>
 	static void FinishFirstLevel()
 	{
-		Load("02_Start");
-		Run(1);
-		Tap("Level_0101");
-		Run(2.1f);
+		FirstLevel();
+		Run(2);
 		Vector3 spawner = Camera.main.WorldToScreenPoint(Scenes.LevelLayout.Spawner);
 		Program.Command(new[] { "touch", ((int)spawner.x).ToString(), ((int)spawner.y).ToString() });
 		Tap("ButtonRunner");
@@ -219,11 +216,15 @@ public class StoreTests : GameTest, IDisposable
 			Assert.Equal(100f, AGSAchievementsClient.reportedProgress["Deadlings_Achi_37_co1"]);
 			Assert.Equal(0f, AGSAchievementsClient.reportedProgress["Deadlings_Achi_45_sw2"]);
 			Assert.Equal(score, AGSLeaderboardsClient.submittedScores["deadlings_lb_1_dotd"]);
+			Assert.Contains("AGSAchievementsClient.UpdateAchievementProgress Deadlings_Achi_37_co1 100", log);
+			Assert.Contains("AGSLeaderboardsClient.SubmitScore deadlings_lb_1_dotd " + score, log);
 		}
 		else
 		{
 			Assert.Equal(new[] { "CgkIjLe5m-YDEAIQJQ" }, PlayGameServices.unlockedAchievements);
 			Assert.Equal(score, PlayGameServices.submittedScores["CgkIjLe5m-YDEAIQMQ"]);
+			Assert.Contains("PlayGameServices.unlockAchievement CgkIjLe5m-YDEAIQJQ", log);
+			Assert.Contains("PlayGameServices.submitScore CgkIjLe5m-YDEAIQMQ " + score, log);
 		}
 		Restart();
 		Load("02_Start");
@@ -231,17 +232,18 @@ public class StoreTests : GameTest, IDisposable
 	}
 
 	[Fact]
-	public void GameServicesAskForSignInWhichIsNeverGranted()
+	public void GameServicesShowTheSignInPopupWhoseSignInIsNeverGranted()
 	{
 		Menu();
 		Tap("GameServicesButton");
 		Assert.True(Find<MM_Manager>().isInGameServices);
-		Tap("GameServicesPopUp", "googleSignIn");
-		Tap("GameServicesPopUp", "GameAchievements");
+		Assert.True(GameObject.Find("GoogleSignIn") && !GameObject.Find("GameAchievements") && !GameObject.Find("GameLeaderboards"));
+		Tap("GoogleSignIn");
 		Tap("ChallengeLeaderboard");
 		Assert.Contains("PlayGameServices.authenticate: not signed in", log);
-		Assert.DoesNotContain("PlayGameServices.showAchievements: not signed in", log);
 		Assert.Contains("PlayGameServices.showLeaderboard YOUR_LEADERBOARD_ID: not signed in", log);
+		Tap("GameServicesClose");
 		Assert.Null(GameObject.Find("GameServicesPanel"));
+		Assert.False(Find<MM_Manager>().isInGameServices);
 	}
 }

@@ -18,7 +18,7 @@ public static class AmazonIAPManager
 public static class AmazonIAP
 {
 	public static void initiateItemDataRequest(string[] items) { Debug.Log("AmazonIAP.initiateItemDataRequest: no item data"); }
-	public static void initiatePurchaseRequest(string sku) { AmazonIAPManager.RaisePurchaseFailed("FAILED: " + sku); }
+	public static void initiatePurchaseRequest(string sku) { Debug.Log("AmazonIAP.initiatePurchaseRequest " + sku + ": refused, unpaid"); AmazonIAPManager.RaisePurchaseFailed("FAILED: " + sku); }
 }
 
 public static class AGSClient
@@ -27,19 +27,19 @@ public static class AGSClient
 }
 
 /// <summary>
-/// GameCircle achievements: the last progress (percent) reported for each is kept for a test to read.
+/// GameCircle achievements: the last progress (percent) reported for each is printed and kept for a test to read.
 /// </summary>
 public static class AGSAchievementsClient
 {
 	public static readonly Dictionary<string, float> reportedProgress = new Dictionary<string, float>();
-	public static void UpdateAchievementProgress(string achievementId, float progress) { reportedProgress[achievementId] = progress; }
+	public static void UpdateAchievementProgress(string achievementId, float progress) { Debug.Log("AGSAchievementsClient.UpdateAchievementProgress " + achievementId + " " + progress); reportedProgress[achievementId] = progress; }
 }
 
 /// <summary>
-/// GameCircle leaderboards: the last score submitted to each is kept for a test to read.
+/// GameCircle leaderboards: the last score submitted to each is printed and kept for a test to read.
 /// </summary>
 public static class AGSLeaderboardsClient
 {
 	public static readonly Dictionary<string, long> submittedScores = new Dictionary<string, long>();
-	public static void SubmitScore(string leaderboardId, long score) { submittedScores[leaderboardId] = score; }
+	public static void SubmitScore(string leaderboardId, long score) { Debug.Log("AGSLeaderboardsClient.SubmitScore " + leaderboardId + " " + score); submittedScores[leaderboardId] = score; }
 }

@@ -77,7 +77,7 @@ public enum GPGLeaderboardTimeScope
 
 /// <summary>
 /// Google Play game services. Nobody is signed in, so nothing is shown; the achievements and scores
-/// the game reports are kept for a test to read.
+/// the game reports are printed and kept for a test to read.
 /// </summary>
 public static class PlayGameServices
 {
@@ -98,8 +98,9 @@ public static class PlayGameServices
 
 	public static void unlockAchievement(string achievementId, bool showsCompletionNotification)
 	{
+		Debug.Log("PlayGameServices.unlockAchievement " + achievementId);
 		if (!unlockedAchievements.Contains(achievementId)) unlockedAchievements.Add(achievementId);
 	}
 
-	public static void submitScore(string leaderboardId, long score) { submittedScores[leaderboardId] = score; }
+	public static void submitScore(string leaderboardId, long score) { Debug.Log("PlayGameServices.submitScore " + leaderboardId + " " + score); submittedScores[leaderboardId] = score; }
 }

@@ -104,7 +104,7 @@ namespace UnityEngine
 		public static int loadedLevel;
 		public static string loadedLevelName = "";
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
-		public static NetworkReachability internetReachability { get { return NetworkReachability.NotReachable; } }
+		public static NetworkReachability internetReachability { get { return NetworkReachability.ReachableViaLocalAreaNetwork; } }	// the service stand-ins are local
 		public static int levelCount { get { return Engine.scenes.Count; } }
 
 		/// <summary>The scene changes at the end of the frame, as in Unity.</summary>
