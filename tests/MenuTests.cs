@@ -62,6 +62,7 @@ public class MenuTests : GameTest
 		Tap("DeleteProfile01");
 		Assert.True(mm.deleteMenu.activeSelf);
 		Tap("DeleteYes");
+		Assert.True(!mm.deleteMenu.activeSelf && mm.selectProfile.activeSelf);
 		Assert.Equal(0, Game_Manager.GetAllSkulls());
 		Assert.Equal("0", mm.profile01Stars.text);
 		Assert.Equal("0", mm.playerSkulls.text);
@@ -115,6 +116,20 @@ public class MenuTests : GameTest
 		Assert.Equal("Loading", Application.loadedLevelName);
 		Run(0.1f);
 		Assert.Equal("Level_0102", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void AWorldsFirstLevelNotYetCompletePlaysTheWorldsCutSceneThenTheLevel()
+	{
+		PlayerPrefs.SetInt("Level_0201Unlockedone", 1);
+		PlayerPrefs.SetInt("NormallvlUnlockedNum", 16);
+		Menu();
+		Tap("ButtonPlay");
+		Run(1);
+		Tap("Level_0201");
+		Assert.Equal("CutScene_02", Application.loadedLevelName);
+		Run(4.1f);
+		Assert.Equal("Level_0201", Application.loadedLevelName);
 	}
 
 	[Fact]
