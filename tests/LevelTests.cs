@@ -1,4 +1,5 @@
 // Level jobs (JOBS.md 12, 13, 16): level start and planning mode, sending zombies, brains, stars and level complete.
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -50,6 +51,19 @@ public class LevelTests : GameTest
 		Assert.Equal(4, Level_Manager.Instance().allZombiesOnLevel);
 		Assert.False(Game_Manager.GetLevelComplete("Level_0101"));
 		Assert.False(Game_Manager.GetLevelUnlocked("Level_0102"));
+	}
+
+	[Fact]
+	public void AZombieIconReopensThePanelOnItsType()
+	{
+		FirstLevel();
+		Run(2);
+		Tap("ZombieIconGas");
+		Run(1.5f);
+		Assert.True(InGameHUD.Instance().isZombiePanelOpen);
+		Tap("ArrowRight");
+		Run(1.2f);
+		Assert.Equal("ZombieGas", Level_Manager.Instance().ListOfActiveZombies.Last().zombieName);
 	}
 
 	[Theory]

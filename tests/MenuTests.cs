@@ -106,6 +106,20 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void AWorldButtonShowsItsWorldAndBackReturnsToTheWorldChoice()
+	{
+		MM_Manager mm = Menu();
+		Tap("ButtonPlay");
+		Run(1);
+		Tap("World03");
+		Assert.Equal(Vector3.right * 10000f, mm.LevelSelectMenu.transform.localPosition);
+		Assert.Equal("ShowWorldChoose", mm.backButton.functionName);
+		Tap("BackButton");
+		Assert.Equal(Vector3.one, mm.LevelSelectMenu.transform.localPosition);
+		Assert.Equal("BackToTitle", mm.backButton.functionName);
+	}
+
+	[Fact]
 	public void TappingAnUnlockedLevelLoadsTheLoadingSceneThenThatLevel()
 	{
 		PlayerPrefs.SetInt("Level_0102Unlockedone", 1);
@@ -306,5 +320,8 @@ public class MenuTests : GameTest
 		Menu();
 		Assert.Equal("Panel_Info_02", Go("InfoPanel").GetComponent<UISprite>().spriteName);
 		Assert.Equal(Vector3.up * 100, Go("restarts").transform.localPosition);
+		Tap("Level_0101");
+		Run(4.1f);
+		Assert.Equal("BtnDown_RestartFull", Find<FreeAndFullVer>().resPause.spriteName);
 	}
 }
