@@ -1,6 +1,8 @@
 // A level scene (Level_WWLL), made of the game's real components. Every level has the same plain layout
-// (LevelLayout): a floor from the spawner to the finish with a brain on the way, in a room of walls and a ceiling.
+// (LevelLayout): a floor from the spawner to the finish with a brain on the way, in a room of walls and a ceiling
+// (Level_0108's stands higher and further right, around the point where its revive tutorial drops a runner).
 using System;
+using System.Linq;
 using System.Reflection;
 using SmoothMoves;
 using UnityEngine;
@@ -8,7 +10,8 @@ using Object = UnityEngine.Object;
 
 public static partial class Scenes
 {
-	/// <summary>The key points of the levels' one layout, in world units, for tests that add machines beside the path.</summary>
+	/// <summary>The key points of the levels' one layout, in world units, for tests that add machines beside the path
+	/// (Level_0108's stand 400 right and 470 up).</summary>
 	public static class LevelLayout
 	{
 		/// <summary>The top of the floor, which runs from x 100 to 760 (tag tile_Floor).</summary>
@@ -102,10 +105,17 @@ public static partial class Scenes
 		Child(background, "BackgroundSprite", typeof(UISprite), typeof(MaterialBackGroundSwap)).GetComponent<UISprite>().spriteName = "WA_Background_01";
 		GameObject region = Make("CameraRegion", typeof(BoxCollider), typeof(CameraRegion));
 		region.tag = "cameraRegion";
+		region.layer = 2; // Ignore Raycast: a touch passes through it to the zombie in it
 		region.transform.position = new Vector3(LevelLayout.Finish.x, LevelLayout.FloorTop + 50, 0);
 		Trigger(region, Vector3.zero, new Vector3(200, 100, 100));
 		region.GetComponent<CameraRegion>().isVertical = false;
 		Child(region, "Depth", typeof(CameraRegionDepth)).transform.position = new Vector3(LevelLayout.Finish.x, 0, 0);
+
+		// Level_0108's revive tutorial drops its runner at a fixed point (944, 570.75): that level's room stands higher
+		// and further right, so the point is on its floor, between the brain and the finish.
+		if (name == "Level_0108")
+			foreach (string part in new[] { "Main Camera", "Floor", "WallLeft", "WallRight", "Ceiling", "ZombieSpawner", "Brain", "FinishPoint", "CameraRegion" })
+				GameObject.Find(part).transform.position += new Vector3(400, 470, 0);
 
 		Hud(name);
 	}
@@ -213,10 +223,10 @@ public static partial class Scenes
 		hud.levelStartAnim = Child(hudGo, "LevelStartAnim", typeof(BoneAnimation));
 		// The buttons in the top corners, off the screen's middle where a touch is the zombie's action.
 		hud.animLeftAnchor = Child(hudGo, "LeftAnchor", typeof(Animation)).animation;
-		Button(hud.animLeftAnchor.gameObject, "ChangeModeButton", hudGo, "ChangeGameMode", typeof(UISprite), typeof(BoxCollider));
+		GameObject changeMode = Button(hud.animLeftAnchor.gameObject, "ChangeModeButton", hudGo, "ChangeGameMode", typeof(UISprite), typeof(BoxCollider));
 		hud.animLeftAnchor.transform.localPosition = new Vector3(-1.5f, 0.9f, 0);
 		hud.animRightAnchor = Child(hudGo, "RightAnchor", typeof(Animation)).animation;
-		Button(hud.animRightAnchor.gameObject, "PauseButton", hudGo, "Pause", typeof(UISprite), typeof(BoxCollider));
+		GameObject pause = Button(hud.animRightAnchor.gameObject, "PauseButton", hudGo, "Pause", typeof(UISprite), typeof(BoxCollider));
 		hud.animRightAnchor.transform.localPosition = new Vector3(1.5f, 0.9f, 0);
 		hud.zombieOnLevelStrategic = Child(hudGo, "ZombieOnLevelStrategic", typeof(Animation), typeof(AnimZomSlot));
 		Slots(hud, hud.zombieOnLevelStrategic);
@@ -282,8 +292,8 @@ public static partial class Scenes
 		second.secondIcoSprite = second.secondIco.GetComponent<UISprite>();
 		second.secondIcoMes = second.secondIco.GetComponent<UIButtonMessage>();
 		second.secondChanceMenu = Child(hudGo, "SecondChanceMenu");
-		Button(second.secondChanceMenu, "ButtonConfirmSecondChance", hudGo, "ExitSecondChance", typeof(BoxCollider));
-		Button(second.secondChanceMenu, "ButtonCancelSecondChance", hudGo, "CancelSC", typeof(BoxCollider));
+		GameObject confirm = Button(second.secondChanceMenu, "ButtonConfirmSecondChance", hudGo, "ExitSecondChance", typeof(BoxCollider));
+		GameObject cancel = Button(second.secondChanceMenu, "ButtonCancelSecondChance", hudGo, "CancelSC", typeof(BoxCollider));
 		second.secondChanceMenu.SetActive(false);
 		// The in-level shop: one more zombie of each type.
 		hud.animShowShopPanel = Child(hudGo, "ShopPanel", typeof(Animation), typeof(ShopButtons)).animation;
@@ -291,14 +301,30 @@ public static partial class Scenes
 			Button(hud.animShowShopPanel.gameObject, "Button" + more, hudGo, more, typeof(BoxCollider));
 		hud.animShowShopPanelRight = Child(hudGo, "ShopPanelRight", typeof(Animation)).animation;
 		hud.animShowShopPanelMiddle = Child(hudGo, "ShopPanelMiddle", typeof(Animation)).animation;
-		// The tutorials of the first levels: the first level's guided steps, the pages that open Level_0102, and the
-		// revive and remove tutorials that Level_0108 and Level_0110 start with instead of free play.
+		// The tutorials of the first levels: the first level's guided steps, the pages that open Level_0102 and its
+		// pop-up, and the revive and remove tutorials that Level_0108 and Level_0110 start with instead of free play.
 		if (name == "Level_0101") FirstLevelTutorial(hudGo);
-		if (name == "Level_0102") hud.tutorialPanel = Pages(hudGo, "TutorialPanel", true);
-		if (name == "Level_0108") hud.customTutRes = CustomTutorial<TutorialCustomResurrection>(second.secondIco, typeof(Tut01Res));
+		if (name == "Level_0102")
+		{
+			hud.tutorialPanel = Pages(hudGo, "TutorialPanel", true);
+			PopUp(hudGo);
+		}
+		if (name == "Level_0108")
+		{
+			// The revive's play button ends it; meanwhile the confirm is its own (HideFinger02, which refunds the
+			// revive and afterwards confirms the level's free revives), and the cancel is locked.
+			TutorialCustomResurrection tut = hud.customTutRes = CustomTutorial<TutorialCustomResurrection>(second.secondIco,
+				typeof(Tut01Res), changeMode, new[] { changeMode, pause, cancel }, "finger02", "infoText");
+			tut.resuEnterCol = confirm.collider;
+			tut.secondChanceCol = second.secondIco.collider;
+			confirm.GetComponent<UIButtonMessage>().target = tut.gameObject;
+			confirm.GetComponent<UIButtonMessage>().functionName = "HideFinger02";
+		}
 		if (name == "Level_0110")
 		{
-			TutorialCustomRemove tut = hud.customTutRemove = CustomTutorial<TutorialCustomRemove>(remove.removeIco, typeof(Tut02Remove));
+			// The exit from remove mode ends it, once the saw is removed.
+			TutorialCustomRemove tut = hud.customTutRemove = CustomTutorial<TutorialCustomRemove>(remove.removeIco,
+				typeof(Tut02Remove), remove.exitRemoveButton, new[] { changeMode, pause }, "finger02", "finger03", "textPowerUp", "circleRemove");
 			tut.saw = TutorialSaw("SawToRemove", 450).gameObject;
 			tut.sawDisabled = TutorialSaw("SawKept", 650);
 		}
@@ -319,16 +345,41 @@ public static partial class Scenes
 		return t;
 	}
 
-	/// <summary>A tutorial whose first finger points at the icon; a tap on the icon also moves the tutorial on.</summary>
-	static T CustomTutorial<T>(GameObject icon, Type marker) where T : Component
+	/// <summary>A tutorial whose first finger points at the icon; a tap on the icon also moves the tutorial on. The HUD
+	/// buttons it locks stay so until the end button, whose collider it unlocks first (resuCol), ends it (HideFinger3).
+	/// Its other hints are its children; the back key opens its own pause panel, whose button closes it (BackToGame).</summary>
+	static T CustomTutorial<T>(GameObject icon, Type marker, GameObject end, GameObject[] locked, params string[] parts) where T : Component
 	{
 		GameObject go = Child(icon.transform.parent.gameObject, typeof(T).Name, typeof(T));
 		T tut = go.GetComponent<T>();
-		typeof(T).GetField("finger01").SetValue(tut, Child(go, "Finger01", marker));
-		UIButtonMessage m = icon.AddComponent<UIButtonMessage>();
-		m.target = go;
-		m.functionName = "DisableFinger01";
+		void Set(string field, object value) { typeof(T).GetField(field).SetValue(tut, value); }
+		Set("finger01", Child(go, "Finger01", marker));
+		foreach (string part in parts) Set(part, Child(go, char.ToUpper(part[0]) + part.Substring(1)));
+		void Sends(GameObject button, string function)
+		{
+			UIButtonMessage m = button.AddComponent<UIButtonMessage>();
+			m.target = go;
+			m.functionName = function;
+		}
+		Sends(icon, "DisableFinger01");
+		Sends(end, "HideFinger3");
+		Set("resuCol", end.collider);
+		Set("lockColliders", locked.Select(b => b.collider).ToList());
+		GameObject pauseMenu = Child(go, "TutorialPauseMenu");
+		Button(pauseMenu, "ButtonTutorialResume", go, "BackToGame", typeof(BoxCollider)).transform.localPosition = new Vector3(0.8f, -0.6f, 0);
+		pauseMenu.SetActive(false);
+		Set("PauseMenu", pauseMenu);
 		return tut;
+	}
+
+	/// <summary>Level_0102's tutorial pop-up: parked out of view until the first zombie is sent right, then shown over
+	/// the paused level until its button hides it.</summary>
+	static void PopUp(GameObject hudGo)
+	{
+		GameObject go = Child(hudGo, "TutorialPopUp", typeof(DisablePopUp));
+		GameObject popUp = Child(go, "PopUp", typeof(BoneAnimation));
+		go.GetComponent<DisablePopUp>().popUp = popUp.GetComponent<BoneAnimation>();
+		Button(popUp, "ButtonHidePopUp", go, "HidePopUp", typeof(BoxCollider)).transform.localPosition = new Vector3(1.2f, -0.7f, 0);
 	}
 
 	/// <summary>A saw of the remove tutorial, on the floor beside the path, with the trigger that a held finger hits.</summary>

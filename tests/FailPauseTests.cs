@@ -278,17 +278,66 @@ public class FailPauseTests : GameTest
 		Assert.True(InGameHUD.Instance().levelStartAnim.activeSelf && Active("PauseButton"));
 	}
 
-	[Theory]
-	[InlineData("Level_0108", "SecondChanceIcon")]
-	[InlineData("Level_0110", "RemoveIcon")]
-	public void TheReviveAndRemoveTutorialsOpenTheirLevelsAndTheIconMovesThemOn(string name, string icon)
+	[Fact]
+	public void TheReviveTutorialLeadsThroughOneRefundedReviveWhoseZombieFinishesTheLevel()
 	{
-		Level_Manager level = Level(name);
+		Level_Manager level = Level("Level_0108");
 		Run(2.5f);
 		Assert.True(Active("Finger01"));
-		Tap(icon);
-		Assert.False(Active("Finger01"));
-		Assert.True(level.isResurrectionMode || level.isRemoveMode);
+		Program.Command(new[] { "key", "Escape" });
+		Assert.True(Active("TutorialPauseMenu"));
+		Tap("ButtonTutorialResume");
+		Assert.False(Active("TutorialPauseMenu"));
+		Tap("SecondChanceIcon");
+		Assert.True(level.isResurrectionMode && !Active("Finger01"));
+		ZombieObject copy = ResurrectionMode.Instance().zombieToRes;
+		Run(1);
+		Vector3 at = Camera.main.WorldToScreenPoint(copy.transform.position + Vector3.up * 5);
+		Touch(at, at - new Vector3(160, 0, 0));
+		Assert.True(Active("Finger02"));
+		Tap("ButtonConfirmSecondChance");
+		Assert.False(level.isResurrectionMode);
+		Assert.Equal(0, Game_Manager.GetAllSkulls());
+		Tap("ChangeModeButton");
+		Assert.False(Active("Finger02") || Game_Manager.IsHUDElementEnabled());
+		Run(3);
+		Assert.True(InGameHUD.Instance().isLevelComplete);
+	}
+
+	[Fact]
+	public void TheRemoveTutorialLeadsThroughOneFreeRemovalThenASentZombieFinishesTheLevel()
+	{
+		Level_Manager level = Level("Level_0110");
+		Run(2.5f);
+		Tap("RemoveIcon");
+		Assert.True(level.isRemoveMode && Active("Finger02") && !Active("Finger01"));
+		GameObject saw = GameObject.Find("SawToRemove");
+		Vector3 at = Camera.main.WorldToScreenPoint(saw.transform.position);
+		Hold(1.7f, at.x, at.y);
+		Assert.False(saw.activeSelf);
+		Assert.True(Active("Finger03"));
+		Tap("ButtonExitRemove");
+		Assert.False(level.isRemoveMode || Active("Finger03"));
+		Send("ButtonRunner");
+		Run(8);
+		Assert.True(InGameHUD.Instance().isLevelComplete);
+	}
+
+	[Fact]
+	public void TheFirstZombieSentRightBringsThePopUpThatHoldsTheLevelUntilItsTap()
+	{
+		Level_Manager level = Level("Level_0102");
+		Run(1);
+		Tap("ButtonSkipTutorial");
+		Run(1);
+		Send("ButtonRunner");
+		Run(1);
+		Assert.True(level.startPoint.isPaused);
+		Tap("ButtonHidePopUp");
+		Run(1);
+		Assert.False(Active("PopUp") || level.startPoint.isPaused);
+		Run(8);
+		Assert.True(InGameHUD.Instance().isLevelComplete);
 	}
 
 	[Fact]
