@@ -209,8 +209,11 @@ public static partial class Scenes
 	static void Hud(string name)
 	{
 		GameObject root = Make("UI Root", typeof(StrategicMode));
-		Child(root, "GUI_Camera", typeof(Camera)).transform.localPosition = new Vector3(0, 0, -100);
-		root.GetComponentInChildren<Camera>().orthographicSize = 1;
+		// The GUI camera sees the HUD a little before and behind it, as NGUI's UI camera does.
+		Camera gui = Child(root, "GUI_Camera", typeof(Camera)).camera;
+		gui.orthographicSize = 1;
+		gui.nearClipPlane = -20;
+		gui.farClipPlane = 20;
 		StrategicMode strategic = root.GetComponent<StrategicMode>();
 		strategic.zombiePanelAnimPrefab = ZombiePanel();
 		strategic.teleportFadingPrefab = Prefab("TeleportFading", typeof(BoneAnimation));
@@ -226,7 +229,7 @@ public static partial class Scenes
 		GameObject changeMode = Button(hud.animLeftAnchor.gameObject, "ChangeModeButton", hudGo, "ChangeGameMode", typeof(UISprite), typeof(BoxCollider));
 		hud.animLeftAnchor.transform.localPosition = new Vector3(-1.5f, 0.9f, 0);
 		hud.animRightAnchor = Child(hudGo, "RightAnchor", typeof(Animation)).animation;
-		GameObject pause = Button(hud.animRightAnchor.gameObject, "PauseButton", hudGo, "Pause", typeof(UISprite), typeof(BoxCollider));
+		GameObject pauseButton = Button(hud.animRightAnchor.gameObject, "PauseButton", hudGo, "Pause", typeof(UISprite), typeof(BoxCollider));
 		hud.animRightAnchor.transform.localPosition = new Vector3(1.5f, 0.9f, 0);
 		// The level's zombie types at the top, each icon reopening the zombie panel on its type.
 		hud.zombieOnLevelStrategic = Child(hudGo, "ZombieOnLevelStrategic", typeof(Animation), typeof(AnimZomSlot));
@@ -338,7 +341,7 @@ public static partial class Scenes
 			// The revive's play button ends it; meanwhile the confirm is its own (HideFinger02, which refunds the
 			// revive and afterwards confirms the level's free revives), and the cancel is locked.
 			TutorialCustomResurrection tut = hud.customTutRes = CustomTutorial<TutorialCustomResurrection>(second.secondIco,
-				typeof(Tut01Res), changeMode, new[] { changeMode, pause, cancel }, "finger02", "infoText");
+				typeof(Tut01Res), changeMode, new[] { changeMode, pauseButton, cancel }, "finger02", "infoText");
 			tut.resuEnterCol = confirm.collider;
 			tut.secondChanceCol = second.secondIco.collider;
 			confirm.GetComponent<UIButtonMessage>().target = tut.gameObject;
@@ -348,7 +351,7 @@ public static partial class Scenes
 		{
 			// The exit from remove mode ends it, once the saw is removed.
 			TutorialCustomRemove tut = hud.customTutRemove = CustomTutorial<TutorialCustomRemove>(remove.removeIco,
-				typeof(Tut02Remove), remove.exitRemoveButton, new[] { changeMode, pause }, "finger02", "finger03", "textPowerUp", "circleRemove");
+				typeof(Tut02Remove), remove.exitRemoveButton, new[] { changeMode, pauseButton }, "finger02", "finger03", "textPowerUp", "circleRemove");
 			tut.saw = TutorialSaw("SawToRemove", 450).gameObject;
 			tut.sawDisabled = TutorialSaw("SawKept", 650);
 		}
