@@ -28,17 +28,19 @@ public static partial class Scenes
 		return machine;
 	}
 
-	/// <summary>The machines that levels hold beside the layout's path, one kind a level, where the tests' levels leave room.</summary>
+	/// <summary>The machines that levels hold, one kind a level, where each level can still be finished by play: the
+	/// deadly ones and the vacuum and bubble stand left of the spawner or under the ceiling, met by a zombie sent left
+	/// (a crawler climbs the wall to the ceiling); the stopper lets go at a touch, the gas floats over the killer
+	/// door's button.</summary>
 	static void LevelMachines(string level)
 	{
-		float floor = LevelLayout.FloorTop;
 		switch (level)
 		{
-			case "Level_0103": Saw(300); break;
-			case "Level_0104": Laser(floor + 5, 3, 1); break;
-			case "Level_0105": Spikes(300, false); break;
-			case "Level_0106": SpikeBall(300); break;
-			case "Level_0107": Gun(floor + 5, 1, 150); break;
+			case "Level_0103": Saw(160); break;
+			case "Level_0104": Laser(LevelLayout.Ceiling - 5, 3, 1); break;
+			case "Level_0105": Spikes(160, false); break;
+			case "Level_0106": SpikeBall(160); break;
+			case "Level_0107": Gun(LevelLayout.Ceiling - 5, 1, 150); break;
 			case "Level_0109":
 				Button_Ground_01 button = GroundButton(270, Button_Ground_01.ButtonType.OnceGround);
 				Door(330, button, StarState.Close);
@@ -47,9 +49,9 @@ public static partial class Scenes
 			case "Level_0112": Teleport(280, 560, 0.5f); break;
 			case "Level_0113": Platform(150, 400, 30); break;
 			case "Level_0114": Stopper(300); break;
-			case "Level_0115": Vacuum(260); break;
+			case "Level_0115": Vacuum(160); break;
 			case "Level_0201": JumpPad(300, 100); break;
-			case "Level_0202": Bubble(300, 60); break;
+			case "Level_0202": Bubble(130, 60); break;
 			case "Level_0203": HookAndBridge(420); break;
 			case "Level_0204": Mutation(300, Mutator.MutatorType.crawler); break;
 			case "Level_0205": Restriction(300, RestrictionZone.RestrictionType.runner); break;
@@ -113,7 +115,7 @@ public static partial class Scenes
 		});
 	}
 
-	/// <summary>A laser on the left wall at the height given, firing right along the floor: it warns half a second
+	/// <summary>A laser on the left wall at the height given, firing right: it warns half a second
 	/// before each firing, fires for actionTime and waits stopTime again.</summary>
 	public static Laser_01 Laser(float y, float stopTime, float actionTime)
 	{

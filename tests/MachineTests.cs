@@ -10,9 +10,9 @@ public class MachineTests : GameTest
 {
 	static float Floor { get { return Scenes.LevelLayout.FloorTop; } }
 
-	/// <summary>Level_0101 loaded once the menu has made the profile (and, in nightmare mode, opened the dark grid),
-	/// before its first frame: machines placed now are part of the level from its start, as its own layout's.</summary>
-	static Level_Manager Level(bool dark = false)
+	/// <summary>A level (by default Level_0101, which holds no machine) loaded once the menu has made the profile (and, in nightmare
+	/// mode, opened the dark grid), before its first frame: machines placed now are part of the level from its start, as its own layout's.</summary>
+	static Level_Manager Level(bool dark = false, string name = "Level_0101")
 	{
 		Load("02_Start");
 		Run(1);
@@ -22,7 +22,7 @@ public class MachineTests : GameTest
 			Run(1);
 			Tap("DarkModeButton");
 		}
-		Load("Level_0101");
+		Load(name);
 		return Level_Manager.Instance();
 	}
 
@@ -66,6 +66,33 @@ public class MachineTests : GameTest
 		Assert.True(skull.activeSelf);
 		Assert.InRange(skull.transform.position.x - runner.transform.position.x, -3, 3);
 		Assert.False(InGameHUD.Instance().isLevelComplete);
+	}
+
+	/// <summary>A level's own deadly machine stands beside the path: the saw left of the spawner meets a zombie sent
+	/// left, the gun under the ceiling a crawler that climbs the left wall; a runner sent right still finishes.</summary>
+	[Theory]
+	[InlineData("Level_0103", "ButtonRunner")]
+	[InlineData("Level_0107", "ButtonCrawler")]
+	public void ALevelsDeadlyMachineMeetsAZombieSentLeftAndARunnerSentRightFinishes(string name, string button)
+	{
+		Level_Manager level = Level(name: name);
+		ZombieObject zombie = Send(button, "ArrowLeft");
+		Run(5);
+		Assert.True(zombie.IS_CRASHED_ALL());
+		Assert.InRange(Vector3.Distance(zombie.transform.position, level.ListOfRemoveMachines.Single().transform.position), 0, 20);
+		Tap("ButtonFirstDead");
+		Send("ButtonRunner");
+		Run(8);
+		Assert.True(InGameHUD.Instance().isLevelComplete);
+	}
+
+	[Fact]
+	public void TheBubbleLeftOfTheSpawnerThrowsAZombieSentLeftBackToTheFinish()
+	{
+		Level(name: "Level_0202");
+		Send("ButtonRunner", "ArrowLeft");
+		Run(9);
+		Assert.True(InGameHUD.Instance().isLevelComplete);
 	}
 
 	[Fact]
