@@ -31,7 +31,7 @@ public static partial class Scenes
 	/// <summary>The machines that levels hold, one kind a level, where each level can still be finished by play: the
 	/// deadly ones and the vacuum and bubble stand left of the spawner or under the ceiling, met by a zombie sent left
 	/// (a crawler climbs the wall to the ceiling); the stopper lets go at a touch, the gas floats over the killer
-	/// door's button.</summary>
+	/// door's button. Level_0111's saw, under the ceiling where the remove icon shows, is there to be removed.</summary>
 	static void LevelMachines(string level)
 	{
 		switch (level)
@@ -46,6 +46,7 @@ public static partial class Scenes
 				Door(330, button, StarState.Close);
 				Niche(350, button, 1);
 				break;
+			case "Level_0111": Saw(160, LevelLayout.Ceiling - 10); break;
 			case "Level_0112": Teleport(280, 560, 0.5f); break;
 			case "Level_0113": Platform(150, 400, 30); break;
 			case "Level_0114": Stopper(300); break;
@@ -100,13 +101,17 @@ public static partial class Scenes
 
 	// ---- deadly machines ----
 
-	/// <summary>A saw standing on the floor; its blade turns.</summary>
-	public static Saw_01 Saw(float x)
+	/// <summary>A saw standing on the floor, or at the height given; its blade turns. Its remove trigger, in front of it, is what a finger held in remove mode hits.</summary>
+	public static Saw_01 Saw(float x, float y = LevelLayout.FloorTop + 10)
 	{
 		return Place(() =>
 		{
-			GameObject go = Part("Saw_01", x, Floor + 10, typeof(Saw_01));
+			GameObject go = Part("Saw_01", x, y, typeof(Saw_01));
 			Box(go, Vector3.zero, new Vector3(20, 20));
+			GameObject trigger = Child(go, "RemoveTrigger", typeof(BoxCollider));
+			trigger.tag = "RemoveTrigger";
+			trigger.transform.localPosition = new Vector3(0, 0, -50);
+			Box(trigger, Vector3.zero, new Vector3(20, 20));
 			Saw_01 saw = go.GetComponent<Saw_01>();
 			saw.normalSaw = Child(go, "NormalSaw");
 			saw.bloodSaw = Child(go, "BloodSaw");

@@ -5,7 +5,8 @@ using Xunit;
 
 public class FailPauseTests : GameTest
 {
-	/// <summary>A level past the first ones (shop, revive and remove icons shown), loaded once the menu has made the profile.</summary>
+	/// <summary>A level past the first ones (shop, revive and remove icons shown, a removable saw under the ceiling),
+	/// loaded once the menu has made the profile.</summary>
 	static Level_Manager Level(string name = "Level_0111")
 	{
 		Load("02_Start");
@@ -63,23 +64,12 @@ public class FailPauseTests : GameTest
 		Assert.True(Game_Manager.GetLevelUnlocked("Level_0102"));
 	}
 
-	/// <summary>A saw beside the path, placed before the level's first frame, with the trigger a held finger hits.</summary>
-	static GameObject Saw()
-	{
-		GameObject saw = Scenes.Saw(420).gameObject;
-		GameObject trigger = Scenes.Child(saw, "RemoveTrigger", typeof(BoxCollider));
-		trigger.tag = "RemoveTrigger";
-		trigger.transform.localPosition = new Vector3(0, 0, -50);
-		trigger.GetComponent<BoxCollider>().size = new Vector3(20, 20, 20);
-		return saw;
-	}
-
 	[Fact]
 	public void HoldingAMachineInRemoveModeRemovesItForSkulls()
 	{
 		PlayerPrefs.SetInt("skullsone", 3);
 		Level_Manager level = Level();
-		GameObject saw = Saw();
+		GameObject saw = Find<Saw_01>().gameObject;
 		Run(2);
 		Tap("RemoveIcon");
 		Assert.True(level.isRemoveMode);
@@ -121,7 +111,6 @@ public class FailPauseTests : GameTest
 	{
 		PlayerPrefs.SetInt("firstZombieKillone", 1);
 		Level_Manager level = Level();
-		Saw();
 		Send("ButtonRunner", "ArrowLeft");
 		Run(3);
 		Tap(button);
