@@ -148,7 +148,8 @@ public static partial class Scenes
 			MM_LevelStats level = Child(mm.uiPanelClippedView, string.Format("Level_{0:00}{1:00}", (n - 1) / 15 + 1, (n - 1) % 15 + 1),
 				typeof(UISprite), typeof(BoxCollider), typeof(MM_LevelStats)).GetComponent<MM_LevelStats>();
 			level.levelNum = n;
-			level.transform.localPosition = new Vector3(n * 70, 0, 0);
+			// Spaced so that the grid position MM_Manager.ShowGridPosition gives a level brings it, and its neighbours, into view.
+			level.transform.localPosition = new Vector3(n * 75 - 550, 0, 0);
 			level.lockIcon = Child(level.gameObject, "Lock");
 			level.star01 = Child(level.gameObject, "Star01");
 			level.star02 = Child(level.gameObject, "Star02");

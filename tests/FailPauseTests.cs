@@ -6,31 +6,34 @@ using Xunit;
 public class FailPauseTests : GameTest
 {
 	/// <summary>A level past the first ones (shop, revive and remove icons shown, a removable saw under the ceiling),
-	/// loaded once the menu has made the profile.</summary>
+	/// opened from the map.</summary>
 	static Level_Manager Level(string name = "Level_0111")
 	{
-		Load("02_Start");
-		Run(1);
-		Load(name);
+		OpenLevel(name);
 		return Level_Manager.Instance();
 	}
 
 	static bool Active(string name) { return GameObject.Find(name) != null; }
 
-	/// <summary>A runner sent into the left wall dies; the other zombies are already spent, so it was the level's last.</summary>
-	static void LoseLastZombie()
+	/// <summary>Level_0103 with each of its zombies sent left into the saw there (the sleepwalker walks while held);
+	/// the first death's panel is closed on the way.</summary>
+	static void LoseAllZombies()
 	{
-		Send("ButtonRunner", "ArrowLeft");
-		Level_Manager.Instance().allZombiesOnLevel = 1;
-		Run(3);
+		Level("Level_0103");
+		foreach (string button in new[] { "ButtonRunner", "ButtonCrawler", "ButtonGas", "ButtonSleepwalker", "ButtonRunner" })
+		{
+			Send(button, "ArrowLeft");
+			if (button == "ButtonSleepwalker") Hold(2);
+			Run(3);
+			if (Active("ButtonFirstDead")) Tap("ButtonFirstDead");
+		}
 	}
 
 	[Fact]
 	public void WhenTheLastZombieDiesTheRescuePackAddsTheBonusZombiesForSkullsAndItsPriceRises()
 	{
 		PlayerPrefs.SetInt("skullsone", 4);
-		FirstLevel();
-		LoseLastZombie();
+		LoseAllZombies();
 		RescuePack offer = InGameHUD.Instance().rescuePackMenu.GetComponent<RescuePack>();
 		Assert.True(offer.gameObject.activeSelf && InGameHUD.Instance().isRescueMenu);
 		Assert.Equal("3", offer.packCost.text);
@@ -40,7 +43,7 @@ public class FailPauseTests : GameTest
 		Level_Manager level = Level_Manager.Instance();
 		Assert.Equal(1, Game_Manager.GetAllSkulls());
 		Assert.Equal(4, level.allZombiesOnLevel);
-		Assert.Equal("2", InGameHUD.Instance().l_RunnerStrat.text);
+		Assert.Equal("1", InGameHUD.Instance().l_RunnerStrat.text);
 		Assert.Equal("5", offer.packCost.text);
 		Assert.True(level.isStrategicMode && !offer.gameObject.activeSelf);
 		Assert.Equal("ZombieCrawler", Send("ButtonCrawler").zombieName);
@@ -49,8 +52,7 @@ public class FailPauseTests : GameTest
 	[Fact]
 	public void WithTooFewSkullsTheOfferRunsOutIntoTheFailPanelWhoseSkipOpensTheNextLevel()
 	{
-		FirstLevel();
-		LoseLastZombie();
+		LoseAllZombies();
 		Tap("ButtonBuyRescuePack");
 		Run(1);
 		Assert.True(InGameHUD.Instance().isRescueMenu);
@@ -61,7 +63,7 @@ public class FailPauseTests : GameTest
 		Tap("ButtonSkipLevel");
 		Run(0.5f);
 		Assert.Equal("02_Start", Application.loadedLevelName);
-		Assert.True(Game_Manager.GetLevelUnlocked("Level_0102"));
+		Assert.True(Game_Manager.GetLevelUnlocked("Level_0104"));
 	}
 
 	[Fact]
@@ -222,7 +224,7 @@ public class FailPauseTests : GameTest
 	public void OnTheFirstLevelWithNoRestartLeftRestartOnTheCompletePanelOpensTheRestartPackMenu()
 	{
 		PlayerPrefs.SetInt("restartsUsedone", 5);
-		FirstLevel();
+		OpenLevel("Level_0101");
 		Send("ButtonRunner");
 		Run(8);
 		Assert.True(InGameHUD.Instance().levelCompleteScreen.activeSelf);
@@ -293,7 +295,7 @@ public class FailPauseTests : GameTest
 	[Fact]
 	public void TheFirstLevelTutorialLeadsStepByStepAndTheFirstDeadZombieShowsItsPanelOnce()
 	{
-		FirstLevel();
+		OpenLevel("Level_0101");
 		Run(2);
 		TutLevel01 tut = Find<TutLevel01>();
 		for (int i = 0; i < 3; i++) { Tap("ButtonNext"); Run(1.2f); }

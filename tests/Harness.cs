@@ -36,18 +36,21 @@ public abstract class GameTest : IDisposable
 	protected static void Tap(string target) { Assert.True(Program.Tap(target), "tap " + target); Engine.Frame(Program.FrameTime); }
 	protected static T Find<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectOfType(typeof(T)); }
 
-	/// <summary>Level_0101 as the program reaches it: the menu starts on profile 1, Play opens the map, its grid button
-	/// plays world 1's cut scene, which loads the level.</summary>
-	protected static void FirstLevel()
+	/// <summary>A level as the program reaches it, its unlock written beforehand: the menu starts on profile 1, Play opens
+	/// the map at the newest level, whose button loads it (through its world's cut scene for a world's first level).</summary>
+	protected static void OpenLevel(string name)
 	{
+		int number = (int.Parse(name.Substring(6, 2)) - 1) * 15 + int.Parse(name.Substring(8, 2));
+		PlayerPrefs.SetInt(name + "Unlockedone", 1);
+		PlayerPrefs.SetInt("NormallvlUnlockedNum", number);
 		Load("02_Start");
 		Run(1);
 		Tap("ButtonPlay");
 		Run(1);
-		Tap("Level_0101");
-		Assert.Equal("CutScene_01", Application.loadedLevelName);
-		Run(4.1f);
-		Assert.Equal("Level_0101", Application.loadedLevelName);
+		Tap(name);
+		for (int i = 0; i < 200 && Application.loadedLevelName != name; i++) Engine.Frame(Program.FrameTime);
+		Assert.Equal(name, Application.loadedLevelName);
+		Run(0.1f);
 	}
 
 	protected static void Touch(Vector3 screen, Vector3? to = null)

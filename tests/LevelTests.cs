@@ -8,7 +8,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void ARunnerAtTheFinishCompletesTheLevelWithStarsScoreAndTheNextLevelUnlocked()
 	{
-		FirstLevel();
+		OpenLevel("Level_0101");
 		Send("ButtonRunner");
 		Run(3);
 		Assert.Equal(0, Level_Manager.Instance().brainsOnLevel);
@@ -42,7 +42,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void ARunnerThatMissesTheFinishDoesNotCompleteTheLevel()
 	{
-		FirstLevel();
+		OpenLevel("Level_0101");
 		ZombieObject runner = Send("ButtonRunner", "ArrowLeft");
 		Run(3);
 		Assert.True(runner.IS_CRASHED_ALL());
@@ -56,7 +56,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void AZombieIconReopensThePanelOnItsType()
 	{
-		FirstLevel();
+		OpenLevel("Level_0101");
 		Run(2);
 		Tap("ZombieIconGas");
 		Run(1.5f);
@@ -73,7 +73,7 @@ public class LevelTests : GameTest
 	[InlineData("ButtonSleepwalker", ZombieObject.st.SLEEP, ZombieObject.st.SLEEP)]
 	public void EachZombieFallsLandsWalksAndAnswersATouch(string button, ZombieObject.st landed, ZombieObject.st touched)
 	{
-		FirstLevel();
+		OpenLevel("Level_0101");
 		ZombieObject zombie = Send(button);
 		Assert.Equal("Zombie" + button.Substring(6), zombie.zombieName);
 		Level_Manager level = Level_Manager.Instance();
@@ -97,7 +97,7 @@ public class LevelTests : GameTest
 	[Fact]
 	public void TheLevelStartsInPlanningModeWhereTouchesDragAndZoomTheCamera()
 	{
-		FirstLevel();
+		OpenLevel("Level_0101");
 		Level_Manager level = Level_Manager.Instance();
 		Assert.True(level.isStrategicMode);
 		Assert.Equal("2", InGameHUD.Instance().l_RunnerStrat.text);
@@ -112,12 +112,7 @@ public class LevelTests : GameTest
 		Touch(new Vector3(640, 400), new Vector3(540, 400));
 		Run(1);
 		Assert.Equal(start.x + 25, Camera.main.transform.position.x, 0.5);
-		for (int i = 0; i < 3; i++)
-		{
-			Input.SetTouches(new Touch { position = new Vector2(600 - 20 * i, 400), deltaPosition = new Vector2(-20, 0), deltaTime = Program.FrameTime, phase = TouchPhase.Moved },
-				new Touch { position = new Vector2(700 + 20 * i, 400), deltaPosition = new Vector2(20, 0), deltaTime = Program.FrameTime, phase = TouchPhase.Moved });
-			Engine.Frame(Program.FrameTime);
-		}
+		Program.Command(new[] { "pinch", "100", "220" });
 		Assert.True(Camera.main.orthographicSize < 100);
 	}
 }

@@ -10,9 +10,9 @@ public class MachineTests : GameTest
 {
 	static float Floor { get { return Scenes.LevelLayout.FloorTop; } }
 
-	/// <summary>A level (by default Level_0101, which holds no machine) loaded once the menu has made the profile (and, in nightmare
-	/// mode, opened the dark grid), before its first frame: machines placed now are part of the level from its start, as its own layout's.</summary>
-	static Level_Manager Level(bool dark = false, string name = "Level_0101")
+	/// <summary>Level_0101, which holds no machine, loaded once the menu has made the profile (and, in nightmare mode, opened
+	/// the dark grid), before its first frame: machines placed now are part of the level from its start, as its own layout's.</summary>
+	static Level_Manager Level(bool dark = false)
 	{
 		Load("02_Start");
 		Run(1);
@@ -22,7 +22,7 @@ public class MachineTests : GameTest
 			Run(1);
 			Tap("DarkModeButton");
 		}
-		Load(name);
+		Load("Level_0101");
 		return Level_Manager.Instance();
 	}
 
@@ -75,7 +75,8 @@ public class MachineTests : GameTest
 	[InlineData("Level_0107", "ButtonCrawler")]
 	public void ALevelsDeadlyMachineMeetsAZombieSentLeftAndARunnerSentRightFinishes(string name, string button)
 	{
-		Level_Manager level = Level(name: name);
+		OpenLevel(name);
+		Level_Manager level = Level_Manager.Instance();
 		ZombieObject zombie = Send(button, "ArrowLeft");
 		Run(5);
 		Assert.True(zombie.IS_CRASHED_ALL());
@@ -91,7 +92,7 @@ public class MachineTests : GameTest
 	[Fact]
 	public void TheBubbleLeftOfTheSpawnerThrowsAZombieSentLeftBackToTheFinish()
 	{
-		Level(name: "Level_0202");
+		OpenLevel("Level_0202");
 		Send("ButtonRunner", "ArrowLeft");
 		Run(9);
 		Assert.True(InGameHUD.Instance().isLevelComplete);

@@ -149,7 +149,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void BackFromALevelTheMenuOpensOnTheMapWithItsMusic()
 	{
-		FirstLevel();
+		OpenLevel("Level_0101");
 		Run(2);
 		Tap("PauseButton");
 		Run(1);

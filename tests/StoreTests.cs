@@ -121,7 +121,7 @@ public class StoreTests : GameTest, IDisposable
 	{
 		PlayerPrefs.SetInt("restartsUsedone", 5);
 		PlayerPrefs.SetInt("skullsone", 7);
-		FirstLevel();
+		OpenLevel("Level_0101");
 		Run(2);
 		Tap("PauseButton");
 		Run(1);
@@ -204,7 +204,7 @@ public class StoreTests : GameTest, IDisposable
 	/// <summary>Level_0101 from the menu's grid: a runner sent from the spawner takes the brain to the finish.</summary>
 	static void FinishFirstLevel()
 	{
-		FirstLevel();
+		OpenLevel("Level_0101");
 		Run(2);
 		Vector3 spawner = Camera.main.WorldToScreenPoint(Scenes.LevelLayout.Spawner);
 		Program.Command(new[] { "touch", ((int)spawner.x).ToString(), ((int)spawner.y).ToString() });
