@@ -226,10 +226,10 @@ public static partial class Scenes
 		hud.levelStartAnim = Child(hudGo, "LevelStartAnim", typeof(BoneAnimation));
 		// The buttons in the top corners, off the screen's middle where a touch is the zombie's action.
 		hud.animLeftAnchor = Child(hudGo, "LeftAnchor", typeof(Animation)).animation;
-		GameObject changeMode = Button(hud.animLeftAnchor.gameObject, "ChangeModeButton", hudGo, "ChangeGameMode", typeof(UISprite), typeof(BoxCollider));
+		GameObject changeMode = Button(hud.animLeftAnchor.gameObject, "ChangeModeButton", hudGo, "ChangeGameMode", typeof(UISprite));
 		hud.animLeftAnchor.transform.localPosition = new Vector3(-1.5f, 0.9f, 0);
 		hud.animRightAnchor = Child(hudGo, "RightAnchor", typeof(Animation)).animation;
-		GameObject pauseButton = Button(hud.animRightAnchor.gameObject, "PauseButton", hudGo, "Pause", typeof(UISprite), typeof(BoxCollider));
+		GameObject pauseButton = Button(hud.animRightAnchor.gameObject, "PauseButton", hudGo, "Pause", typeof(UISprite));
 		hud.animRightAnchor.transform.localPosition = new Vector3(1.5f, 0.9f, 0);
 		// The level's zombie types at the top, each icon reopening the zombie panel on its type.
 		hud.zombieOnLevelStrategic = Child(hudGo, "ZombieOnLevelStrategic", typeof(Animation), typeof(AnimZomSlot));
@@ -318,8 +318,8 @@ public static partial class Scenes
 		second.secondIcoSprite = Child(second.secondIco, "SecondChanceSprite", typeof(UISprite)).GetComponent<UISprite>();
 		second.secondIcoMes = second.secondIco.GetComponent<UIButtonMessage>();
 		second.secondChanceMenu = Child(hudGo, "SecondChanceMenu");
-		GameObject confirm = Button(second.secondChanceMenu, "ButtonConfirmSecondChance", hudGo, "ExitSecondChance", typeof(BoxCollider));
-		GameObject cancel = Button(second.secondChanceMenu, "ButtonCancelSecondChance", hudGo, "CancelSC", typeof(BoxCollider));
+		GameObject confirm = Button(second.secondChanceMenu, "ButtonConfirmSecondChance", hudGo, "ExitSecondChance");
+		GameObject cancel = Button(second.secondChanceMenu, "ButtonCancelSecondChance", hudGo, "CancelSC");
 		second.secondChanceMenu.SetActive(false);
 		// The in-level shop: one more zombie of each type.
 		hud.animShowShopPanel = Child(hudGo, "ShopPanel", typeof(Animation), typeof(ShopButtons)).animation;
@@ -393,7 +393,7 @@ public static partial class Scenes
 		Set("resuCol", end.collider);
 		Set("lockColliders", locked.Select(b => b.collider).ToList());
 		GameObject pauseMenu = Child(go, "TutorialPauseMenu");
-		Button(pauseMenu, "ButtonTutorialResume", go, "BackToGame", typeof(BoxCollider)).transform.localPosition = new Vector3(0.8f, -0.6f, 0);
+		Button(pauseMenu, "ButtonTutorialResume", go, "BackToGame").transform.localPosition = new Vector3(0.8f, -0.6f, 0);
 		pauseMenu.SetActive(false);
 		Set("PauseMenu", pauseMenu);
 		return tut;
@@ -406,7 +406,7 @@ public static partial class Scenes
 		GameObject go = Child(hudGo, "TutorialPopUp", typeof(DisablePopUp));
 		GameObject popUp = Child(go, "PopUp", typeof(BoneAnimation));
 		go.GetComponent<DisablePopUp>().popUp = popUp.GetComponent<BoneAnimation>();
-		Button(popUp, "ButtonHidePopUp", go, "HidePopUp", typeof(BoxCollider)).transform.localPosition = new Vector3(1.2f, -0.7f, 0);
+		Button(popUp, "ButtonHidePopUp", go, "HidePopUp").transform.localPosition = new Vector3(1.2f, -0.7f, 0);
 	}
 
 	/// <summary>A saw of the remove tutorial, on the floor beside the path, with the trigger that a held finger hits.</summary>

@@ -119,31 +119,21 @@ public class MenuTests : GameTest
 		Assert.Equal("BackToTitle", mm.backButton.functionName);
 	}
 
-	[Fact]
-	public void TappingAnUnlockedLevelLoadsTheLoadingSceneThenThatLevel()
+	/// <summary>A world's first level, until it is complete, comes through the world's cut scene.</summary>
+	[Theory]
+	[InlineData("Level_0102", 2, "Loading", 0.1f)]
+	[InlineData("Level_0201", 16, "CutScene_02", 4.1f)]
+	public void TappingAnUnlockedLevelLoadsTheLoadingSceneOrTheWorldsCutSceneThenThatLevel(string level, int number, string first, float seconds)
 	{
-		PlayerPrefs.SetInt("Level_0102Unlockedone", 1);
+		PlayerPrefs.SetInt(level + "Unlockedone", 1);
+		PlayerPrefs.SetInt("NormallvlUnlockedNum", number);
 		Menu();
 		Tap("ButtonPlay");
 		Run(1);
-		Tap("Level_0102");
-		Assert.Equal("Loading", Application.loadedLevelName);
-		Run(0.1f);
-		Assert.Equal("Level_0102", Application.loadedLevelName);
-	}
-
-	[Fact]
-	public void AWorldsFirstLevelNotYetCompletePlaysTheWorldsCutSceneThenTheLevel()
-	{
-		PlayerPrefs.SetInt("Level_0201Unlockedone", 1);
-		PlayerPrefs.SetInt("NormallvlUnlockedNum", 16);
-		Menu();
-		Tap("ButtonPlay");
-		Run(1);
-		Tap("Level_0201");
-		Assert.Equal("CutScene_02", Application.loadedLevelName);
-		Run(4.1f);
-		Assert.Equal("Level_0201", Application.loadedLevelName);
+		Tap(level);
+		Assert.Equal(first, Application.loadedLevelName);
+		Run(seconds);
+		Assert.Equal(level, Application.loadedLevelName);
 	}
 
 	[Fact]
