@@ -414,10 +414,7 @@ public static partial class Scenes
 	{
 		GameObject saw = Make(name, typeof(MeshRenderer), typeof(Saw_01));
 		saw.transform.position = new Vector3(x, LevelLayout.FloorTop + 10, 0);
-		GameObject trigger = Child(saw, "RemoveTrigger", typeof(BoxCollider));
-		trigger.tag = "RemoveTrigger";
-		trigger.transform.localPosition = new Vector3(0, 0, -50);
-		trigger.GetComponent<BoxCollider>().size = new Vector3(20, 20, 20);
+		RemoveTrigger(saw);
 		return saw.GetComponent<Saw_01>();
 	}
 

@@ -108,16 +108,22 @@ public static partial class Scenes
 		{
 			GameObject go = Part("Saw_01", x, y, typeof(Saw_01));
 			Box(go, Vector3.zero, new Vector3(20, 20));
-			GameObject trigger = Child(go, "RemoveTrigger", typeof(BoxCollider));
-			trigger.tag = "RemoveTrigger";
-			trigger.transform.localPosition = new Vector3(0, 0, -50);
-			Box(trigger, Vector3.zero, new Vector3(20, 20));
+			RemoveTrigger(go);
 			Saw_01 saw = go.GetComponent<Saw_01>();
 			saw.normalSaw = Child(go, "NormalSaw");
 			saw.bloodSaw = Child(go, "BloodSaw");
 			saw.rotate = Child(go, "Blade", typeof(animRotate)).GetComponent<animRotate>();
 			return saw;
 		});
+	}
+
+	/// <summary>The trigger in front of a removable machine that a finger held in remove mode hits (SelectObject).</summary>
+	static void RemoveTrigger(GameObject machine)
+	{
+		GameObject trigger = Child(machine, "RemoveTrigger", typeof(BoxCollider));
+		trigger.tag = "RemoveTrigger";
+		trigger.transform.localPosition = new Vector3(0, 0, -50);
+		Box(trigger, Vector3.zero, new Vector3(20, 20));
 	}
 
 	/// <summary>A laser on the left wall at the height given, firing right: it warns half a second
