@@ -209,11 +209,13 @@ public class Game_Manager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Pays with skulls at the remove-machine cost; SelectObject spends a free eliminator itself.
+	/// Pays with what CanRemoveMachine found: skulls at the remove-machine cost when there are
+	/// enough, else a free eliminator.
 	/// </summary>
 	public static void RemoveMachine()
 	{
-		AddSkulls(-GetRemoveMachineCost());
+		if (!AddSkulls(-GetRemoveMachineCost()))
+			SetFreeEliminatorResources(-1);
 	}
 
 	public static int GetOneZombieCost()

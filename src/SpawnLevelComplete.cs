@@ -519,6 +519,9 @@ public class SpawnLevelComplete : MonoBehaviour {
 	}
 
 	void ShowButtons(){
+		buttonNextLevel.gameObject.SetActive(true);
+		buttonRestartLevel.gameObject.SetActive(true);
+		buttonSelectLevel.gameObject.SetActive(true);
 	}
 
 	void HideButtons(){
@@ -529,6 +532,7 @@ public class SpawnLevelComplete : MonoBehaviour {
 	
 	public void ShowFinishMenu(bool buttonsAnim, bool showButtons){
 		this.gameObject.SetActive(true);
+		ShowButtons();
 		StartCoroutine (Show(buttonsAnim,showButtons));
 	}
 	

@@ -106,7 +106,7 @@ public class FailPauseTests : GameTest
 	}
 
 	[Fact]
-	public void APaidReviveCostsSkullsAndKeepsTheFreeEliminator()
+	public void APaidReviveCostsSkullsBeforeTheFreeEliminator()
 	{
 		PlayerPrefs.SetInt("firstZombieKillone", 1);
 		PlayerPrefs.SetInt("freeSecondChancesone", 1);
@@ -115,15 +115,18 @@ public class FailPauseTests : GameTest
 		Level();
 		Send("ButtonRunner", "ArrowLeft");
 		Run(3);
-		for (int i = 0; i < 2; i++)
+		for (int i = 0; i < 3; i++)
 		{
 			Tap("SecondChanceIcon");
 			Tap("ButtonConfirmSecondChance");
 			Tap("ChangeModeButton");
 			Run(3);
+			if (i == 1) Assert.Equal(1, Game_Manager.GetFreeEliminatorResources());
 		}
 		Assert.Equal(0, Game_Manager.GetFreeSecondChanceResources() + Game_Manager.GetAllSkulls());
-		Assert.Equal(1, Game_Manager.GetFreeEliminatorResources());
+		Assert.Equal(0, Game_Manager.GetFreeEliminatorResources());
+		Tap("SecondChanceIcon");
+		Assert.True(InGameHUD.Instance().isShopOpen && !Level_Manager.Instance().isResurrectionMode);
 	}
 
 	[Theory]
@@ -221,9 +224,10 @@ public class FailPauseTests : GameTest
 	}
 
 	[Fact]
-	public void OnTheFirstLevelWithNoRestartLeftRestartOnTheCompletePanelOpensTheRestartPackMenu()
+	public void OnTheFirstLevelWithNoRestartLeftRestartOnTheCompletePanelOpensTheRestartPackMenuAndThePanelComesBackWithItsButtons()
 	{
 		PlayerPrefs.SetInt("restartsUsedone", 5);
+		PlayerPrefs.SetInt("skullsone", 5);
 		OpenLevel("Level_0101");
 		Send("ButtonRunner");
 		Run(8);
@@ -231,11 +235,20 @@ public class FailPauseTests : GameTest
 		Tap("ButtonRestartLevel");
 		Run(2);
 		Assert.True(InGameHUD.Instance().restartMenu.activeSelf && InGameHUD.Instance().isRestartMenu);
-		Program.Command(new[] { "key", "Escape" });
+		Tap("ButtonExitRestartMenu");
 		Run(1);
 		Assert.False(InGameHUD.Instance().restartMenu.activeSelf);
+		Tap("ButtonRestartLevel");
+		Run(2);
 		Program.Command(new[] { "key", "Escape" });
-		Run(0.5f);
+		Run(1);
+		Tap("ButtonRestartLevel");
+		Run(2);
+		Tap("ButtonBuyRestarts");
+		Run(1);
+		Assert.Equal(5, Game_Manager.HowManyRestarts());
+		Tap("ButtonSelectLevel");
+		Run(1.5f);
 		Assert.Equal("02_Start", Application.loadedLevelName);
 	}
 
