@@ -272,8 +272,11 @@ public static partial class Scenes
 		Child(hud.pauseMenu, "ButtonMusic", typeof(UISlicedSprite), typeof(ButtonMusicSFX), typeof(BoxCollider)).GetComponent<ButtonMusicSFX>().isMusicButton = true;
 		Child(hud.pauseMenu, "ButtonSound", typeof(UISlicedSprite), typeof(ButtonMusicSFX), typeof(BoxCollider));
 		HudWindowManager windows = hudGo.GetComponent<HudWindowManager>();
-		windows.tutorials = Pages(hud.pauseMenu, "Tutorials", false);
+		// The help pages over the pause menu: as many as the most unlocked levels can ask for, switched on by its button.
+		windows.tutorials = Pages(hud.pauseMenu, "Tutorials", false, 24);
 		windows.tutorials.gameObject.SetActive(false);
+		pause.tutorialButton = Child(hud.pauseMenu, "ButtonTutorials", typeof(BoxCollider), typeof(UIButtonActivate)).collider;
+		pause.tutorialButton.GetComponent<UIButtonActivate>().target = windows.tutorials.gameObject;
 		hud.rescuePackMenu = Child(hudGo, "RescuePackMenu", typeof(RescuePack));
 		Slots(hud.rescuePackMenu.GetComponent<RescuePack>(), hud.rescuePackMenu);
 		RescuePack rescue = hud.rescuePackMenu.GetComponent<RescuePack>();
@@ -360,12 +363,13 @@ public static partial class Scenes
 	}
 
 	/// <summary>Tutorial pages with their back, next and skip buttons: shown as a level starts (normal), or over the pause menu.</summary>
-	static Tutorials Pages(GameObject parent, string name, bool normal)
+	static Tutorials Pages(GameObject parent, string name, bool normal, int count = 2)
 	{
 		GameObject go = Child(parent, name, typeof(Tutorials));
 		Tutorials t = go.GetComponent<Tutorials>();
 		t.isNormalTutorial = normal;
-		t.pages = new System.Collections.Generic.List<Transform> { Child(go, "Page01").transform, Child(go, "Page02").transform };
+		t.pages = new System.Collections.Generic.List<Transform>();
+		for (int i = 1; i <= count; i++) t.pages.Add(Child(go, "Page" + i.ToString("00")).transform);
 		t.buttonLeft = Button(go, "ButtonPageBack", go, "BackPage", typeof(Animation)).animation;
 		t.buttonRight = Button(go, "ButtonPageNext", go, "NextPage", typeof(Animation)).animation;
 		t.skipButton = Button(go, "ButtonSkipTutorial", go, "SkipTutorial", typeof(Animation), typeof(BoxCollider)).animation;

@@ -346,6 +346,30 @@ public class FailPauseTests : GameTest
 	}
 
 	[Fact]
+	public void ThePauseMenusTutorialButtonShowsAPageForEachUnlockedTutorialAndReturnClosesThemOverThePauseMenu()
+	{
+		Level("Level_0103");
+		Run(2);
+		Tap("PauseButton");
+		Run(1);
+		Tap("ButtonTutorials");
+		Run(1.5f);
+		Tutorials pages = InGameHUD.Instance().hudWindowManager.tutorials;
+		Assert.Equal("1 / 6", pages.pageNum1.text + " / " + pages.pageNum2.text);
+		for (int i = 0; i < 7; i++) Tap("ButtonPageNext");
+		Assert.Equal("6", pages.pageNum1.text);
+		Tap("ButtonPageBack");
+		Assert.True(pages.pages[4].gameObject.activeSelf && !pages.pages[5].gameObject.activeSelf);
+		Program.Command(new[] { "key", "Return" });
+		Run(0.1f);
+		Assert.False(pages.gameObject.activeSelf);
+		Assert.True(InGameHUD.Instance().pauseMenu.activeSelf);
+		Tap("ButtonResume");
+		Run(1.5f);
+		Assert.False(InGameHUD.Instance().pauseMenu.activeSelf || InGameHUD.Instance().isPauseMenuOpen);
+	}
+
+	[Fact]
 	public void TheReviveTutorialLeadsThroughOneRefundedReviveWhoseZombieFinishesTheLevel()
 	{
 		Level_Manager level = Level("Level_0108");

@@ -89,6 +89,17 @@ public class UIButtonMessage : MonoBehaviour
 }
 
 /// <summary>
+/// On a click switches the target on (or off, with state false).
+/// </summary>
+public class UIButtonActivate : MonoBehaviour
+{
+	public GameObject target;
+	public bool state = true;
+
+	void OnClick() { if (target != null) NGUITools.SetActive(target, state); }
+}
+
+/// <summary>
 /// A text field: its text is the text of its label (the first UILabel below it when none is set).
 /// </summary>
 public class UIInput : MonoBehaviour
