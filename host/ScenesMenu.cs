@@ -142,7 +142,7 @@ public static partial class Scenes
 		// the world's number, which a button's message, its own object, cannot give: the way back from a level calls it.)
 		for (int w = 2; w <= 5; w++)
 			Button(mm.LevelSelectMenu, "World0" + w, mmGo, "ShowWord0" + w).transform.localPosition = new Vector3(200 * w - 700, -300, 0);
-		mm.uiPanelClippedView = Child(mm.LevelSelectMenu, "LevelGrid", typeof(UIPanel));
+		mm.uiPanelClippedView = Child(mm.LevelSelectMenu, "LevelGrid", typeof(UIPanel), typeof(UIDraggablePanel));
 		for (int n = 1; n <= 60; n++)
 		{
 			MM_LevelStats level = Child(mm.uiPanelClippedView, string.Format("Level_{0:00}{1:00}", (n - 1) / 15 + 1, (n - 1) % 15 + 1),

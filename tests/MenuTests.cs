@@ -137,6 +137,27 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
+	public void ADragScrollsTheMapToEitherEndAndANewProfileReachesItsFirstLevelSo()
+	{
+		PlayerPrefs.SetInt("NormallvlUnlockedNum", 30);
+		Menu();
+		Profiles();
+		Tap("Profile02");
+		Tap("BackFromProfiles");
+		Tap("ButtonPlay");
+		Run(1);
+		Assert.False(Program.Tap("Level_0101") || Program.Tap("Level_0415"));
+		for (int i = 0; i < 6; i++) Touch(new Vector3(1200, 400), new Vector3(100, 400));
+		Tap("Level_0415");
+		Assert.Equal("02_Start", Application.loadedLevelName);
+		for (int i = 0; i < 6; i++) Touch(new Vector3(100, 400), new Vector3(1200, 400));
+		Tap("Level_0101");
+		Assert.Equal("CutScene_01", Application.loadedLevelName);
+		Run(4.1f);
+		Assert.Equal("Level_0101", Application.loadedLevelName);
+	}
+
+	[Fact]
 	public void BackFromALevelTheMenuOpensOnTheMapWithItsMusic()
 	{
 		OpenLevel("Level_0101");

@@ -34,6 +34,31 @@ public class UIPanel : MonoBehaviour
 	public float alpha { get { return mAlpha; } set { mAlpha = Mathf.Clamp01(value); } }
 }
 
+/// <summary>
+/// Scrolls its panel sideways by a finger's drag while the panel is in the camera's view. Its children
+/// can be brought to the middle of the view and no further, so the drag stops at either end.
+/// </summary>
+public class UIDraggablePanel : MonoBehaviour
+{
+	void Update()
+	{
+		Camera cam = Camera.main;
+		if (Input.touchCount != 1 || Input.GetTouch(0).phase != TouchPhase.Moved || !cam) return;
+		Vector3 rest = transform.position - transform.localPosition.x * transform.right, view = cam.WorldToViewportPoint(rest);
+		if (view.x < 0 || view.x > 1 || view.y < 0 || view.y > 1) return;
+		Touch t = Input.GetTouch(0);
+		float dx = cam.ScreenToWorldPoint(t.position).x - cam.ScreenToWorldPoint(t.position - t.deltaPosition).x;
+		float min = float.MaxValue, max = float.MinValue;
+		for (int i = 0; i < transform.childCount; i++)
+		{
+			min = Mathf.Min(min, transform.GetChild(i).localPosition.x);
+			max = Mathf.Max(max, transform.GetChild(i).localPosition.x);
+		}
+		Vector3 p = transform.localPosition;
+		transform.localPosition = new Vector3(Mathf.Clamp(p.x + dx, -max, -min), p.y, p.z);
+	}
+}
+
 public class UIFont : MonoBehaviour
 {
 	/// <summary>
