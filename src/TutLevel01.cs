@@ -52,7 +52,7 @@ public class TutLevel01 : MonoBehaviour {
 
 	private RaycastHit hit;
 
-	bool isStartDevClicked = false;
+	bool isStartDevClicked = true;
 	bool isOnZombieClicked;
 
 	/// <summary>
@@ -184,8 +184,8 @@ public class TutLevel01 : MonoBehaviour {
 			if (Physics.Raycast(ray, out hit,1000))
 			{
 				// Tapping any collider tagged Respawn closes the start device pop-up;
-				// isStartDevClicked keeps repeated taps from starting it twice until the spawner
-				// panel is closed again.
+				// isStartDevClicked, cleared only while that pop-up shows, keeps earlier and
+				// repeated taps from starting it until the spawner panel is closed again.
 				if(hit.transform.CompareTag("Respawn"))
 				{
 					if(!isStartDevClicked)
@@ -382,6 +382,7 @@ public class TutLevel01 : MonoBehaviour {
 			-zDistance);
 		animStartDevice.Play("Show");
 		StartCoroutine(ShowArrow04());
+		isStartDevClicked = false;
 		yield return new WaitForSeconds(.47f);
 		animStartDevice.Play("Idle");
 	

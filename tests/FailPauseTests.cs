@@ -311,6 +311,11 @@ public class FailPauseTests : GameTest
 		OpenLevel("Level_0101");
 		Run(2);
 		TutLevel01 tut = Find<TutLevel01>();
+		// A touch on the spawner during the first step opens the zombie panel and leaves the steps as they are.
+		Touch(Camera.main.WorldToScreenPoint(Scenes.LevelLayout.Spawner));
+		Run(1);
+		Tap("ButtonExit");
+		Run(1);
 		for (int i = 0; i < 3; i++) { Tap("ButtonNext"); Run(1.2f); }
 		Assert.Equal(-30, tut.startDevicePopUp.transform.position.z);
 		Send("ButtonRunner", "ArrowLeft");
