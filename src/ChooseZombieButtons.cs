@@ -57,16 +57,15 @@ public class ChooseZombieButtons : MonoBehaviour {
 					// canSwypeOnZombieZoom is true while the button is held and false once it is
 					// released.
 					CameraFollow.Instance().cameraZoom.canSwypeOnZombieZoom = isPress;
-					// OnPress fires on both press and release, so each HUD action runs twice per
-					// tap.
-					InGameHUD.Instance().SetZombieRunner();
+					// OnPress fires on both press and release; the HUD action runs on the press only.
+					if(isPress) InGameHUD.Instance().SetZombieRunner();
 				break;
 				
 				
 			case WhatButton.setCrawler:
 				
 					CameraFollow.Instance().cameraZoom.canSwypeOnZombieZoom = isPress;
-					InGameHUD.Instance().SetZombieCrawler();
+					if(isPress) InGameHUD.Instance().SetZombieCrawler();
 				
 				break;
 				
@@ -74,7 +73,7 @@ public class ChooseZombieButtons : MonoBehaviour {
 			case WhatButton.setGas:
 				
 					CameraFollow.Instance().cameraZoom.canSwypeOnZombieZoom = isPress;
-					InGameHUD.Instance().SetZombieGas();
+					if(isPress) InGameHUD.Instance().SetZombieGas();
 
 				break;
 				
@@ -82,7 +81,7 @@ public class ChooseZombieButtons : MonoBehaviour {
 			case WhatButton.setSleep:
 				
 					CameraFollow.Instance().cameraZoom.canSwypeOnZombieZoom = isPress;
-					InGameHUD.Instance().SetZombieSleepWalker();
+					if(isPress) InGameHUD.Instance().SetZombieSleepWalker();
 				
 				break;
 				
@@ -90,7 +89,7 @@ public class ChooseZombieButtons : MonoBehaviour {
 			case WhatButton.buttonLeftArrow:
 				
 					CameraFollow.Instance().cameraZoom.canSwypeOnZombieZoom = isPress;
-					InGameHUD.Instance().SpawnLeftDir();
+					if(isPress) InGameHUD.Instance().SpawnLeftDir();
 				
 				break;
 				
@@ -98,7 +97,7 @@ public class ChooseZombieButtons : MonoBehaviour {
 			case WhatButton.buttonRightArrow:
 				
 					CameraFollow.Instance().cameraZoom.canSwypeOnZombieZoom = isPress;
-					InGameHUD.Instance().SpawnRightDir();
+					if(isPress) InGameHUD.Instance().SpawnRightDir();
 				
 				break;
 				
@@ -106,7 +105,7 @@ public class ChooseZombieButtons : MonoBehaviour {
 				
 					CameraFollow.Instance().cameraZoom.canSwypeOnZombieZoom = isPress;
 					
-					InGameHUD.Instance().CloseZombieChoosePanel();
+					if(isPress) InGameHUD.Instance().CloseZombieChoosePanel();
 				break;
 			}
 		}
