@@ -97,16 +97,17 @@ public class HUD_Restarts : MonoBehaviour
 	public void ExitRestartMenu() {
 
 		// More than one flag can be set, so several panels may be reopened one after another.
+		// The delays run on InGameHUD, so Hide deactivating this menu cannot stop them.
 		if(InGameHUD.Instance().isPauseMenuOpen) {
-			StartCoroutine(delayAction(1));
+			InGameHUD.Instance().StartCoroutine(delayAction(1));
 		}
 		
 		if(InGameHUD.Instance().isLevelComplete) {
-			StartCoroutine(delayAction(2));
+			InGameHUD.Instance().StartCoroutine(delayAction(2));
 		}
 
 		if(InGameHUD.Instance().isLevelFailed) {
-			StartCoroutine(delayAction(3));
+			InGameHUD.Instance().StartCoroutine(delayAction(3));
 		}
 
 		InGameHUD.Instance().InfoPanel();
@@ -115,7 +116,7 @@ public class HUD_Restarts : MonoBehaviour
 	
 	IEnumerator delayAction( int i ) {
 		HideRestartMenu(true, false);
-		// 0.49 s sits just under Hide's 0.5 s wait, so the next panel is requested before this one
+		// 0.49 s sits just under Hide's 0.5 s wait, so the next panel is requested as this one
 		// deactivates.
 		yield return new WaitForSeconds(0.49f); 
 		if(i==1) {
