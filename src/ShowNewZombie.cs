@@ -41,13 +41,14 @@ public class ShowNewZombie : MonoBehaviour {
 		canAlpha = true;
 		zombieShowAnim.Play("Idle");
 		yield return new WaitForSeconds(0.5f);
-		// HidePopUp does nothing until 1.3 s after showing starts.
+		// HidePopUp does nothing until 1.3 s after showing starts; only its first call then hides.
 		canHide = true;
 	}
 
 	public void HidePopUp() {
 
 		if(canHide) {
+			canHide = false;
 			StartCoroutine(HideZombiePopUp());
 		}
 	}
