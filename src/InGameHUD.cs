@@ -1203,7 +1203,7 @@ public class InGameHUD : MonoBehaviour
 
     /// <summary>
     /// f counts seconds of calls. The fill reaches 0 when f × secendsOnLevel reaches 1. For
-    /// example, with 120 seconds stored, that happens after about 1/120 s of accumulated time.
+    /// example, with 1/120 stored for a two-minute limit, that happens after 120 s of calls.
     /// </summary>
     public void ShowFullStarRight()
     {
