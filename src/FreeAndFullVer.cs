@@ -38,7 +38,7 @@ public class FreeAndFullVer : MonoBehaviour {
                   skulls.localPosition = new Vector3(-45, skulls.localPosition.y, skulls.localPosition.z); 
                   partiSkulls.localPosition = new Vector3(-70, skulls.localPosition.y, skulls.localPosition.z); 
               }
-             if(stars)   
+             if(stars && skulls)   
                   stars.localPosition = new Vector3(50, skulls.localPosition.y, skulls.localPosition.z);
             if(restarts)
             {  
