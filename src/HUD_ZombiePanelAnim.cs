@@ -135,40 +135,28 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 		{
 			a_Runner.gameObject.SetActive(true);
 			a_Runner.Play("Show");
-			if (!a_Runner.IsPlaying("Show"))
-			{
-				a_Runner.Play("Idle");
-			}
+			a_Runner.PlayQueued("Idle");
 		}
 		
 		if (a_Crawler != null)
 		{
 			a_Crawler.gameObject.SetActive(true);
 			a_Crawler.Play("Show");
-			if (!a_Crawler.IsPlaying("Show"))
-			{
-				a_Crawler.Play("Idle");
-			}
+			a_Crawler.PlayQueued("Idle");
 		}
 		
 		if (a_Sleep != null)
 		{
 			a_Sleep.gameObject.SetActive(true);
 			a_Sleep.Play("Show");
-			if (!a_Sleep.IsPlaying("Show"))
-			{
-				a_Sleep.Play("Idle");
-			}
+			a_Sleep.PlayQueued("Idle");
 		}
 		
 		if (a_Gas != null)
 		{
 			a_Gas.gameObject.SetActive(true);
 			a_Gas.Play("Show");
-			if (!a_Gas.IsPlaying("Show"))
-			{
-				a_Gas.Play("Idle");
-			}
+			a_Gas.PlayQueued("Idle");
 		}
 
 		// All arrow bones start hidden. PlayShowArrows reveals them once a type is picked.
