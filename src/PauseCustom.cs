@@ -5,14 +5,17 @@ public class PauseCustom : MonoBehaviour {
 
 	public List<GameObject> gameObj;
 	public GameObject isTutOpen;
+	List<GameObject> hidden = new List<GameObject>();
 	
 	/// <summary>
 	/// Hides every listed HUD object while paused; OnDisable decides which ones come back.
 	/// </summary>
 	void OnEnable(){
 	    isTutOpen.SetActive(false);
+	    hidden.Clear();
 	    for (int i = 0; i < gameObj.Count; i++) {
 	        if(gameObj[i].activeSelf){
+	            hidden.Add(gameObj[i]);
 	            gameObj[i].SetActive(false);
 	        }
 	    }
@@ -28,8 +31,8 @@ public class PauseCustom : MonoBehaviour {
                 isTutOpen.SetActive(true);
             }
             if(!Level_Manager.Instance().isResurrectionMode && !Level_Manager.Instance().isRemoveMode){
-                for (int i = 0; i < gameObj.Count; i++) {
-                    gameObj[i].SetActive(true);
+                for (int i = 0; i < hidden.Count; i++) {
+                    hidden[i].SetActive(true);
                 }   
             }
         }
