@@ -223,7 +223,6 @@ public class SpawnLevelComplete : MonoBehaviour {
 	void HighScore(int score){
 		if(score > Game_Manager.GetLevelScore()){
 			
-			newPersonalRecord.SetActive(true);
 			Game_Manager.SetLevelScore(score);
 			
 			isHiScore = true;
