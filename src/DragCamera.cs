@@ -160,6 +160,10 @@ public class DragCamera : MonoBehaviour {
 					{
 						//使用原来的，因为手机上测试了用movePos移动的效果很不好
 						movePos = dragOrigin - camera.ScreenToWorldPoint(myCurrPos);
+						if(Level_Manager.Instance().LockStrategicX)
+							movePos.x = 0;
+						if(Level_Manager.Instance().LockStrategicY)
+							movePos.y = 0;
 						Vector3.Normalize(movePos);
 						
 						// A drag of 10 world units moves the camera 10 * 0.12 = 1.2 units per

@@ -112,6 +112,11 @@ public class LevelTests : GameTest
 		Touch(new Vector3(640, 400), new Vector3(540, 400));
 		Run(1);
 		Assert.Equal(start.x + 25, Camera.main.transform.position.x, 0.5);
+		level.LockStrategicX = true;	// a level whose planning camera moves only up and down
+		Touch(new Vector3(640, 400), new Vector3(740, 300));
+		Run(1);
+		Assert.Equal(start.x + 25, Camera.main.transform.position.x, 0.5);
+		Assert.Equal(start.y + 25, Camera.main.transform.position.y, 0.5);
 		Program.Command(new[] { "pinch", "100", "220" });
 		Assert.True(Camera.main.orthographicSize < 100);
 	}
