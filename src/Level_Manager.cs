@@ -568,8 +568,8 @@ public class Level_Manager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Spawns mutator zombies at (0,0,-2.1); a runner counter at 0 spawns two runners through the
-	/// recursive call, one at 1 spawns one.
+	/// Spawns mutator zombies at (0,0,-2.1); a counter at 0 spawns two zombies of its type through
+	/// the recursive call, one at 1 spawns one.
 	/// </summary>
 	public void RiskyUpdate()
 	{
@@ -588,7 +588,7 @@ public class Level_Manager : MonoBehaviour
 				}
 			}
 			
-			if(mutCrawler == 1 && mutCrawler > -1)
+			if(mutCrawler <= 1 && mutCrawler > -1)
 			{
 				setTemporaryVector(0,0,-2.1f);
 				GameObject	zombieObject= Instantiate (crawlerZombiePrefab, temporaryVector, Quaternion.identity) as GameObject;
@@ -601,7 +601,7 @@ public class Level_Manager : MonoBehaviour
 				}
 			}
 			
-			if(mutGas == 1 && mutGas > -1)
+			if(mutGas <= 1 && mutGas > -1)
 			{
 				setTemporaryVector(0,0,-2.1f);
 				GameObject	zombieObject= Instantiate (gasZombiePrefab, temporaryVector, Quaternion.identity) as GameObject;
@@ -614,7 +614,7 @@ public class Level_Manager : MonoBehaviour
 				}
 			}
 			
-			if(mutSleepWalker == 1 && mutSleepWalker > -1)
+			if(mutSleepWalker <= 1 && mutSleepWalker > -1)
 			{
 				setTemporaryVector(0,0,-2.1f);
 				GameObject	zombieObject= Instantiate (sleepWalkerZombiePrefab, temporaryVector, Quaternion.identity) as GameObject;

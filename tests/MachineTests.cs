@@ -214,11 +214,15 @@ public class MachineTests : GameTest
 		Assert.True(runner.transform.position.x > x + 20);
 	}
 
-	[Fact]
-	public void TheMutatorBeamTurnsTheRunnerIntoTheCrawlerTheLevelKeepsForIt()
+	/// <summary>A mutator counter at 1 has the level keep one crawler for the beam, at 0 two.</summary>
+	[Theory]
+	[InlineData(1)]
+	[InlineData(0)]
+	public void TheMutatorBeamTurnsTheRunnerIntoTheCrawlerTheLevelKeepsForIt(int counter)
 	{
 		Level_Manager level = Level();
 		Scenes.Mutation(300, Mutator.MutatorType.crawler);
+		level.mutCrawler = counter;
 		ZombieObject runner = Send("ButtonRunner");
 		int zombies = level.allZombiesOnLevel;
 		Run(1.5f);
@@ -227,6 +231,7 @@ public class MachineTests : GameTest
 		Assert.True(crawler.isMutator && crawler.freeInput && crawler.gameObject.activeSelf);
 		Assert.False(runner.gameObject.activeSelf);
 		Assert.Equal(zombies, level.allZombiesOnLevel);
+		Assert.Equal(1 - counter, level.ListOfMutatedZombies.Count);
 		float x = crawler.transform.position.x;
 		Run(0.5f);
 		Assert.True(crawler.transform.position.x > x + 20);
