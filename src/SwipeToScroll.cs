@@ -36,8 +36,9 @@ public class SwipeToScroll : MonoBehaviour {
 			if(Input.GetMouseButton(0))
 			{
 				Vector3 currentPos = new Vector3(Input.mousePosition.x, Input.mousePosition.y, 0);
-				// dragOrigin is in world space while currentPos is in screen space, so the
-				// difference is rarely zero even without moving.
+				// Taken to world space like dragOrigin, so the difference stays zero until the
+				// finger moves.
+				currentPos = Camera.main.ScreenToWorldPoint(currentPos);
 				Vector3 distanceFromOrigin = dragOrigin-currentPos;
 				
 				Debug.Log(distanceFromOrigin.magnitude);

@@ -147,7 +147,11 @@ public class MenuTests : GameTest
 		Tap("ButtonPlay");
 		Run(1);
 		Assert.False(Program.Tap("Level_0101") || Program.Tap("Level_0415"));
+		GameObject hint = Find<SwipeToScroll>().swypeToScroll.gameObject;
+		Hold(0.3f);
+		Assert.True(hint.activeSelf);	// a finger held still leaves the swipe hint, a drag hides it
 		for (int i = 0; i < 6; i++) Touch(new Vector3(1200, 400), new Vector3(100, 400));
+		Assert.False(hint.activeSelf);
 		Tap("Level_0415");
 		Assert.Equal("02_Start", Application.loadedLevelName);
 		for (int i = 0; i < 6; i++) Touch(new Vector3(100, 400), new Vector3(1200, 400));
