@@ -102,10 +102,11 @@ public class Zombies_Manager : MonoBehaviour {
         Debug.Log("Spawn more runers");
         for (int i = 0; i < hm; i++)
         { 
-            // These runners are not given the manager as parent.
+            // Parented to the manager like the rest of the pool, so they survive scene loads with it.
             GameObject zr = (GameObject)Instantiate(runnerZombiePrefab, new Vector3(0,0,-1000) , Quaternion.identity);
             zr.SetActive(false);
             zombies.Add(zr);
+            zr.transform.parent = transform;
         }
     }
      
