@@ -328,13 +328,11 @@ public class AchievementManager : MonoBehaviour
 	
 	void _Planner()
     {
-		// The report reads the "planner" pref, which is only set two lines below, so the first
-		// call finds 0 and sends nothing; the unlock goes out on the next full report, such as
-		// CheckIsAchievementsComplete.
+		// The "planner" pref is set first, as the report reads it.
+		PlayerPrefs.SetInt("planner" + PlayerGameCenterIden, 1);
 		ReportAchievement("21");
 		
 		isPlanner = false;
-		PlayerPrefs.SetInt("planner" + PlayerGameCenterIden, 1);
 	}
 	
 	// Tactical Master

@@ -262,9 +262,8 @@ public class MM_Manager : MonoBehaviour
         else
         {
             profilePanel01.spriteName = "ProfileBtn_Normal";
+            profilePanel01.transform.localScale = new Vector3(388f, 78f, 0f);
         }
-
-        profilePanel01.transform.localScale = new Vector3(388f, 78f, 0f);
     }
 
     private void ProfilePanel02Selected(bool b)
@@ -277,9 +276,8 @@ public class MM_Manager : MonoBehaviour
         else
         {
             profilePanel02.spriteName = "ProfileBtn_Normal";
+            profilePanel02.transform.localScale = new Vector3(388f, 78f, 0f);
         }
-
-        profilePanel02.transform.localScale = new Vector3(388f, 78f, 0f);
     }
 
     private void ProfilePanel03Selected(bool b)
@@ -292,9 +290,8 @@ public class MM_Manager : MonoBehaviour
         else
         {
             profilePanel03.spriteName = "ProfileBtn_Normal";
+            profilePanel03.transform.localScale = new Vector3(388f, 78f, 0f);
         }
-
-        profilePanel03.transform.localScale = new Vector3(388f, 78f, 0f);
     }
 
     public void DeleteProfile1()

@@ -135,8 +135,6 @@ public class SelectObject : MonoBehaviour {
 				// hitting it.
 				if(hit.transform.CompareTag("RemoveTrigger") && Level_Manager.Instance().isStrategicMode && Level_Manager.Instance().isRemoveMode)
 				{
-					// freeRemove does not return, so one frame can call RemoveMachine twice and
-					// advance the timer by two frames.
 					if(freeRemove)
 					{
 						isFreeRes = false;
@@ -144,7 +142,7 @@ public class SelectObject : MonoBehaviour {
 					}
 					
 					// Free eliminator uses are spent before paid removals.
-					if(Game_Manager.GetFreeEliminatorResources()>0)
+					else if(Game_Manager.GetFreeEliminatorResources()>0)
 					{
 						isFreeRes = true;
 						RemoveMachine();
@@ -278,7 +276,7 @@ public class SelectObject : MonoBehaviour {
 						RemoveMachine();
 					}
 					
-					if(Game_Manager.GetFreeEliminatorResources()>0)
+					else if(Game_Manager.GetFreeEliminatorResources()>0)
 					{
 						isFreeRes = true;
 						RemoveMachine();

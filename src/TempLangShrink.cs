@@ -16,13 +16,13 @@ public class TempLangShrink : MonoBehaviour {
 	public Vector2 whatScaleRus = new Vector2(0, 0);
 	public Vector2 whatScaleSpa = new Vector2(0, 0);
 	
-	public Vector2 defaultScale;
+	public Vector3 defaultScale;
 	
 	/// <summary>
 	/// Captured before any language scale replaces it, so Shrink can restore it.
 	/// </summary>
 	void Awake(){
-		defaultScale = (Vector2)gameObject.transform.localScale;
+		defaultScale = gameObject.transform.localScale;
 	}
 	
 	/// <summary>
@@ -83,7 +83,7 @@ public class TempLangShrink : MonoBehaviour {
 			// The Vector2 to Vector3 conversion sets z to 0.
 			gameObject.transform.localScale = (Vector3)scale;
 		} else {
-			gameObject.transform.localScale = (Vector3)defaultScale;
+			gameObject.transform.localScale = defaultScale;
 		}
 	}
 }
