@@ -620,7 +620,8 @@ public class ZombieNeutralNew : ZombieObject
                 PlayClipAt(soundRemove, myTransform.position);
                 break;
         }
-        Level_Manager.Instance().allZombiesOnLevel++;
+        if (!IS_CRASHED_ALL())
+            Level_Manager.Instance().allZombiesOnLevel++;
         Destroy();
     }
     public override void Die()

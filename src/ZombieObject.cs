@@ -691,7 +691,8 @@ public class ZombieObject : MonoBehaviour {
 		
 		//usuniecie z listy zbierajacych zombie
 		
-		if (zombieState == st.CRASHED_SPIKES_HOR || zombieState == st.CRASHED_SPIKES_VERT)
+		bool diedOnSpikes = zombieState == st.CRASHED_SPIKES_HOR || zombieState == st.CRASHED_SPIKES_VERT;
+		if (diedOnSpikes)
 			Level_Manager.Instance().ListOfDeadZombiesOnLevel.Remove(this);
 		else
 			Level_Manager.Instance().removeFromListOfActiveZombies(this);
@@ -732,6 +733,9 @@ public class ZombieObject : MonoBehaviour {
 			stopBeam.freezOnZombie.gameObject.SetActive(false);
 		
 		SET(st.CRASHED);
+		// Die has already told the level of a zombie dead on spikes.
+		if (diedOnSpikes)
+			return;
 		//uwaga!!!!! sprytne triggerowanie funkcji z innych obiektow, te tutaj maja powiadomic level !!! nie dotyczy trybu resurrection
 		if (freeInput)
 		{

@@ -35,6 +35,7 @@ public class MachineTests : GameTest
 			case "Laser": Scenes.Laser(Floor + 5, 3, 1); break;
 			case "Spikes": Scenes.Spikes(300, false); break;
 			case "SpikesVertical": Scenes.Spikes(300, true); break;
+			case "SpikesVerticalThenGun": Scenes.Spikes(300, true); Scenes.Gun(Floor + 2.5f, 2, 150); break;
 			case "SpikeBall": Scenes.SpikeBall(300); break;
 			case "Gun": Scenes.Gun(Floor + 5, 1, 150); break;
 			case "DoorKiller": Scenes.Door(300, Scenes.GroundButton(270, ButtonType.Once), StarState.Open, true); break;
@@ -47,6 +48,7 @@ public class MachineTests : GameTest
 	[InlineData("Laser")]
 	[InlineData("Spikes")]
 	[InlineData("SpikesVertical")]
+	[InlineData("SpikesVerticalThenGun")]
 	[InlineData("SpikeBall")]
 	[InlineData("Gun")]
 	[InlineData("DoorKiller")]
