@@ -55,6 +55,7 @@ public class ZombieObject : MonoBehaviour {
 	public Material blueMaterial;
 
 	private Vector3 velocityBackupVector;
+	private bool airEmissionBackup;
 
 	protected Vector3 temporaryVector;
 
@@ -569,6 +570,8 @@ public class ZombieObject : MonoBehaviour {
 			if (cloneAirParticle)
 			{
 				cloneAirParticle.GetComponent<ParticleSystem>().Play();
+				if (airEmissionBackup)
+					cloneAirParticle.GetComponent<ParticleSystem>().enableEmission = true;
 			}
 			
 			//unmutujemy
@@ -600,6 +603,10 @@ public class ZombieObject : MonoBehaviour {
 					animMove.speed = 0.0f;
 				}
 			}
+			
+			// Air emission that is on now comes back on resume, also after a stopper.
+			if (cloneAirParticle)
+				airEmissionBackup = cloneAirParticle.GetComponent<ParticleSystem>().enableEmission;
 			
 			// A zombie held by a stopper keeps its particles as they are.
 			if (cloneMoveParticle && !isStopered)

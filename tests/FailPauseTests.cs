@@ -182,6 +182,21 @@ public class FailPauseTests : GameTest
 	}
 
 	[Fact]
+	public void AfterThePauseMenuAJumpingCrawlerKeepsItsAirTrail()
+	{
+		Level();
+		ZombieObject crawler = Send("ButtonCrawler");
+		Hold(0.1f);
+		ParticleSystem air = crawler.cloneAirParticle.GetComponent<ParticleSystem>();
+		Program.Command(new[] { "key", "Escape" });
+		Run(1);
+		Assert.False(air.isPlaying || air.enableEmission);
+		Tap("ButtonResume");
+		Run(1);
+		Assert.True(crawler.IS(ZombieObject.st.JUMPING) && air.isPlaying && air.enableEmission);
+	}
+
+	[Fact]
 	public void AFingerReachesNeitherAZombieTypeWithNoneLeftNorThePauseButtonsWhileTheyShow()
 	{
 		Level();
