@@ -1041,10 +1041,6 @@ public class ZombieObject : MonoBehaviour {
 		return false;
 	}
 	
-	/// <summary>
-	/// Matches on clip name regardless of isPlaying, so a stopped source that still holds a
-	/// matching clip counts as a match.
-	/// </summary>
 	public bool isClipPlaying(AudioClip[] c)
 	{
 		
@@ -1052,7 +1048,7 @@ public class ZombieObject : MonoBehaviour {
 		{
 			for (int i = 0; i < c.Length; i++)
 			{
-				if (ads.clip != null &&  ads.clip.name == c[i].name)
+				if (ads.isPlaying && ads.clip != null &&  ads.clip.name == c[i].name)
 				{
 					return true;
 				}
@@ -1071,9 +1067,9 @@ public class ZombieObject : MonoBehaviour {
 			fadeInAudioSource = myAudioSources[1];
 			
 		if (freeInput)
-			myAudioSource.panLevel = 0;
+			fadeInAudioSource.panLevel = 0;
 		else
-			myAudioSource.panLevel = 1.0f;
+			fadeInAudioSource.panLevel = 1.0f;
 			
 		fadeInAudioSource.volume = 0.0f;
 		fadeInAudioSource.loop = looped;
@@ -1103,8 +1099,8 @@ public class ZombieObject : MonoBehaviour {
 	/// <summary>
 	/// Advances both fades by the frame time, so a full fade lasts about one second when called
 	/// every frame. At 60 fps each call moves volume by about 0.0167, so 1.0 reaches 0 in roughly
-	/// 60 calls. The fade-out source is stopped and released at 0, and the fade-in source is
-	/// clamped to 1 and released.
+	/// 60 calls. The fade-out source is stopped, set back to full volume for its next clip and
+	/// released at 0, and the fade-in source is clamped to 1 and released.
 	/// </summary>
 	public void fadeUpdateProc()
 	{
@@ -1114,6 +1110,7 @@ public class ZombieObject : MonoBehaviour {
 			if (fadeOutAudioSource.volume <= 0.0f)
 			{
 				fadeOutAudioSource.Stop();
+				fadeOutAudioSource.volume = 1.0f;
 				fadeOutAudioSource = null;
 			}
 		}
