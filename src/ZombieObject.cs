@@ -55,6 +55,7 @@ public class ZombieObject : MonoBehaviour {
 	public Material blueMaterial;
 
 	private Vector3 velocityBackupVector;
+	private bool airEmissionBackup;
 
 	protected Vector3 temporaryVector;
 
@@ -569,6 +570,8 @@ public class ZombieObject : MonoBehaviour {
 			if (cloneAirParticle)
 			{
 				cloneAirParticle.GetComponent<ParticleSystem>().Play();
+				if (airEmissionBackup)
+					cloneAirParticle.GetComponent<ParticleSystem>().enableEmission = true;
 			}
 			
 			//unmutujemy
@@ -600,6 +603,10 @@ public class ZombieObject : MonoBehaviour {
 					animMove.speed = 0.0f;
 				}
 			}
+			
+			// Air emission that is on now comes back on resume, also after a stopper.
+			if (cloneAirParticle)
+				airEmissionBackup = cloneAirParticle.GetComponent<ParticleSystem>().enableEmission;
 			
 			// A zombie held by a stopper keeps its particles as they are.
 			if (cloneMoveParticle && !isStopered)
@@ -691,7 +698,8 @@ public class ZombieObject : MonoBehaviour {
 		
 		//usuniecie z listy zbierajacych zombie
 		
-		if (zombieState == st.CRASHED_SPIKES_HOR || zombieState == st.CRASHED_SPIKES_VERT)
+		bool diedOnSpikes = zombieState == st.CRASHED_SPIKES_HOR || zombieState == st.CRASHED_SPIKES_VERT;
+		if (diedOnSpikes)
 			Level_Manager.Instance().ListOfDeadZombiesOnLevel.Remove(this);
 		else
 			Level_Manager.Instance().removeFromListOfActiveZombies(this);
@@ -732,6 +740,9 @@ public class ZombieObject : MonoBehaviour {
 			stopBeam.freezOnZombie.gameObject.SetActive(false);
 		
 		SET(st.CRASHED);
+		// Die has already told the level of a zombie dead on spikes.
+		if (diedOnSpikes)
+			return;
 		//uwaga!!!!! sprytne triggerowanie funkcji z innych obiektow, te tutaj maja powiadomic level !!! nie dotyczy trybu resurrection
 		if (freeInput)
 		{
@@ -1030,10 +1041,6 @@ public class ZombieObject : MonoBehaviour {
 		return false;
 	}
 	
-	/// <summary>
-	/// Matches on clip name regardless of isPlaying, so a stopped source that still holds a
-	/// matching clip counts as a match.
-	/// </summary>
 	public bool isClipPlaying(AudioClip[] c)
 	{
 		
@@ -1041,7 +1048,7 @@ public class ZombieObject : MonoBehaviour {
 		{
 			for (int i = 0; i < c.Length; i++)
 			{
-				if (ads.clip != null &&  ads.clip.name == c[i].name)
+				if (ads.isPlaying && ads.clip != null &&  ads.clip.name == c[i].name)
 				{
 					return true;
 				}
@@ -1060,9 +1067,9 @@ public class ZombieObject : MonoBehaviour {
 			fadeInAudioSource = myAudioSources[1];
 			
 		if (freeInput)
-			myAudioSource.panLevel = 0;
+			fadeInAudioSource.panLevel = 0;
 		else
-			myAudioSource.panLevel = 1.0f;
+			fadeInAudioSource.panLevel = 1.0f;
 			
 		fadeInAudioSource.volume = 0.0f;
 		fadeInAudioSource.loop = looped;
@@ -1092,8 +1099,8 @@ public class ZombieObject : MonoBehaviour {
 	/// <summary>
 	/// Advances both fades by the frame time, so a full fade lasts about one second when called
 	/// every frame. At 60 fps each call moves volume by about 0.0167, so 1.0 reaches 0 in roughly
-	/// 60 calls. The fade-out source is stopped and released at 0, and the fade-in source is
-	/// clamped to 1 and released.
+	/// 60 calls. The fade-out source is stopped, set back to full volume for its next clip and
+	/// released at 0, and the fade-in source is clamped to 1 and released.
 	/// </summary>
 	public void fadeUpdateProc()
 	{
@@ -1103,6 +1110,7 @@ public class ZombieObject : MonoBehaviour {
 			if (fadeOutAudioSource.volume <= 0.0f)
 			{
 				fadeOutAudioSource.Stop();
+				fadeOutAudioSource.volume = 1.0f;
 				fadeOutAudioSource = null;
 			}
 		}
