@@ -126,15 +126,15 @@ public static partial class Scenes
 		Box(trigger, Vector3.zero, new Vector3(20, 20));
 	}
 
-	/// <summary>A laser on the left wall at the height given, firing right: it warns half a second
-	/// before each firing, fires for actionTime and waits stopTime again.</summary>
-	public static Laser_01 Laser(float y, float stopTime, float actionTime)
+	/// <summary>A laser on the left wall at the height given, firing right, or of another type at the x given (a fly
+	/// laser fires down): it warns half a second before each firing, fires for actionTime and waits stopTime again.</summary>
+	public static Laser_01 Laser(float y, float stopTime, float actionTime, Laser_01.LaserType type = Laser_01.LaserType.left, float x = LevelLayout.WallLeft + 5)
 	{
 		return Place(() =>
 		{
-			GameObject go = Part("Laser_01", LevelLayout.WallLeft + 5, y, typeof(Laser_01));
+			GameObject go = Part("Laser_01", x, y, typeof(Laser_01));
 			Laser_01 laser = go.GetComponent<Laser_01>();
-			laser.laserType = Laser_01.LaserType.left;
+			laser.laserType = type;
 			laser.laserStopTime = stopTime;
 			laser.laserActionTime = actionTime;
 			laser.emiterStar = Child(go, "EmiterStar");

@@ -83,6 +83,7 @@ public class Laser_01 : Machines {
         laserGO = laserB.gameObject;
         switch (laserType) {
             case Laser_01.LaserType.up:
+            case Laser_01.LaserType.fly:
                 // Centres the beam halfway to the hit point; length is distance plus 15, e.g. a
                 // hit at 40 gives length 55 centred 20 below.
                 setTemporaryVector(emiterStar.transform.position.x, emiterStar.transform.position.y - hit.distance/2, 10);
@@ -124,11 +125,6 @@ public class Laser_01 : Machines {
                 setTemporaryVector(emiterStar.transform.position, 1.1f, 0f, -50);
                 tempRedDot = (GameObject)Instantiate(partiRedDot, temporaryVector, transform.rotation);
                 laserB.Rotate(Vector3.back * 90);
-            break;
-        // The fly type creates no burn or red dot, so tempRedDot stays null and the parenting
-        // below throws for it.
-        case Laser_01.LaserType.fly:
-                dir = -transform.up;
             break;
         }
         tempRedDot.transform.parent = emiterStar.transform;

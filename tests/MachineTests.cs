@@ -33,6 +33,7 @@ public class MachineTests : GameTest
 		{
 			case "Saw": Scenes.Saw(300); break;
 			case "Laser": Scenes.Laser(Floor + 5, 3, 1); break;
+			case "FlyLaser": Scenes.Laser(Scenes.LevelLayout.Ceiling - 5, 1, 100, Laser_01.LaserType.fly, 300); break;
 			case "Spikes": Scenes.Spikes(300, false); break;
 			case "SpikesVertical": Scenes.Spikes(300, true); break;
 			case "SpikeBall": Scenes.SpikeBall(300); break;
@@ -45,6 +46,7 @@ public class MachineTests : GameTest
 	[Theory]
 	[InlineData("Saw")]
 	[InlineData("Laser")]
+	[InlineData("FlyLaser")]
 	[InlineData("Spikes")]
 	[InlineData("SpikesVertical")]
 	[InlineData("SpikeBall")]
