@@ -249,9 +249,8 @@ public class Button_Ground_01 : Machines {
 		
 		PlayOneClip(soundAction, true);
 		
-		// Only a button with setTime 0 returns to off; otherwise the state stays press and a held
-		// door would not close.
-		if(setTime == 0){
+		// A timed button stays on until its time runs out; every other type returns to off.
+		if(buttonType != ButtonType.Timed){
 			buttonState = ButtonState.off;
 		}
 	}

@@ -135,10 +135,11 @@ public class MachineTests : GameTest
 	[InlineData(ButtonType.OnceGround, true, true)]
 	[InlineData(ButtonType.Timed, true, false)]
 	[InlineData(ButtonType.Press, false, false)]
-	public void AGroundButtonOpensTheDoorAndTheGroundOneTheNiche(ButtonType type, bool passes, bool staysOpen)
+	[InlineData(ButtonType.Press, false, false, 2)]
+	public void AGroundButtonOpensTheDoorAndTheGroundOneTheNiche(ButtonType type, bool passes, bool staysOpen, float setTime = 0)
 	{
 		Level();
-		Button_Ground_01 button = Scenes.GroundButton(270, type, type == ButtonType.Timed ? 2 : 0);
+		Button_Ground_01 button = Scenes.GroundButton(270, type, type == ButtonType.Timed ? 2 : setTime);
 		Door_01 door = Scenes.Door(330, button, StarState.Close);
 		ZombieNeutralSpawner niche = Scenes.Niche(350, button, 1);
 		ZombieObject runner = Send("ButtonRunner");
