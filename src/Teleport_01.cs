@@ -77,21 +77,26 @@ public class Teleport_01 : Machines
 	} // Start
 
 	IEnumerator WaitForTeleport() {
+		ZombieObject zombie = teleZombie;
 		yield return new WaitForSeconds(teleDelay);
+		teleZombie = zombie;
 		afterWaitForTeleport();
 	} // WaitForTeleport
 
 	public void afterWaitForTeleport()
 	{
-		// The zombie may be cleared before the delay ends; in that case nothing is reappeared.
+		// The zombie may be destroyed before the delay ends; in that case nothing is reappeared.
 		if(teleZombie == null)
 			return;
 
 		teleZombie.pause();
 		// A zombie that crashed meanwhile stays hidden, but the exit sound and particles still
 		// play.
-		if(!teleZombie.IS_CRASHED_ALL())
-		teleZombie.gameObject.SetActive(true);
+		if(!teleZombie.IS_CRASHED_ALL()) {
+			// The exit is disabled again, as another zombie that left it meanwhile re-enabled it.
+			linkToOut.canTransport = false;
+			teleZombie.gameObject.SetActive(true);
+		}
 		linkToOut.PlayOneClip(soundActionOut, true);
 		linkToOut.refOutPart.Play();
 		teleZombie = null;

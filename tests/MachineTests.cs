@@ -198,6 +198,23 @@ public class MachineTests : GameTest
 		}
 	}
 
+	/// <summary>A zombie sent in planning mode enters the teleport while the first is still on its way: each comes out
+	/// of the exit after its own delay.</summary>
+	[Fact]
+	public void TwoZombiesEnteringTheTeleportOneAfterTheOtherBothComeOut()
+	{
+		Level();
+		Scenes.Teleport(280, 560, 6);
+		ZombieObject first = Send("ButtonRunner");
+		Tap("ChangeModeButton");
+		ZombieObject second = Send("ButtonRunner");
+		Run(5.9f);
+		Assert.True(first.gameObject.activeSelf && !first.isPaused && first.transform.position.x > 540);
+		Assert.False(second.gameObject.activeSelf);
+		Run(1.6f);
+		Assert.True(second.gameObject.activeSelf && second.transform.position.x > 540);
+	}
+
 	[Fact]
 	public void TheStopperBeamFreezesTheZombieUntilTheFingerIsLifted()
 	{
