@@ -204,6 +204,7 @@ public static partial class Scenes
 			zone.emiter = Child(go, "Emiter");
 			zone.emiter.transform.localPosition = Vector3.zero;
 			zone.Beam = Beam("RestrictionBeam", typeof(RestrictionBeam));
+			zone.Beam.GetComponent<BoxCollider>().size = new Vector3(1, 1, 60); // deep enough to meet a revived zombie's copy, placed in front (z -16)
 			GameObject cross = Prefab("Crosshair", typeof(BoneAnimation));
 			cross.GetComponent<BoneAnimation>().playAutomatically = false;
 			Clips(cross, ("Aim", 1, new[] { (0.8f, "explosion"), (1f, "AnimEnd") }));

@@ -65,12 +65,13 @@ public class RestrictionBeam : Machines
 	{
 		if(other.transform.CompareTag("Zombie"))
 		{
-			zo = other.GetComponent<ZombieObject>();
+			ZombieObject zombie = other.GetComponent<ZombieObject>();
 			
-			if( zo.zombieName == zomNam)
+			if( zombie.zombieName == zomNam)
 			{
+				zo = zombie;
 				// In resurrection mode the shot is only flagged as delayed; each entry flips the
-				// flag, and whichSide records which side the zombie came from.
+				// flag, and whichSide records which side the zombie came from (none for a shot one).
 				if(Level_Manager.Instance().isResurrectionMode)
 				{
 					whichSide = zo.transform.position.x - transform.position.x;
@@ -83,6 +84,7 @@ public class RestrictionBeam : Machines
  					}
 				}
 				else{
+						whichSide = 0;
 						zo.delayedDeath = true;
 						zo.delayedRA = this;
 						zo.PlayOneClip2(soundAlarm);
@@ -95,12 +97,10 @@ public class RestrictionBeam : Machines
 	}
 	void OnTriggerExit(	Collider other)
 	{
-		if(other.transform.CompareTag("Zombie"))
+		if(other.transform.CompareTag("Zombie") && other.GetComponent<ZombieObject>() == zo)
 		{
-			zo = other.GetComponent<ZombieObject>();
-
-					// If the zombie leaves on the side it entered from it has turned back, so the
-					// delayed-death flag is flipped again.
+					// If the tracked zombie leaves on the side it entered from it has turned back, so
+					// the delayed-death flag is flipped again.
 					if( 	(whichSide < 0 && (zo.transform.position.x - transform.position.x) < 0)
 						|| 	(whichSide > 0 &&  (zo.transform.position.x - transform.position.x) > 0)  
 					)

@@ -12,7 +12,7 @@ public class MachineTests : GameTest
 
 	/// <summary>Level_0101, which holds no machine, loaded once the menu has made the profile (and, in nightmare mode, opened
 	/// the dark grid), before its first frame: machines placed now are part of the level from its start, as its own layout's.</summary>
-	static Level_Manager Level(bool dark = false)
+	static Level_Manager Level(bool dark = false, string name = "Level_0101")
 	{
 		Load("02_Start");
 		Run(1);
@@ -22,7 +22,7 @@ public class MachineTests : GameTest
 			Run(1);
 			Tap("DarkModeButton");
 		}
-		Load("Level_0101");
+		Load(name);
 		return Level_Manager.Instance();
 	}
 
@@ -115,6 +115,45 @@ public class MachineTests : GameTest
 		Assert.Equal(10, laser.laserGO.transform.localScale.x);
 		Assert.True(laser.laserGO.collider.enabled);
 		Assert.True(runner.IS_CRASHED_ALL());
+	}
+
+	/// <summary>The restriction beam shoots the runner it aims at, though a neutral zombie let out behind it walks into the
+	/// beam meanwhile.</summary>
+	[Fact]
+	public void TheRestrictionBeamShootsTheRunnerItAimsAtThoughAnotherZombieWalksIn()
+	{
+		Level();
+		Button_Ground_01 button = Scenes.GroundButton(270, ButtonType.OnceGround);
+		ZombieNeutralSpawner niche = Scenes.Niche(269, button, 1);
+		Scenes.Restriction(284, RestrictionZone.RestrictionType.runner);
+		ZombieObject runner = Send("ButtonRunner");
+		Run(2);
+		ZombieObject neutral = niche.zombieNeutralArray.Single();
+		Assert.True(runner.IS_CRASHED_ALL());
+		Assert.True(neutral.gameObject.activeSelf && !neutral.IS_CRASHED_ALL());
+	}
+
+	/// <summary>A sleepwalker shot in the sleep beam is revived there, then given up; a runner passing through the beam
+	/// after it is not flagged for the beam's shot, and the beam does not take it for its zombie.</summary>
+	[Fact]
+	public void ARunnerLeavingTheSleepBeamIsNotFlaggedForItsShot()
+	{
+		PlayerPrefs.SetInt("firstZombieKillone", 1);
+		PlayerPrefs.SetInt("freeSecondChancesone", 1);
+		Level(name: "Level_0111");
+		Scenes.Restriction(300, RestrictionZone.RestrictionType.sleep);
+		ZombieObject sleepwalker = Send("ButtonSleepwalker");
+		while (sleepwalker.transform.position.x < 300) Hold(0.1f);	// the finger is lifted once it is past the beam's middle
+		Run(3);
+		Assert.True(sleepwalker.IS_CRASHED_ALL());
+		Tap("SecondChanceIcon");
+		Run(0.1f);
+		Tap("ButtonCancelSecondChance");
+		ZombieObject runner = Send("ButtonRunner");
+		Run(1.5f);
+		Assert.True(runner.transform.position.x > 310);
+		Assert.False(runner.delayedDeath);
+		Assert.NotSame(runner, Find<RestrictionBeam>().zo);
 	}
 
 	[Fact]
