@@ -80,6 +80,9 @@ public class Bubble_01 : Machines {
     {
 		if(collision.gameObject.CompareTag("Zombie")){
 			ZombieObject zombie = collision.gameObject.GetComponent<ZombieObject>();
+			// When no check below matches, the zombie keeps its own velocity.
+			jumpDirection = Vector3.zero;
+			extraJumpVector = zombie.rigidbody.velocity;
 			
 			// The contact normal points from the zombie toward the bubble, so y <= -0.8 means the
 			// zombie landed on top and gets a straight jump along transform.up.
@@ -88,7 +91,7 @@ public class Bubble_01 : Machines {
 				jumpDirection = transform.up;
 			}
 			// Side hits only bounce the zombie when it is walking into the bubble; a zombie
-			// already moving away keeps whatever direction the earlier checks left.
+			// already moving away keeps its own velocity.
 			if(collision.contacts[0].normal.x <= -0.9f && !zombie.moveRight){
 				jumpDirection = Vector3.zero;
 				extraJumpVector = (transform.up * sideUpForce) + (transform.right * sideForce);
@@ -121,7 +124,7 @@ public class Bubble_01 : Machines {
 			refHidePart.Play();
 			
 			// Example with defaults: a top hit gives up * 20; a right-side hit gives up * 20 -
-			// right * 10. Vectors left from a previous zombie are reused when no check matched.
+			// right * 10.
 			zombie.rigidbody.velocity = (jumpDirection * jumpUpForce) + extraJumpVector;
 		}
 	}

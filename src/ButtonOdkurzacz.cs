@@ -111,10 +111,12 @@ public class ButtonOdkurzacz : Machines {
 		}
 		
 		if(canCountDown){
-			// The countdown is cancelled if strategic mode or the HUD is already on, but this
-			// frame's time is still added below.
+			// The countdown is cancelled, with the time it had counted, if strategic mode or the
+			// HUD is already on.
 			if(Level_Manager.Instance().isStrategicMode || Game_Manager.isHUDEnabled){
 				canCountDown = false;	
+				waitTime = 0;
+				return;
 			}
 			
 			waitTime += Time.deltaTime;
