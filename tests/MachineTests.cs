@@ -12,7 +12,7 @@ public class MachineTests : GameTest
 
 	/// <summary>Level_0101, which holds no machine, loaded once the menu has made the profile (and, in nightmare mode, opened
 	/// the dark grid), before its first frame: machines placed now are part of the level from its start, as its own layout's.</summary>
-	static Level_Manager Level(bool dark = false)
+	static Level_Manager Level(bool dark = false, string name = "Level_0101")
 	{
 		Load("02_Start");
 		Run(1);
@@ -22,7 +22,7 @@ public class MachineTests : GameTest
 			Run(1);
 			Tap("DarkModeButton");
 		}
-		Load("Level_0101");
+		Load(name);
 		return Level_Manager.Instance();
 	}
 
@@ -33,6 +33,7 @@ public class MachineTests : GameTest
 		{
 			case "Saw": Scenes.Saw(300); break;
 			case "Laser": Scenes.Laser(Floor + 5, 3, 1); break;
+			case "FlyLaser": Scenes.Laser(Scenes.LevelLayout.Ceiling - 5, 1, 100, Laser_01.LaserType.fly, 300); break;
 			case "Spikes": Scenes.Spikes(300, false); break;
 			case "SpikesVertical": Scenes.Spikes(300, true); break;
 			case "SpikesVerticalThenGun": Scenes.Spikes(300, true); Scenes.Gun(Floor + 2.5f, 2, 150); break;
@@ -46,6 +47,7 @@ public class MachineTests : GameTest
 	[Theory]
 	[InlineData("Saw")]
 	[InlineData("Laser")]
+	[InlineData("FlyLaser")]
 	[InlineData("Spikes")]
 	[InlineData("SpikesVertical")]
 	[InlineData("SpikesVerticalThenGun")]
@@ -117,6 +119,45 @@ public class MachineTests : GameTest
 		Assert.True(runner.IS_CRASHED_ALL());
 	}
 
+	/// <summary>The restriction beam shoots the runner it aims at, though a neutral zombie let out behind it walks into the
+	/// beam meanwhile.</summary>
+	[Fact]
+	public void TheRestrictionBeamShootsTheRunnerItAimsAtThoughAnotherZombieWalksIn()
+	{
+		Level();
+		Button_Ground_01 button = Scenes.GroundButton(270, ButtonType.OnceGround);
+		ZombieNeutralSpawner niche = Scenes.Niche(269, button, 1);
+		Scenes.Restriction(284, RestrictionZone.RestrictionType.runner);
+		ZombieObject runner = Send("ButtonRunner");
+		Run(2);
+		ZombieObject neutral = niche.zombieNeutralArray.Single();
+		Assert.True(runner.IS_CRASHED_ALL());
+		Assert.True(neutral.gameObject.activeSelf && !neutral.IS_CRASHED_ALL());
+	}
+
+	/// <summary>A sleepwalker shot in the sleep beam is revived there, then given up; a runner passing through the beam
+	/// after it is not flagged for the beam's shot, and the beam does not take it for its zombie.</summary>
+	[Fact]
+	public void ARunnerLeavingTheSleepBeamIsNotFlaggedForItsShot()
+	{
+		PlayerPrefs.SetInt("firstZombieKillone", 1);
+		PlayerPrefs.SetInt("freeSecondChancesone", 1);
+		Level(name: "Level_0111");
+		Scenes.Restriction(300, RestrictionZone.RestrictionType.sleep);
+		ZombieObject sleepwalker = Send("ButtonSleepwalker");
+		while (sleepwalker.transform.position.x < 300) Hold(0.1f);	// the finger is lifted once it is past the beam's middle
+		Run(3);
+		Assert.True(sleepwalker.IS_CRASHED_ALL());
+		Tap("SecondChanceIcon");
+		Run(0.1f);
+		Tap("ButtonCancelSecondChance");
+		ZombieObject runner = Send("ButtonRunner");
+		Run(1.5f);
+		Assert.True(runner.transform.position.x > 310);
+		Assert.False(runner.delayedDeath);
+		Assert.NotSame(runner, Find<RestrictionBeam>().zo);
+	}
+
 	[Fact]
 	public void InNightmareModeTheSawSpinsFaster()
 	{
@@ -135,10 +176,11 @@ public class MachineTests : GameTest
 	[InlineData(ButtonType.OnceGround, true, true)]
 	[InlineData(ButtonType.Timed, true, false)]
 	[InlineData(ButtonType.Press, false, false)]
-	public void AGroundButtonOpensTheDoorAndTheGroundOneTheNiche(ButtonType type, bool passes, bool staysOpen)
+	[InlineData(ButtonType.Press, false, false, 2)]
+	public void AGroundButtonOpensTheDoorAndTheGroundOneTheNiche(ButtonType type, bool passes, bool staysOpen, float setTime = 0)
 	{
 		Level();
-		Button_Ground_01 button = Scenes.GroundButton(270, type, type == ButtonType.Timed ? 2 : 0);
+		Button_Ground_01 button = Scenes.GroundButton(270, type, type == ButtonType.Timed ? 2 : setTime);
 		Door_01 door = Scenes.Door(330, button, StarState.Close);
 		ZombieNeutralSpawner niche = Scenes.Niche(350, button, 1);
 		ZombieObject runner = Send("ButtonRunner");
@@ -195,6 +237,23 @@ public class MachineTests : GameTest
 				Assert.True(level.isStrategicMode);
 				break;
 		}
+	}
+
+	/// <summary>A zombie sent in planning mode enters the teleport while the first is still on its way: each comes out
+	/// of the exit after its own delay.</summary>
+	[Fact]
+	public void TwoZombiesEnteringTheTeleportOneAfterTheOtherBothComeOut()
+	{
+		Level();
+		Scenes.Teleport(280, 560, 6);
+		ZombieObject first = Send("ButtonRunner");
+		Tap("ChangeModeButton");
+		ZombieObject second = Send("ButtonRunner");
+		Run(5.9f);
+		Assert.True(first.gameObject.activeSelf && !first.isPaused && first.transform.position.x > 540);
+		Assert.False(second.gameObject.activeSelf);
+		Run(1.6f);
+		Assert.True(second.gameObject.activeSelf && second.transform.position.x > 540);
 	}
 
 	[Fact]
