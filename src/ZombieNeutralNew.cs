@@ -525,6 +525,11 @@ public class ZombieNeutralNew : ZombieObject
         {
             CollideWallVertical();
         }
+        // A dead creature keeps its state, whatever floor or corpse its body touches.
+        if (IS_CRASHED_ALL())
+        {
+            return;
+        }
         if (zombieRigidbody != null)
         {
             zombieRigidbody.velocity = Vector3.zero;
@@ -556,7 +561,6 @@ public class ZombieNeutralNew : ZombieObject
                 Particle_Manager.Instance().playParticle("landRunner", temporaryVector, particleLandEffect);
             }
         }
-        // GROUNDED is set even from crashed states that reach here.
         SET(st.GROUNDED);
     }
 

@@ -717,6 +717,11 @@ public class ZombieRunnerNew : ZombieObject
         {
             this.CollideWallVertical();
         }
+        // A dead runner keeps its state, whatever floor or body its own body touches.
+        if (this.IS_CRASHED_ALL())
+        {
+            return;
+        }
         // Floor contact zeroes all velocity, including horizontal velocity left over from a bounce
         // or jump.
         this.zombieRigidbody.velocity = Vector3.zero;

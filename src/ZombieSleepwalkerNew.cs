@@ -722,6 +722,9 @@ public class ZombieSleepwalkerNew : ZombieObject {
 	}
 	
 	public override void CollideFloor() {
+		if (IS_CRASHED_ALL()) {
+			return;
+		}
 		// Only a real landing from FALLING plays the land effect, 4 units ahead of the zombie. It
 		// also restores full speed and ends teleFalling.
 		if (IS(st.FALLING)) {

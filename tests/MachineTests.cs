@@ -152,6 +152,24 @@ public class MachineTests : GameTest
 		Assert.Equal(type == ButtonType.OnceGround, Level_Manager.Instance().ListOfActiveZombies.Contains(neutral));
 	}
 
+	/// <summary>A zombie dead on floor spikes stays dead when its lying body meets the floor or another dead body: the
+	/// neutral that follows the runner dies on the runner's body, or the runner on the first neutral's.</summary>
+	[Theory]
+	[InlineData(230, 1, 500)]
+	[InlineData(350, 2, 450)]
+	public void ABodyOnFloorSpikesStaysDeadOnTheFloorOrAnotherBody(float niche, int neutrals, float spikes)
+	{
+		Level_Manager level = Level();
+		ZombieNeutralSpawner spawner = Scenes.Niche(niche, Scenes.GroundButton(270, ButtonType.OnceGround), neutrals);
+		Scenes.Spikes(spikes, false);
+		ZombieObject runner = Send("ButtonRunner");
+		Run(6);
+		Assert.Equal(neutrals + 1, level.ListOfDeadZombiesOnLevel.Count);
+		Assert.Contains(runner, level.ListOfDeadZombiesOnLevel);
+		Assert.All(level.ListOfDeadZombiesOnLevel, z => Assert.Equal(ZombieObject.st.CRASHED_SPIKES_HOR, z.zombieState));
+		Assert.All(spawner.zombieNeutralArray, z => Assert.False(z.goRef.GetComponent<SmoothMoves.BoneAnimation>().IsPlaying("Move")));
+	}
+
 	/// <summary>The teleport, a moving platform under a sleeping zombie, the jump pad, the bubble and the vacuum each
 	/// take the zombie where its own walk does not.</summary>
 	[Theory]
