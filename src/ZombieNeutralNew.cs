@@ -462,9 +462,6 @@ public class ZombieNeutralNew : ZombieObject
         {
             return;
         }
-        setTemporaryVector(myTransform.position, 0, 0, -4);
-        myTransform.position = temporaryVector;
-
         setTemporaryVector(myTransform.position, 0, 4, 0);
         ray = new Ray(temporaryVector, moveDirection);
         // Only dies if the first thing within 10 units ahead is a wall spike, and disables that
@@ -479,6 +476,8 @@ public class ZombieNeutralNew : ZombieObject
             }
             else return;
         }
+        setTemporaryVector(myTransform.position, 0, 0, -4);
+        myTransform.position = temporaryVector;
         zombieRigidbody.constraints = RigidbodyConstraints.FreezeAll;
         if (IS(st.GROUNDED))
             pixPlay("Move_toDeadSpikeWall");

@@ -701,9 +701,11 @@ public class ZombieSleepwalkerNew : ZombieObject {
 			pixPlay("Jump_toDeadSpikeWall");	
 		}
 		SET(st.CRASHED_SPIKES_VERT);
-		setTemporaryVector(myTransform.position,0,4,-100);
-		Particle_Manager.Instance().playParticle("deadRunner",temporaryVector,particleDeadEffect);
-		cloneMoveParticle.SetActive(false);
+		if (lowRam) {
+			setTemporaryVector(myTransform.position,0,4,-100);
+			Particle_Manager.Instance().playParticle("deadRunner",temporaryVector,particleDeadEffect);
+			cloneMoveParticle.SetActive(false);
+		}
 		setTemporaryVector(0.82f, 1, 0);
 		zombieBoxCollider.size = temporaryVector;
 
