@@ -152,9 +152,9 @@ public class ZombieCrawlerNew : ZombieObject
 		{
 			if (lowRam)
 			{
-				// cloneMoveParticle2 is left active here; only the move and air clones are hidden
-				// on death.
+				// The move, second move and air clones are hidden on death.
 				cloneMoveParticle.SetActive(false);
+				cloneMoveParticle2.SetActive(false);
 				cloneAirParticle.SetActive(false);
 			}
 			return;
@@ -1339,9 +1339,7 @@ public class ZombieCrawlerNew : ZombieObject
 		if (lowRam)
 		{
 			setTemporaryVector(myTransform.position, xOffset, yOffset, -100);
-			// The offset vector computed above is not the spawn point; the particle is played at
-			// the crawler's position.
-			Particle_Manager.Instance().playParticle("jumpCrawler", myTransform.position, particleJumpEffect);
+			Particle_Manager.Instance().playParticle("jumpCrawler", temporaryVector, particleJumpEffect);
 		}
 	}
 
