@@ -412,7 +412,7 @@ public class ZombieGasfatNew : ZombieObject
 					}
 					
 					// Queuiing..
-					if (IsAction && !pixIsp ("ChangeDir_Jump")) {
+					if (!IsAction && !pixIsp ("ChangeDir_Jump")) {
 						pixPlay ("ChangeDir_Jump");
 					}
 					
@@ -440,7 +440,7 @@ public class ZombieGasfatNew : ZombieObject
 					}
 					
 					// Queuiing..
-					if (IsAction && !pixIsp ("ChangeDir_Jump")) {
+					if (!IsAction && !pixIsp ("ChangeDir_Jump")) {
 						pixPlay ("ChangeDir_Jump");
 					}
 					
@@ -765,7 +765,7 @@ public class ZombieGasfatNew : ZombieObject
 		if (lowRam) {
 			// The particle is rotated 180 degrees and its local X mirrored so it stays behind the
 			// zombie after each turn.
-			cloneAirParticle.transform.RotateAroundLocal (Vector2.up, 180.0f);
+			cloneAirParticle.transform.RotateAroundLocal (Vector2.up, Mathf.PI);
 			setTemporaryVector (cloneAirParticle.transform.localPosition.x * -1.0f, cloneAirParticle.transform.localPosition.y, cloneAirParticle.transform.localPosition.z);
 			cloneAirParticle.transform.localPosition = temporaryVector ; 
 		}
