@@ -462,9 +462,6 @@ public class ZombieNeutralNew : ZombieObject
         {
             return;
         }
-        setTemporaryVector(myTransform.position, 0, 0, -4);
-        myTransform.position = temporaryVector;
-
         setTemporaryVector(myTransform.position, 0, 4, 0);
         ray = new Ray(temporaryVector, moveDirection);
         // Only dies if the first thing within 10 units ahead is a wall spike, and disables that
@@ -479,6 +476,8 @@ public class ZombieNeutralNew : ZombieObject
             }
             else return;
         }
+        setTemporaryVector(myTransform.position, 0, 0, -4);
+        myTransform.position = temporaryVector;
         zombieRigidbody.constraints = RigidbodyConstraints.FreezeAll;
         if (IS(st.GROUNDED))
             pixPlay("Move_toDeadSpikeWall");
@@ -525,6 +524,11 @@ public class ZombieNeutralNew : ZombieObject
         {
             CollideWallVertical();
         }
+        // A dead creature keeps its state, whatever floor or corpse its body touches.
+        if (IS_CRASHED_ALL())
+        {
+            return;
+        }
         if (zombieRigidbody != null)
         {
             zombieRigidbody.velocity = Vector3.zero;
@@ -556,7 +560,6 @@ public class ZombieNeutralNew : ZombieObject
                 Particle_Manager.Instance().playParticle("landRunner", temporaryVector, particleLandEffect);
             }
         }
-        // GROUNDED is set even from crashed states that reach here.
         SET(st.GROUNDED);
     }
 
