@@ -129,7 +129,8 @@ public static partial class Scenes
 		levelSelect.backGroundAnim = Child(select, "BackGroundAnim");
 		levelSelect.backGroundStatic = Child(select, "BackGroundStatic");
 		Make("LevelSelectMusic", typeof(LevelSelectMusic));
-		Child(Make("SwipeToScroll", typeof(SwipeToScroll)), "SwipeHint", typeof(SmoothMoves.BoneAnimation));
+		GameObject swipe = Make("SwipeToScroll", typeof(SwipeToScroll));
+		swipe.GetComponent<SwipeToScroll>().swypeToScroll = Child(swipe, "SwipeHint", typeof(SmoothMoves.BoneAnimation)).GetComponent<SmoothMoves.BoneAnimation>();
 		mm.LevelSelectMenu = Make("LevelSelectMenu");
 		mm.LevelSelectMenu.transform.localPosition = Vector3.right * 10000f;
 		mm.Word01 = Make("Word01", typeof(Animation));

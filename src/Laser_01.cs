@@ -83,7 +83,6 @@ public class Laser_01 : Machines {
         laserGO = laserB.gameObject;
         switch (laserType) {
             case Laser_01.LaserType.up:
-            case Laser_01.LaserType.fly:
                 // Centres the beam halfway to the hit point; length is distance plus 15, e.g. a
                 // hit at 40 gives length 55 centred 20 below.
                 setTemporaryVector(emiterStar.transform.position.x, emiterStar.transform.position.y - hit.distance/2, 10);
@@ -126,6 +125,10 @@ public class Laser_01 : Machines {
                 tempRedDot = (GameObject)Instantiate(partiRedDot, temporaryVector, transform.rotation);
                 laserB.Rotate(Vector3.back * 90);
             break;
+        // The fly type points down like the up type and is built the same way.
+        case Laser_01.LaserType.fly:
+                dir = -transform.up;
+            goto case Laser_01.LaserType.up;
         }
         tempRedDot.transform.parent = emiterStar.transform;
         setTemporaryVector(hit.point.x,hit.point.y, -15);
