@@ -301,6 +301,7 @@ public static partial class Scenes
 		// The first-dead panel waits hidden until the first zombie dies; its button closes it.
 		GameObject firstDead = Child(hudGo, "FirstDeadPanel", typeof(HUD_FirstDead));
 		firstDead.GetComponent<HUD_FirstDead>().colButton1 = Child(firstDead, "ButtonFirstDead", typeof(ClickOnFirstDead), typeof(BoxCollider)).collider;
+		firstDead.GetComponent<HUD_FirstDead>().colButton1.enabled = false;	// its Show turns it on
 		firstDead.SetActive(false);
 		GameObject shop = windows.shopInGame = Child(hudGo, "ShopInGame", typeof(HUD_ShopInGame));
 		Slots(shop.GetComponent<HUD_ShopInGame>(), shop);

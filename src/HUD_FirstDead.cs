@@ -20,6 +20,7 @@ public class HUD_FirstDead : MonoBehaviour
 		// still be inactive.
 		Game_Manager.ShowFirstZombieKillPanel();
 		gameObject.SetActive(true);
+		StartCoroutine(Show());
 		InGameHUD.Instance().InGameButtonsActive(false);
 		Level_Manager.Instance().Pause(true);
 		CameraFollow.Instance().cameraZoom.OFF();

@@ -169,14 +169,13 @@ public class HudWindowManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The panel's own Show and Hide coroutines bring its button in and, on hiding, resume the
-	/// level; the first-dead notice, kept from an earlier scene, shows with it.
+	/// The panel brings its button in itself; its Hide coroutine, on hiding, resumes the level.
+	/// The first-dead notice, kept from an earlier scene, shows with it.
 	/// </summary>
 	public void ShowFirstDeadPanel()
 	{
 		Fade(true);
 		firstDeadMenu.ShowFirstDeadMenu();
-		firstDeadMenu.StartCoroutine("Show");
 		if(FirstDeadZombie.Instance() != null)
 			FirstDeadZombie.Instance().StartCoroutine(FirstDeadZombie.Instance().ShowFirstZombieDeadPanel());
 	}

@@ -85,6 +85,7 @@ public class MachineTests : GameTest
 		Run(5);
 		Assert.True(zombie.IS_CRASHED_ALL());
 		Assert.InRange(Vector3.Distance(zombie.transform.position, level.ListOfRemoveMachines.Single().transform.position), 0, 20);
+		Run(1);	// the first-dead panel's button comes in
 		Tap("ButtonFirstDead");
 		Run(1);
 		Touch(new Vector3(300, 200), new Vector3(300, 600));	// drags the camera back down to the spawner
