@@ -40,6 +40,7 @@ public class HUD_FirstDead : MonoBehaviour
 	
 	public  void HideFirstDeadMenu()
 	{
+		StartCoroutine(Hide());
 	}	
 	
 	IEnumerator Show()

@@ -169,7 +169,7 @@ public class HudWindowManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The panel brings its button in itself; its Hide coroutine, on hiding, resumes the level.
+	/// The panel brings its button in and, on hiding, takes it out and resumes the level itself.
 	/// The first-dead notice, kept from an earlier scene, shows with it.
 	/// </summary>
 	public void ShowFirstDeadPanel()
@@ -183,7 +183,7 @@ public class HudWindowManager : MonoBehaviour
 	public void HideFirstDeadPanel()
 	{
 		Fade(false);
-		firstDeadMenu.StartCoroutine("Hide");
+		firstDeadMenu.HideFirstDeadMenu();
 	}
 
 	/// <summary>
