@@ -883,8 +883,7 @@ public class InGameHUD : MonoBehaviour
     public void LevelCompletePanel(bool isBrainMax, bool isGoldTime, float minutes, float seconds, float bonusTime,
         int brainsOnLevel, int brainsOnLevelStart)
     {
-        AudioListener SoundListener = Level_Manager.Instance().SoundListener;
-        SoundListener.transform.parent = null;
+        Level_Manager.Instance().SoundListener.transform.parent = null;
         Level_Manager.Instance().StopClip();
         Level_Manager.Instance().PlayOneClip(Level_Manager.Instance().soundStruc.soundLevelComplete);
         isLevelComplete = true;
@@ -1196,9 +1195,7 @@ public class InGameHUD : MonoBehaviour
     {
         float usableStarLeft = Level_Manager.Instance().brainsOnLevelStart;
 
-        float temp = 1f / usableStarLeft;
-
-        starLeft.fillAmount += temp;
+        starLeft.fillAmount += 1f / usableStarLeft;
     }
 
     /// <summary>
