@@ -150,7 +150,7 @@ public class InGameHUD : MonoBehaviour
     public bool canPauseMenuActive = true;
     private bool canHideShopZombiePanel;
 
-    private float f;
+    private float starRightTime;
     private bool isFullShopOpen;
     private int rescuePackLevel;
     private ParticleSystem tempParti;
@@ -301,9 +301,9 @@ public class InGameHUD : MonoBehaviour
         yield return new WaitForSeconds(0.4f);
         levelStartAnim.transform.localPosition = Vector3.zero;
         SmoothMoves.BoneAnimation baStart = levelStartAnim.GetComponent<SmoothMoves.BoneAnimation>();
-        string name = Localization.instance.currentLanguage;
+        string language = Localization.instance.currentLanguage;
         levelStartAnim.SetActive(true);
-        switch (name)
+        switch (language)
         {
             case "English":
                 baStart.Play("Show_ENG");
@@ -1199,14 +1199,14 @@ public class InGameHUD : MonoBehaviour
     }
 
     /// <summary>
-    /// f counts seconds of calls. The fill reaches 0 when f × secendsOnLevel reaches 1. For
+    /// starRightTime counts seconds of calls. The fill reaches 0 when starRightTime × secendsOnLevel reaches 1. For
     /// example, with 1/120 stored for a two-minute limit, that happens after 120 s of calls.
     /// </summary>
     public void ShowFullStarRight()
     {
-        f += 1f * Time.deltaTime;
+        starRightTime += 1f * Time.deltaTime;
 
-        starRight.fillAmount = Mathf.Lerp(1f, 0f, f * secendsOnLevel);
+        starRight.fillAmount = Mathf.Lerp(1f, 0f, starRightTime * secendsOnLevel);
     }
 
     /// <summary>
