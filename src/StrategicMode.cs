@@ -67,13 +67,13 @@ public class StrategicMode : MonoBehaviour {
 
         // The teleport effect is parented to the camera at a fixed offset so it moves with the
         // view. It stays inactive until a mode change plays it.
-        GameObject teleportFadInged = Instantiate(teleportFadingPrefab, new Vector3(MainCamera.transform.position.x - 100f, MainCamera.transform.position.y + 50f, MainCamera.transform.position.z + 100f), Quaternion.identity) as GameObject;
-        teleportFadInged.transform.parent = MainCamera.transform;
+        GameObject teleportFading = Instantiate(teleportFadingPrefab, new Vector3(MainCamera.transform.position.x - 100f, MainCamera.transform.position.y + 50f, MainCamera.transform.position.z + 100f), Quaternion.identity) as GameObject;
+        teleportFading.transform.parent = MainCamera.transform;
 
         Level_Manager.Instance().strategicMode = this;
 
-        Level_Manager.Instance().refChangeModeAnimation = teleportFadInged.GetComponent<SmoothMoves.BoneAnimation>();
-        teleportFadInged.SetActive(false);
+        Level_Manager.Instance().refChangeModeAnimation = teleportFading.GetComponent<SmoothMoves.BoneAnimation>();
+        teleportFading.SetActive(false);
 
         s_ChooseSpawn_HUD = Instantiate(zombiePanelAnimPrefab, transform.position, transform.rotation) as GameObject;
 
@@ -282,10 +282,7 @@ public class StrategicMode : MonoBehaviour {
                 }
                 else 
                 {
-                    if (tempZom.markerRef)
-                    {
-                        tempZom.markerRef.SetActive(false);
-                    }
+                    tempZom.markerRef.SetActive(false);
 
                     if (tempZom.freeInput)
                     {
