@@ -152,8 +152,7 @@ public class MM_Manager : MonoBehaviour
         {
             cameraFade.enabled = true;
             CameraFade.StartAlphaFade(Color.black, true, 1f);
-            int i = Game_Manager.GetBackToMenu();
-            ShowWhatWorld(i);
+            ShowWhatWorld(Game_Manager.GetBackToMenu());
         }
 
         // Shown once, the first time the menu loads after Level_0115 is unlocked, until the flag
@@ -211,7 +210,7 @@ public class MM_Manager : MonoBehaviour
         DestroyGameManagers();
 
         {
-            var tempGM = Instantiate(gameManagerBackup, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(gameManagerBackup, transform.position, Quaternion.identity);
             Game_Manager.SetProfileName(whatProfile.one);
             SpawnProfile();
             Game_Manager.SetCurProfile(1);
@@ -228,7 +227,7 @@ public class MM_Manager : MonoBehaviour
         DestroyGameManagers();
 
         {
-            var tempGM = Instantiate(gameManagerBackup, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(gameManagerBackup, transform.position, Quaternion.identity);
             Game_Manager.SetProfileName(whatProfile.two);
             SpawnProfile();
             Game_Manager.SetCurProfile(2);
@@ -245,7 +244,7 @@ public class MM_Manager : MonoBehaviour
         DestroyGameManagers();
 
         {
-            var tempGM = Instantiate(gameManagerBackup, transform.position, Quaternion.identity) as GameObject;
+            Instantiate(gameManagerBackup, transform.position, Quaternion.identity);
             Game_Manager.SetProfileName(whatProfile.three);
             SpawnProfile();
             Game_Manager.SetCurProfile(3);
@@ -1341,9 +1340,7 @@ public class MM_Manager : MonoBehaviour
     {
         float randomXRange = Random.Range(-2f, 2f);
         float randomYRange = Random.Range(-2f, 2f);
-        var partiEFect =
-            Instantiate(specialPartiAddSkull, new Vector3(randomXRange, randomYRange, -1.25f), transform.rotation) as
-                ParticleSystem;
+        Instantiate(specialPartiAddSkull, new Vector3(randomXRange, randomYRange, -1.25f), transform.rotation);
     }
 
 
