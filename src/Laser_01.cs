@@ -39,7 +39,7 @@ public class Laser_01 : Machines {
     public GameObject tempRedDot;
     [HideInInspector]
     public GameObject clone;
-    private float i = 0;
+    private float firingTime = 0;
     private float tempLaserActionTime;
     private float tempLaserStopTime;
     private Transform laserB;
@@ -161,10 +161,10 @@ public class Laser_01 : Machines {
                 if (canStarAnimLaser && laserAnim) {
                     StartAnimLaser();
                 }
-                i += Time.deltaTime;
+                firingTime += Time.deltaTime;
                 // Firing ends: hide everything and push the next start time one more laserStopTime
                 // past the current pauseTime.
-                if (i >= laserActionTime) {
+                if (firingTime >= laserActionTime) {
                     laserAnim = true;
                     tempRedDot.transform.position -= Vector3.forward * 1000f;
                     particlePoint.transform.position -= Vector3.forward * 1000f;
@@ -175,7 +175,7 @@ public class Laser_01 : Machines {
                     canLaserStart = true;
                     laserOn = false;
                     canStarAnimLaser = true;
-                    i = 0;
+                    firingTime = 0;
                 }
             }
         }
@@ -212,7 +212,7 @@ public class Laser_01 : Machines {
 
         if (laserActive && canLaserStart) {
             // A stop time of zero means the beam is shown once and never cycles.
-            if (laserStopTime == 0 || laserStopTime == 0) {
+            if (laserStopTime == 0) {
                 LaserInfinity();
             } else {
                 
