@@ -53,9 +53,9 @@ public class ZombieNeutralSpawner : Machines
             return;
         }
         // Opening starts while the button is in state Zero and the niche is not yet open.
-        if ((int)button.buttonType == (int)Button_Ground_01.ButtonType.OnceGround || button.buttonType == Button_Ground_01.ButtonType.OnceGround)
+        if (button.buttonType == Button_Ground_01.ButtonType.OnceGround)
         {
-            if (!isOpen && (int)button.buttonState == (int)Button_Ground_01.ButtonState.on)
+            if (!isOpen && button.buttonState == Button_Ground_01.ButtonState.on)
             {
                 anim.Play("Close_to_Open");
             }
@@ -77,10 +77,10 @@ public class ZombieNeutralSpawner : Machines
             zombieNeutral.RemoveAt(0);
             // Spawn point is 10 right and 26 below the niche origin.
             zombieToSpawn.transform.position = new Vector3(transform.position.x + 10f, transform.position.y - 26f, transform.position.z);
-            ZombieObject temp = zombieToSpawn.GetComponent<ZombieObject>();
-            temp.gameObject.SetActive(true);
-            temp.rotateZombie(RightSpawnDir);
-            Level_Manager.Instance().ListOfActiveZombies.Add(temp);
+            ZombieObject zombie = zombieToSpawn.GetComponent<ZombieObject>();
+            zombie.gameObject.SetActive(true);
+            zombie.rotateZombie(RightSpawnDir);
+            Level_Manager.Instance().ListOfActiveZombies.Add(zombie);
         }
     }
 }
