@@ -67,8 +67,8 @@ public class Machines : MonoBehaviour {
             // sits in front.
             if (MachineName == "MachineLaser" || MachineName == "MachineGun" ) {
                 setTemporaryVector(transform.position, 0,0,-50);
-                GameObject left = (GameObject)Instantiate(RemoveTriggerPrefab, temporaryVector, Quaternion.identity);
-                left.transform.parent = this.transform;
+                GameObject removeTrigger = (GameObject)Instantiate(RemoveTriggerPrefab, temporaryVector, Quaternion.identity);
+                removeTrigger.transform.parent = this.transform;
             }
         }
     }
@@ -144,15 +144,15 @@ public class Machines : MonoBehaviour {
     public virtual void pause() {
         if (isPaused) {
             if (anim != null) {
-                foreach (SmoothMoves.AnimationStateSM b in anim) {
-                    b.speed = 1;
+                foreach (SmoothMoves.AnimationStateSM state in anim) {
+                    state.speed = 1;
                 }
             }
             isPaused = false;
         } else {
             if (anim != null) {
-                foreach (SmoothMoves.AnimationStateSM b in anim) {
-                    b.speed = 0;
+                foreach (SmoothMoves.AnimationStateSM state in anim) {
+                    state.speed = 0;
                 }
             }
             isPaused = true;
@@ -323,8 +323,7 @@ public class Machines : MonoBehaviour {
             Level_Manager.Instance().TempAudioPool.Add(aPlay);
         }
         spawnedAudio.transform.position = pos;
-        int i = UnityEngine.Random.Range(0, clip.Length);
-        aPlay.clip = clip[i];
+        aPlay.clip = clip[UnityEngine.Random.Range(0, clip.Length)];
         aPlay.Play();
         return aPlay;
     }
