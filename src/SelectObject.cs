@@ -375,9 +375,9 @@ public class SelectObject : MonoBehaviour {
 		
 		// The circle scales with zoom so it keeps its screen size; at orthographic size 95 the
 		// scale is 95 / 1.9 = 50.
-		float f = camera.orthographicSize / eq;
+		float circleScale = camera.orthographicSize / eq;
 					
-		timerCircleTrans.localScale = new Vector3(f, f, 0);
+		timerCircleTrans.localScale = new Vector3(circleScale, circleScale, 0);
 					
 		// z = -300 keeps the circle in front of the level.
 		timerCircleTrans.position = new Vector3(hit.transform.position.x,hit.transform.position.y,-300);
