@@ -15,7 +15,7 @@ public class Zombies_Manager : MonoBehaviour {
 
     private static Zombies_Manager instance;
 
-    private int i;
+    private int nextIndex;
 
     private int  runner_Amt                 = 1;        
     private int  crawler_Amt                = 1;
@@ -71,8 +71,8 @@ public class Zombies_Manager : MonoBehaviour {
     /// </summary>
     public GameObject GiveMeRunner()
     {
-        Debug.Log("Give me zombie " + i);
-        return zombies[i++];
+        Debug.Log("Give me zombie " + nextIndex);
+        return zombies[nextIndex++];
     }
 
     public void SpawnMeSomeZombies(int howMany)
