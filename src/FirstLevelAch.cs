@@ -1,24 +1,24 @@
 using UnityEngine;
 
 public class FirstLevelAch : MonoBehaviour {
-    int temp;
+    int killsAtStart;
     private static FirstLevelAch instance;
 	// Use this for initialization
 	void Start () {
     // The kill count is captured once, at Start.
-    temp=AchievementManager.Instance().zombieKilled;
-    Debug.Log("temop " + temp);
+    killsAtStart=AchievementManager.Instance().zombieKilled;
+    Debug.Log("temop " + killsAtStart);
 	}
 	bool szybkiBool = true;
 	// Update is called once per frame
 	void Update () {
         if(szybkiBool){
-	        Debug.Log("temo "+temp);
+	        Debug.Log("temo "+killsAtStart);
 	        // The first change in kill count fires Kamikadze, and szybkiBool then stops it from
 	        // firing again.
-	        if(temp != AchievementManager.Instance().zombieKilled)
+	        if(killsAtStart != AchievementManager.Instance().zombieKilled)
 	        {
-	            Debug.Log("temo "+temp + " achw manager " + AchievementManager.Instance().zombieKilled);
+	            Debug.Log("temo "+killsAtStart + " achw manager " + AchievementManager.Instance().zombieKilled);
 	            AchievementManager.Kamikadze();
 	            szybkiBool = false;
 	        }
