@@ -73,8 +73,7 @@ public class Bullet : Machines
 	{
 		if(collision.transform.CompareTag("Zombie"))
 		{
-			ZombieObject zo = collision.gameObject.GetComponent<ZombieObject>();
-			zo.ZombieRemove(1);
+			collision.gameObject.GetComponent<ZombieObject>().ZombieRemove(1);
 
 		}
 

@@ -58,9 +58,9 @@ public class TutorialCustomResurrection : MonoBehaviour {
 				lockColliders[i].enabled = false;
 			}
 			Level_Manager.Instance().SetZombieToSpawn("ZombieRunner");
-			ZombieObject obj = Level_Manager.Instance().ZombieToSpawn();
-			obj.transform.position = spawnVector;
-			obj.moveRight = true;
+			ZombieObject zombie = Level_Manager.Instance().ZombieToSpawn();
+			zombie.transform.position = spawnVector;
+			zombie.moveRight = true;
 			// Assumes at least one active zombie exists at index 0; an empty list throws here.
 			Level_Manager.Instance().ListOfActiveZombies[0].ZombieRemove(1);
 			
