@@ -108,10 +108,10 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 		s_Sleep.SetActive(false);
 		
 		// Background menu HUD zombie
-		Transform mmm = Instantiate(mainPanelBackGround,posMainPanelBackGround.transform.position,Quaternion.identity) as Transform;
-		mmm.transform.parent = posMainPanelBackGround.transform;
-		mmm.transform.localScale = new Vector3(mainPanelScale,mainPanelScale,0f);
-		mainPanel = mmm.GetComponent<BoneAnimation>();
+		Transform background = Instantiate(mainPanelBackGround,posMainPanelBackGround.transform.position,Quaternion.identity) as Transform;
+		background.transform.parent = posMainPanelBackGround.transform;
+		background.transform.localScale = new Vector3(mainPanelScale,mainPanelScale,0f);
+		mainPanel = background.GetComponent<BoneAnimation>();
 
 		// Apend animation on buttons
 		ChooseZombieOnLevelAndPattern();
@@ -652,40 +652,40 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Runner.transform.parent = _01_ZomPos.transform;
 					b_Runner.transform.position = _01_ZomPos.transform.position;
 					
-					Transform rrr = Instantiate(animRunnerPrefab,b_Runner.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Runner.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Runner = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animRunnerPrefab,b_Runner.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Runner.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Runner = icon.GetComponent<BoneAnimation>();	
 				}
 				if (isCrawler)
 				{
 					b_Crawler.transform.parent = _01_ZomPos.transform;
 					b_Crawler.transform.position = _01_ZomPos.transform.position;
 					
-					Transform rrr = Instantiate(animCrawlerPrefab,b_Crawler.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Crawler.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Crawler = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animCrawlerPrefab,b_Crawler.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Crawler.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Crawler = icon.GetComponent<BoneAnimation>();	
 				}
 				if (isGas)
 				{
 					b_Gas.transform.parent = _01_ZomPos.transform;
 					b_Gas.transform.position = _01_ZomPos.transform.position;
 					
-					Transform rrr = Instantiate(animGasPrefab,b_Gas.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Gas.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Gas = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animGasPrefab,b_Gas.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Gas.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Gas = icon.GetComponent<BoneAnimation>();	
 				}
 				if (isSleep)
 				{
 					b_Sleep.transform.parent = _01_ZomPos.transform;
 					b_Sleep.transform.position = _01_ZomPos.transform.position;
 					
-					Transform rrr = Instantiate(animSleepWalkerPrefab,b_Sleep.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Sleep.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Sleep = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animSleepWalkerPrefab,b_Sleep.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Sleep.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Sleep = icon.GetComponent<BoneAnimation>();	
 				}
 			
 				break;
@@ -699,10 +699,10 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Runner.transform.parent = _02_ZomPos_1.transform;
 					b_Runner.transform.position = _02_ZomPos_1.transform.position;
 					
-					Transform rrr = Instantiate(animRunnerPrefab,b_Runner.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Runner.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Runner = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animRunnerPrefab,b_Runner.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Runner.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Runner = icon.GetComponent<BoneAnimation>();	
 					
 					nextSlot = _02_ZomPos_2;
 					
@@ -716,10 +716,10 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Crawler.transform.parent = nextSlot.transform;
 					b_Crawler.transform.position = nextSlot.transform.position;
 					
-					Transform rrr = Instantiate(animCrawlerPrefab,b_Crawler.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Crawler.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Crawler = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animCrawlerPrefab,b_Crawler.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Crawler.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Crawler = icon.GetComponent<BoneAnimation>();	
 					nextSlot = _02_ZomPos_2;
 				}
 				if (isGas)
@@ -727,10 +727,10 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Gas.transform.parent = nextSlot.transform;
 					b_Gas.transform.position = nextSlot.transform.position;
 					
-					Transform rrr = Instantiate(animGasPrefab,b_Gas.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Gas.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Gas = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animGasPrefab,b_Gas.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Gas.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Gas = icon.GetComponent<BoneAnimation>();	
 					nextSlot = _02_ZomPos_2;
 				}
 				if (isSleep)
@@ -738,10 +738,10 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Sleep.transform.parent = nextSlot.transform;
 					b_Sleep.transform.position = nextSlot.transform.position;
 					
-					Transform rrr = Instantiate(animSleepWalkerPrefab,b_Sleep.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Sleep.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Sleep = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animSleepWalkerPrefab,b_Sleep.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Sleep.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Sleep = icon.GetComponent<BoneAnimation>();	
 					nextSlot = _02_ZomPos_2;
 				}
 				break;
@@ -756,10 +756,10 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Runner.transform.parent = _03_ZomPos_01.transform;
 					b_Runner.transform.position = _03_ZomPos_01.transform.position;
 					
-					Transform rrr = Instantiate(animRunnerPrefab,b_Runner.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Runner.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Runner = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animRunnerPrefab,b_Runner.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Runner.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Runner = icon.GetComponent<BoneAnimation>();	
 					nextSlot = _03_ZomPos_02;
 					
 				}
@@ -772,10 +772,10 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Crawler.transform.parent = nextSlot.transform;
 					b_Crawler.transform.position = nextSlot.transform.position;
 					
-					Transform rrr = Instantiate(animCrawlerPrefab,b_Crawler.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Crawler.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Crawler = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animCrawlerPrefab,b_Crawler.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Crawler.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Crawler = icon.GetComponent<BoneAnimation>();	
 					// When runner is present it already holds slot 01, so crawler is in 02 and the
 					// next type goes to 03. Otherwise crawler is in 01 and the next type goes to
 					// 02.
@@ -793,10 +793,10 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Gas.transform.parent = nextSlot.transform;
 					b_Gas.transform.position = nextSlot.transform.position;
 					
-					Transform rrr = Instantiate(animGasPrefab,b_Gas.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Gas.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Gas = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animGasPrefab,b_Gas.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Gas.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Gas = icon.GetComponent<BoneAnimation>();	
 					nextSlot = _03_ZomPos_03;
 				}
 				if (isSleep)
@@ -804,10 +804,10 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Sleep.transform.parent = nextSlot.transform;
 					b_Sleep.transform.position = nextSlot.transform.position;
 					
-					Transform rrr = Instantiate(animSleepWalkerPrefab,b_Sleep.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Sleep.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Sleep = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animSleepWalkerPrefab,b_Sleep.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Sleep.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Sleep = icon.GetComponent<BoneAnimation>();	
 				}
 				break;
 				
@@ -819,10 +819,10 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Runner.transform.parent = _04_ZomPos_01.transform;
 					b_Runner.transform.position = _04_ZomPos_01.transform.position;
 					
-					Transform rrr = Instantiate(animRunnerPrefab,b_Runner.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Runner.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Runner = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animRunnerPrefab,b_Runner.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Runner.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Runner = icon.GetComponent<BoneAnimation>();	
 					
 				}
 				if (isCrawler)
@@ -830,30 +830,30 @@ public class HUD_ZombiePanelAnim : MonoBehaviour
 					b_Crawler.transform.parent = _04_ZomPos_02.transform;
 					b_Crawler.transform.position = _04_ZomPos_02.transform.position;
 					
-					Transform rrr = Instantiate(animCrawlerPrefab,b_Crawler.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Crawler.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Crawler = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animCrawlerPrefab,b_Crawler.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Crawler.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Crawler = icon.GetComponent<BoneAnimation>();	
 				}
 				if (isGas)
 				{
 					b_Gas.transform.parent = _04_ZomPos_03.transform;
 					b_Gas.transform.position = _04_ZomPos_03.transform.position;
 					
-					Transform rrr = Instantiate(animGasPrefab,b_Gas.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Gas.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Gas = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animGasPrefab,b_Gas.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Gas.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Gas = icon.GetComponent<BoneAnimation>();	
 				}
 				if (isSleep)
 				{
 					b_Sleep.transform.parent = _04_ZomPos_04.transform;
 					b_Sleep.transform.position = _04_ZomPos_04.transform.position;
 					
-					Transform rrr = Instantiate(animSleepWalkerPrefab,b_Sleep.transform.position,Quaternion.identity) as Transform;
-					rrr.transform.parent = b_Sleep.transform;
-					rrr.transform.localScale = new Vector3(iconScale,iconScale,0f);
-					a_Sleep = rrr.GetComponent<BoneAnimation>();	
+					Transform icon = Instantiate(animSleepWalkerPrefab,b_Sleep.transform.position,Quaternion.identity) as Transform;
+					icon.transform.parent = b_Sleep.transform;
+					icon.transform.localScale = new Vector3(iconScale,iconScale,0f);
+					a_Sleep = icon.GetComponent<BoneAnimation>();	
 				}
 				break;
 		}
