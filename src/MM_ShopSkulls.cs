@@ -327,7 +327,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupCzaszuni25();
 		Game_Manager.AddSkulls(25);
 
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 		{		
 			mm_manager.InfoPanel();			
 			mm_manager.PlayPartiAddSkull();
@@ -342,7 +342,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupCzaszuni60();
 		Game_Manager.AddSkulls(60);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 		{
 			mm_manager.InfoPanel();
 			mm_manager.PlayPartiAddSkull();
@@ -356,7 +356,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupCzaszuni100();
 		Game_Manager.AddSkulls(100);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 		{
 			mm_manager.InfoPanel();
 			mm_manager.PlayPartiAddSkull();
@@ -369,7 +369,7 @@ public class MM_ShopSkulls : MonoBehaviour
 	{		
 		Game_Manager.AddSkulls(500);
 		Game_Manager.Instance().flurryZakupCzaszuni500();
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 		{
 			mm_manager.InfoPanel();
 			mm_manager.PlayPartiAddSkull();
@@ -383,7 +383,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupReanim01();
 		Game_Manager.SetFreeSecondChanceResources(10);
 		
-		if ((bool)mm_manager) 		
+		if (mm_manager) 		
 			mm_manager.InfoPanel();
 		
 		if (InGameHUD.Instance() != null)		
@@ -395,7 +395,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupReanim02();
 		Game_Manager.SetFreeSecondChanceResources(30);
 
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -406,7 +406,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupReanim03();
 		Game_Manager.SetFreeSecondChanceResources(80);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -417,7 +417,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupDestruct01();
 		Game_Manager.SetFreeEliminatorResources(10);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -428,7 +428,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupDestruct02();
 		Game_Manager.SetFreeEliminatorResources(30);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -439,7 +439,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupDestruct03();
 		Game_Manager.SetFreeEliminatorResources(80);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -450,7 +450,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupZombiePack01();
 		Game_Manager.SetFreeZombieResources(20);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -461,7 +461,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupZombiePack02();
 		Game_Manager.SetFreeZombieResources(60);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -472,7 +472,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.Instance().flurryZakupZombiePack03();
 		Game_Manager.SetFreeZombieResources(200);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -485,7 +485,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.SetFreeSecondChanceResources(30);
 		Game_Manager.SetFreeEliminatorResources(30);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -498,7 +498,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.SetFreeSecondChanceResources(90);
 		Game_Manager.SetFreeEliminatorResources(90);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -511,7 +511,7 @@ public class MM_ShopSkulls : MonoBehaviour
 		Game_Manager.SetFreeSecondChanceResources(240);
 		Game_Manager.SetFreeEliminatorResources(240);
 		
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 			mm_manager.InfoPanel();			
 		
 		if (InGameHUD.Instance() != null)			
@@ -521,7 +521,7 @@ public class MM_ShopSkulls : MonoBehaviour
 	public void SetUnlimitedRestarts()
 	{
 		Game_Manager.SetUnlimitedRestarts();
-		if ((bool)mm_manager) 
+		if (mm_manager) 
 		{
 			mm_manager.StartCoroutine("BuyUnlimitedRestarts");
 			mm_manager.InfoPanel();			
