@@ -9,7 +9,7 @@ public class MM_SkullFollow : MonoBehaviour
 	
 	private void Awake()
 	{
-		this.myTrans = base.transform;
+		this.myTrans = transform;
 	}
 	
 	private void Update()
