@@ -431,8 +431,8 @@ public class Level_Manager : MonoBehaviour
 	
 	public int GetBrainsOnLevel()
 	{
-		BrainPoint[] braussll = FindObjectsOfType(typeof(BrainPoint)) as BrainPoint[];
-		return braussll.Length;
+		BrainPoint[] brainPoints = FindObjectsOfType(typeof(BrainPoint)) as BrainPoint[];
+		return brainPoints.Length;
 	}
 	
 	public void BrainCollected()
@@ -454,8 +454,7 @@ public class Level_Manager : MonoBehaviour
 	
 	public string GetCurrentTime()
 	{
-		string returnTime = timerInGame.Min+":"+timerInGame.Sec;
-		return returnTime;
+		return timerInGame.Min+":"+timerInGame.Sec;
 	}
 	
 	float min;
