@@ -8,7 +8,7 @@ using System.Collections;
 /// </summary>
 public class FirstDeadZombie : MonoBehaviour {
 
-	UISprite my;
+	UISprite sprite;
 	static FirstDeadZombie instance;
 
 	public static FirstDeadZombie Instance () {
@@ -22,8 +22,8 @@ public class FirstDeadZombie : MonoBehaviour {
 	void Awake() {
 		instance = this;
 		DontDestroyOnLoad(gameObject);
-		my = GetComponent<UISprite>();
-		my.enabled = false;
+		sprite = GetComponent<UISprite>();
+		sprite.enabled = false;
 	}
 
 	public IEnumerator ShowFirstZombieDeadPanel() {
@@ -32,7 +32,7 @@ public class FirstDeadZombie : MonoBehaviour {
 		transform.parent = guiCamera.transform;
 		// Fixed local offset under the GUI camera.
 		gameObject.transform.localPosition = new Vector3(0f,-267.3029f, -560.8905f);
-		my.enabled = true;
+		sprite.enabled = true;
 		yield return new WaitForSeconds(10);
 		// Destroying it after 10 s leaves the static instance pointing to a destroyed object.
 		Destroy(gameObject);
