@@ -39,7 +39,7 @@ public class ZombieRunnerNew : ZombieObject
     protected override void Awake()
     {
         base.Awake();
-        this.boneAnimationObject = base.GetComponentInChildren<SmoothMoves.BoneAnimation>();
+        this.boneAnimationObject = GetComponentInChildren<SmoothMoves.BoneAnimation>();
         this.boneAnimationObject.transform.position = this.myTransform.position;
         this.goRef = this.boneAnimationObject.gameObject;
         // Turns the animation child half a turn (pi radians) about the world up axis, so the bone
@@ -47,14 +47,14 @@ public class ZombieRunnerNew : ZombieObject
         this.goRef.transform.RotateAround(Vector3.up, 3.14159274f);
         this.boneAnimationObject.RegisterUserTriggerDelegate(new SmoothMoves.UserTriggerDelegate(this.UserTrigger));
         this.setTemporaryVector(this.myTransform.position, 1.5f, 4f, 0.1f);
-        this.markerRef = (UnityEngine.Object.Instantiate(this.markerAnimationPrefab, this.temporaryVector, Quaternion.identity) as GameObject);
-        this.markerRef.transform.parent = base.transform;
+        this.markerRef = (Instantiate(this.markerAnimationPrefab, this.temporaryVector, Quaternion.identity) as GameObject);
+        this.markerRef.transform.parent = transform;
         this.markerRef.SetActive(false);
         this.setTemporaryVector(this.myTransform.position, 1.5f, 4f, -0.4f);
-        this.markerStrategicRef = (UnityEngine.Object.Instantiate(this.markerSelected, this.temporaryVector, Quaternion.identity) as GameObject);
-        this.markerStrategicRef.transform.parent = base.transform;
-        this.markerStrategicOtherRef = (UnityEngine.Object.Instantiate(this.markerNormal, this.temporaryVector, Quaternion.identity) as GameObject);
-        this.markerStrategicOtherRef.transform.parent = base.transform;
+        this.markerStrategicRef = (Instantiate(this.markerSelected, this.temporaryVector, Quaternion.identity) as GameObject);
+        this.markerStrategicRef.transform.parent = transform;
+        this.markerStrategicOtherRef = (Instantiate(this.markerNormal, this.temporaryVector, Quaternion.identity) as GameObject);
+        this.markerStrategicOtherRef.transform.parent = transform;
         // The runner starts in FALLING, so its first floor contact runs the landing branch of
         // CollideFloor (sound, Fall_to_Move, land particles).
         this.SET(ZombieObject.st.FALLING);
@@ -79,8 +79,8 @@ public class ZombieRunnerNew : ZombieObject
             // The move particle is cloned and parented to this object, and particleMoveEffect is
             // repointed at the clone. Later emission toggles therefore act on this runner's own
             // copy, not on the assigned asset.
-            this.cloneMoveParticle = (UnityEngine.Object.Instantiate(this.particleMoveEffect.gameObject, this.temporaryVector, Quaternion.identity) as GameObject);
-            this.cloneMoveParticle.transform.parent = base.gameObject.transform;
+            this.cloneMoveParticle = (Instantiate(this.particleMoveEffect.gameObject, this.temporaryVector, Quaternion.identity) as GameObject);
+            this.cloneMoveParticle.transform.parent = gameObject.transform;
             this.particleMoveEffect = this.cloneMoveParticle.GetComponent<ParticleSystem>();
             this.particleMoveEffect.enableEmission = false;
             this.markerRef.SetActive(true);
@@ -157,7 +157,7 @@ public class ZombieRunnerNew : ZombieObject
         if (this.zombieRigidbody)
         {
             this.zombieRigidbody.MovePosition(this.zombieRigidbody.position + this.moveDirection * Time.deltaTime);
-            this.zombieRigidbody.velocity += -base.transform.up * this.selfGravityVal * Time.deltaTime;
+            this.zombieRigidbody.velocity += -transform.up * this.selfGravityVal * Time.deltaTime;
         }
     }
 
@@ -253,7 +253,7 @@ public class ZombieRunnerNew : ZombieObject
             this.pixPlay("Move_to_Jump");
             // The upward velocity replaces the current velocity instead of adding to it, so every
             // jump starts from the same speed regardless of motion before it.
-            this.zombieRigidbody.velocity = base.transform.up * this.jumpForce;
+            this.zombieRigidbody.velocity = transform.up * this.jumpForce;
             this.SET(ZombieObject.st.JUMPING);
         }
         AchievementManager.Jumper();
@@ -269,8 +269,8 @@ public class ZombieRunnerNew : ZombieObject
             this.zombieRigidbody.constraints = RigidbodyConstraints.FreezeAll;
             if (collision.gameObject.CompareTag("tile_Wall"))
             {
-                this.ray = new Ray(base.transform.position, base.transform.right);
-                Debug.DrawRay(base.transform.position, base.transform.right * 20f, Color.red);
+                this.ray = new Ray(transform.position, transform.right);
+                Debug.DrawRay(transform.position, transform.right * 20f, Color.red);
                 if (Physics.Raycast(this.ray, out this.hit, 20f))
                 {
                     this.isZombieRight = true;
@@ -322,10 +322,10 @@ public class ZombieRunnerNew : ZombieObject
                 // When the corner collider's centre sits at least 0.5 above the runner, the runner
                 // is lifted by that gap plus 0.2 before landing. For example, a gap of 1.3 lifts
                 // it by 1.5.
-                if (collision.collider.transform.position.y - base.transform.position.y >= 0.5f)
+                if (collision.collider.transform.position.y - transform.position.y >= 0.5f)
                 {
-                    this.setTemporaryVector(myTransform.position, 0f, 0.2f + (collision.collider.transform.position.y - base.transform.position.y), 0f);
-                    base.transform.position = this.temporaryVector;
+                    this.setTemporaryVector(myTransform.position, 0f, 0.2f + (collision.collider.transform.position.y - transform.position.y), 0f);
+                    transform.position = this.temporaryVector;
                 }
                 this.CollideFloor();
                 break;
@@ -364,7 +364,7 @@ public class ZombieRunnerNew : ZombieObject
             case "tile_SpikeVertical":
                 {
                     float num = collision.collider.transform.position.y;
-                    num = Mathf.Abs(num - (base.transform.position.y + 5f));
+                    num = Mathf.Abs(num - (transform.position.y + 5f));
                     // _tempWynikY (20) is compared with the vertical distance between the spike
                     // and a point 5 above the runner. For example, spike y 10 and runner y 0 give
                     // |10 - 5| = 5, which is under 20, so the -4 offset is used; otherwise 7.
@@ -463,9 +463,9 @@ public class ZombieRunnerNew : ZombieObject
                                 }
                                 if (this.IS(ZombieObject.st.JUMPING))
                                 {
-                                    this.setTemporaryVector(collision.transform.position.x + 7f, collision.transform.position.y + 2f, base.transform.position.z);
-                                    base.transform.position = this.temporaryVector;
-                                    this.zombieRigidbody.velocity = base.transform.up * this.bounceZombieForce;
+                                    this.setTemporaryVector(collision.transform.position.x + 7f, collision.transform.position.y + 2f, transform.position.z);
+                                    transform.position = this.temporaryVector;
+                                    this.zombieRigidbody.velocity = transform.up * this.bounceZombieForce;
                                 }
                             }
                             if (collision.contacts[0].normal.x <= -0.9f)
@@ -476,9 +476,9 @@ public class ZombieRunnerNew : ZombieObject
                                 }
                                 if (this.IS(ZombieObject.st.JUMPING))
                                 {
-                                    this.setTemporaryVector(collision.transform.position.x - 7f, collision.transform.position.y + 2f, base.transform.position.z);
-                                    base.transform.position = this.temporaryVector;
-                                    this.zombieRigidbody.velocity = base.transform.up * this.bounceZombieForce;
+                                    this.setTemporaryVector(collision.transform.position.x - 7f, collision.transform.position.y + 2f, transform.position.z);
+                                    transform.position = this.temporaryVector;
+                                    this.zombieRigidbody.velocity = transform.up * this.bounceZombieForce;
                                 }
                             }
                         }
@@ -534,7 +534,7 @@ public class ZombieRunnerNew : ZombieObject
                     if (!this.isCameraRegioned)
                     {
                         this.zombieCameraRegion = other.gameObject.GetComponent<CameraRegion>();
-                        this.zombieRegionDiffPos = other.transform.position - base.transform.position;
+                        this.zombieRegionDiffPos = other.transform.position - transform.position;
                         this.isCameraRegioned = true;
                         if (!this.zombieCameraRegion.isVertical)
                         {
@@ -558,7 +558,7 @@ public class ZombieRunnerNew : ZombieObject
                 // 1 and sets the flag that skips corners and walls. The trigger collider is
                 // disabled so it fires once, and it is kept in usedSpikeReference.
                 this.jumpEnabled = false;
-                this.zombieRigidbody.velocity = -base.transform.up * this.jumpForce;
+                this.zombieRigidbody.velocity = -transform.up * this.jumpForce;
                 this.moveSpeedVal = 1f;
                 this.superFastPyrkonHack = true;
                 this.usedSpikeReference = other.gameObject.GetComponent<BoxCollider>();
@@ -571,7 +571,7 @@ public class ZombieRunnerNew : ZombieObject
     {
         if (other.gameObject.tag == "cameraRegion" && this.isCameraRegioned && !this.zombieCameraRegion.isVertical)
         {
-            this.zombieRegionDiffPos = other.transform.position - base.transform.position;
+            this.zombieRegionDiffPos = other.transform.position - transform.position;
             // Exit clears the region only when the region centre is on the same side of the 5-unit
             // mark as at entry. An exit on the other side keeps it.
             if ((this.zombieRegionDiffPos.y > 5f) == this.diffPosHighValue)
@@ -754,12 +754,12 @@ public class ZombieRunnerNew : ZombieObject
 
     public void CollideRightSlent()
     {
-        this.zombieRigidbody.velocity += -base.transform.up * this.SlentSlideSpeed;
+        this.zombieRigidbody.velocity += -transform.up * this.SlentSlideSpeed;
     }
 
     public void CollideLeftSlent()
     {
-        this.zombieRigidbody.velocity += -base.transform.up * this.SlentSlideSpeed;
+        this.zombieRigidbody.velocity += -transform.up * this.SlentSlideSpeed;
     }
 
     public override void CollideAnotherZombie()
