@@ -44,7 +44,7 @@ public class ZombieRunnerNew : ZombieObject
         this.goRef = this.boneAnimationObject.gameObject;
         // Turns the animation child half a turn (pi radians) about the world up axis, so the bone
         // animation faces the opposite way from its authored pose.
-        this.goRef.transform.RotateAround(Vector3.up, 3.14159274f);
+        this.goRef.transform.RotateAround(Vector3.up, Mathf.PI);
         this.boneAnimationObject.RegisterUserTriggerDelegate(new SmoothMoves.UserTriggerDelegate(this.UserTrigger));
         this.setTemporaryVector(this.myTransform.position, 1.5f, 4f, 0.1f);
         this.markerRef = (Instantiate(this.markerAnimationPrefab, this.temporaryVector, Quaternion.identity) as GameObject);
@@ -284,19 +284,17 @@ public class ZombieRunnerNew : ZombieObject
             }
             return;
         }
-        string tag;
-        tag = collision.gameObject.tag;
-        switch (tag)
+        switch (collision.gameObject.tag)
         {
             case "bridge_flag":
                 // The 0.9 limits accept only near-vertical contact normals, within about 25
                 // degrees. A side hit on the bridge calls neither the ceiling nor the floor
                 // handler.
-                if (collision.contacts[0].normal.y <= -0.900000f)
+                if (collision.contacts[0].normal.y <= -0.9f)
                 {
                     this.CollideCeiling();
                 }
-                if (collision.contacts[0].normal.y >= 0.900000f)
+                if (collision.contacts[0].normal.y >= 0.9f)
                 {
                     this.CollideFloor();
                 }
@@ -363,12 +361,12 @@ public class ZombieRunnerNew : ZombieObject
                 break;
             case "tile_SpikeVertical":
                 {
-                    float num = collision.collider.transform.position.y;
-                    num = Mathf.Abs(num - (transform.position.y + 5f));
+                    float wynikY = collision.collider.transform.position.y;
+                    wynikY = Mathf.Abs(wynikY - (transform.position.y + 5f));
                     // _tempWynikY (20) is compared with the vertical distance between the spike
                     // and a point 5 above the runner. For example, spike y 10 and runner y 0 give
                     // |10 - 5| = 5, which is under 20, so the -4 offset is used; otherwise 7.
-                    if ((float)this._tempWynikY > num)
+                    if ((float)this._tempWynikY > wynikY)
                     {
                         this.ObjectsOffset(7f, -4f, this.zombieRigidbody.transform, collision.collider.transform);
                     }
