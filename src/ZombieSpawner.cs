@@ -103,19 +103,19 @@ public class ZombieSpawner : Machines
 		setTemporaryVector(transform.position, 16.5f, -24, 0);
 		
 		
-		GameObject clone = (GameObject)Instantiate(startMarker01, temporaryVector, Quaternion.identity) as GameObject;
+		GameObject clone = (GameObject)Instantiate(startMarker01, temporaryVector, Quaternion.identity);
 		clone.transform.parent = transform;
 		animFades[0] = clone.GetComponent<animFade>();
 
 		setTemporaryVector(transform.position, 14.5f, -22, -0.1f);
 		
-		clone = (GameObject)Instantiate(startMarker03, temporaryVector, Quaternion.identity) as GameObject;
+		clone = (GameObject)Instantiate(startMarker03, temporaryVector, Quaternion.identity);
 		clone.transform.parent = transform;
 		animFades[1] = clone.GetComponent<animFade>();
 
 		temporaryVector.z -= 0.1f;
 		
-		clone = (GameObject)Instantiate(startMarker02, temporaryVector, Quaternion.identity) as GameObject;
+		clone = (GameObject)Instantiate(startMarker02, temporaryVector, Quaternion.identity);
 		clone.transform.parent = transform;
 		animFades[2] = clone.GetComponent<animFade>();
 
