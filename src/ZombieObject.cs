@@ -1210,8 +1210,7 @@ public class ZombieObject : MonoBehaviour {
 		}
 
 		go.transform.position = pos;
-		int rr = UnityEngine.Random.Range(0,clip.Length);
-		aSource.clip = clip[rr];
+		aSource.clip = clip[UnityEngine.Random.Range(0,clip.Length)];
 		aSource.Play();
 		return aSource;
 	}
