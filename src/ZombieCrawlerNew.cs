@@ -523,8 +523,7 @@ public class ZombieCrawlerNew : ZombieObject
 				// is treated as wall.
 				if ((collision.collider.transform.position.y-transform.position.y) <= 0.3f)
 				{
-					Vector3 vect = new Vector3(transform.position.x, transform.position.y+0.2f+(collision.collider.transform.position.y-transform.position.y), transform.position.z);
-					transform.position = vect;
+					transform.position = new Vector3(transform.position.x, transform.position.y+0.2f+(collision.collider.transform.position.y-transform.position.y), transform.position.z);
 					CollideFloor();
 				}
 				if ((collision.collider.transform.position.y-transform.position.y) > 0.3f)
@@ -563,16 +562,16 @@ public class ZombieCrawlerNew : ZombieObject
 		// Another zombie lying on spikes acts as a platform: vertical-spike bodies as wall,
 		// horizontal ones as floor.
 		case "Zombie":
-			ZombieObject cast = collision.gameObject.GetComponent<ZombieObject>();
-			if (cast)
+			ZombieObject otherZombie = collision.gameObject.GetComponent<ZombieObject>();
+			if (otherZombie)
 			{
-				cast.CollideAnotherZombie();
-				if (cast.IS(st.CRASHED_SPIKES_VERT))
+				otherZombie.CollideAnotherZombie();
+				if (otherZombie.IS(st.CRASHED_SPIKES_VERT))
 				{
 					CollideWallVertical();
 					break;
 				}
-				if (cast.IS(st.CRASHED_SPIKES_HOR))
+				if (otherZombie.IS(st.CRASHED_SPIKES_HOR))
 				{
 					CollideFloor();
 					break;
@@ -580,7 +579,7 @@ public class ZombieCrawlerNew : ZombieObject
 				// Hitting a non-sleepwalker other than from above (normal y < 0.9) kills this
 				// crawler; against a sleepwalker, landing on top kills it, otherwise this crawler
 				// turns around.
-				if (cast.zombieName != "ZombieSleepwalker")
+				if (otherZombie.zombieName != "ZombieSleepwalker")
 				{
 					if (collision.contacts[0].normal.y < 0.9f)
 						{ZombieRemove(1);}
@@ -588,7 +587,7 @@ public class ZombieCrawlerNew : ZombieObject
 				else
 				{
 					if (collision.contacts[0].normal.y >= 0.9f)
-						{cast.ZombieRemove(1);}
+						{otherZombie.ZombieRemove(1);}
 					else
 					{
 						OppositeDirection();
