@@ -328,8 +328,8 @@ public class ZombieGasfatNew : ZombieObject
 			zombieRigidbody.constraints = RigidbodyConstraints.FreezeRotation | RigidbodyConstraints.FreezePositionX | RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezePositionZ;
 			
 			if (collision.gameObject.CompareTag ("tile_Wall")) {
-				ray = new Ray (base.transform.position, base.transform.right);
-				Debug.DrawRay (base.transform.position, base.transform.right * 20.0f, Color.red);
+				ray = new Ray (transform.position, transform.right);
+				Debug.DrawRay (transform.position, transform.right * 20.0f, Color.red);
 				if (Physics.Raycast (ray, out hit, 20.0f)) {
 					isZombieRight = true;
 				} else {
@@ -544,7 +544,7 @@ public class ZombieGasfatNew : ZombieObject
 		case "cameraRegion":
 			if (!isCameraRegioned) { // *30/05-2014* Si el zombi no ha entrado ya en una cameraRegion.
 				zombieCameraRegion = other.gameObject.GetComponent<CameraRegion> ();
-				zombieRegionDiffPos = other.transform.position - base.transform.position;
+				zombieRegionDiffPos = other.transform.position - transform.position;
 				
 				if (zombieCameraRegion.isVertical) { // Si el cameraRegion es vertical la diferencia en en el eje x 
 					// The stored flag records which side of the 5-unit offset the zombie entered
@@ -585,7 +585,7 @@ public class ZombieGasfatNew : ZombieObject
 			// o si el cameraRegion es horizontal y la diffPos es de 5 abajo (si diffPosHighValue es true) o por 
 			// arriba (si diffPosHighValue es false).
 			if (isCameraRegioned) {
-				zombieRegionDiffPos = other.transform.position - base.transform.position;
+				zombieRegionDiffPos = other.transform.position - transform.position;
 				
 				if (zombieCameraRegion.isVertical) {
 					
@@ -766,7 +766,7 @@ public class ZombieGasfatNew : ZombieObject
 			// The particle is rotated 180 degrees and its local X mirrored so it stays behind the
 			// zombie after each turn.
 			cloneAirParticle.transform.RotateAroundLocal (Vector2.up, Mathf.PI);
-			setTemporaryVector (cloneAirParticle.transform.localPosition.x * -1.0f, cloneAirParticle.transform.localPosition.y, cloneAirParticle.transform.localPosition.z);
+			setTemporaryVector (-cloneAirParticle.transform.localPosition.x, cloneAirParticle.transform.localPosition.y, cloneAirParticle.transform.localPosition.z);
 			cloneAirParticle.transform.localPosition = temporaryVector ; 
 		}
 	}

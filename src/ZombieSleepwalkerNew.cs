@@ -524,7 +524,7 @@ public class ZombieSleepwalkerNew : ZombieObject {
 				// The spike's height relative to a point 5 units above the zombie picks the
 				// offset. For example, spike y 12 and zombie y 0 give |12-5| = 7, which is below
 				// 20, so the offset is (7,-4). Spike y 30 gives 25, so the offset is (7,7).
-				wynikY = Mathf.Abs(wynikY - (base.transform.position.y + 5.0f));
+				wynikY = Mathf.Abs(wynikY - (transform.position.y + 5.0f));
 				if (wynikY < _tempWynikY) {
 					ObjectsOffset(7,-4, zombieRigidbody.transform, collision.transform);	
 				} else {
