@@ -9,8 +9,6 @@ public class CutScenes : MonoBehaviour {
 	AsyncOperation async;
 	public GameObject loading;
 	
-	private static Dictionary<string, int> fx;
-	
 	
 	void Start () {
         loading.SetActive(false);

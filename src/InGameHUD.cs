@@ -154,7 +154,6 @@ public class InGameHUD : MonoBehaviour
     private bool isFullShopOpen;
     private int rescuePackLevel;
     private ParticleSystem tempParti;
-    private static Dictionary<string, int> fr;
 
     public float ZoomSpeed = 200.0f;
 

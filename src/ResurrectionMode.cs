@@ -34,7 +34,6 @@ public class ResurrectionMode : MonoBehaviour {
 
     private Color aC = new Color(0.0f, 0.8f, 0.77f, 0.5f);
     private Color bC = new Color(0.5f, 0.5f, 0.5f, 0.5f);
-    private static Dictionary<string, int> ga;
 
     /// <summary>
     /// This is a lazy singleton. It returns null when no ResurrectionMode is in the scene, so every

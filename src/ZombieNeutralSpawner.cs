@@ -52,7 +52,7 @@ public class ZombieNeutralSpawner : Machines
         {
             return;
         }
-        // Opening starts while the button is in state Zero and the niche is not yet open.
+        // Opening starts while the button is in state on and the niche is not yet open.
         if (button.buttonType == Button_Ground_01.ButtonType.OnceGround)
         {
             if (!isOpen && button.buttonState == Button_Ground_01.ButtonState.on)

@@ -507,8 +507,6 @@ public class ZombieObject : MonoBehaviour {
 			markerRef.SetActive(true);
 	}
 
-    private static Dictionary<string, int> gj;
-
     public void pixPlay(string anim)
 	{
 		if (AnimationDebugLog)
